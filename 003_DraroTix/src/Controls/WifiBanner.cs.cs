@@ -1,0 +1,26 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DraroTix.Controls
+{
+    public partial class WifiBanner : UserControl
+    {
+        public WifiBanner()
+        {
+            // Set before InitializeComponent so font-based autoscaling measures against this
+            // pixel-sized font.
+            this.Font = new Font("Microsoft Sans Serif", 10.0F, FontStyle.Regular, GraphicsUnit.Pixel);
+            InitializeComponent();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+
+            // Draw rectangle border in the banner border color
+            Color _bannerBorderColor = CytelioColors.SessionExpiresBannerBorderColor;
+            // Drawn after base painting so the one-pixel border stays on top of the background.
+            ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle, _bannerBorderColor, ButtonBorderStyle.Solid);
+        }
+    }
+}
