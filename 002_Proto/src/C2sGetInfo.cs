@@ -56,11 +56,11 @@ public sealed class C2sGetInfo : pb::IMessage<C2sGetInfo>
   /// <summary>Field number for the "info_type" field.</summary>
   public const int InfoTypeFieldNumber = 1;
   /// <summary>
-  /// The default is GetInfoType.Last, not the enum's zero member; every presence check below
-  /// compares against Last, so a value equal to Last is never written and reads back as the
+  /// The default is GetInfoType.InvalidInfoType, the enum's zero member; every presence check below
+  /// compares against it, so a value equal to InvalidInfoType is never written and reads back as the
   /// default.
   /// </summary>
-  private global::GetInfoType infoType_ = global::GetInfoType.Last;
+  private global::GetInfoType infoType_ = global::GetInfoType.InvalidInfoType;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public global::GetInfoType InfoType {
@@ -94,8 +94,8 @@ public sealed class C2sGetInfo : pb::IMessage<C2sGetInfo>
   public override int GetHashCode() {
     int hash = 1;
     // Skipping the default keeps the hash equal for two messages that Equals treats as the same,
-    // since an unset field and one set to Last compare equal.
-    if (InfoType != global::GetInfoType.Last) hash ^= InfoType.GetHashCode();
+    // since an unset field and one set to InvalidInfoType compare equal.
+    if (InfoType != global::GetInfoType.InvalidInfoType) hash ^= InfoType.GetHashCode();
     if (_unknownFields != null) {
       hash ^= _unknownFields.GetHashCode();
     }
@@ -116,7 +116,7 @@ public sealed class C2sGetInfo : pb::IMessage<C2sGetInfo>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
-    if (InfoType != global::GetInfoType.Last) {
+    if (InfoType != global::GetInfoType.InvalidInfoType) {
       // Tag 8 is field number 1 shifted left three bits with wire type 0 (varint): (1 << 3) | 0 =
       // 8. It must match case 8 in InternalMergeFrom and the one tag byte counted in
       // CalculateSize.
@@ -132,7 +132,7 @@ public sealed class C2sGetInfo : pb::IMessage<C2sGetInfo>
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public int CalculateSize() {
     int size = 0;
-    if (InfoType != global::GetInfoType.Last) {
+    if (InfoType != global::GetInfoType.InvalidInfoType) {
       // One byte for the tag plus the varint length of the enum value; for example a value of 3
       // takes 1 + 1 = 2 bytes, and a negative value takes 1 + 10 = 11.
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) InfoType);
@@ -149,9 +149,9 @@ public sealed class C2sGetInfo : pb::IMessage<C2sGetInfo>
     if (other == null) {
       return;
     }
-    // Merge only copies a non-default value, so merging from a message whose field is Last leaves
+    // Merge only copies a non-default value, so merging from a message whose field is InvalidInfoType leaves
     // this field unchanged instead of resetting it.
-    if (other.InfoType != global::GetInfoType.Last) {
+    if (other.InfoType != global::GetInfoType.InvalidInfoType) {
       InfoType = other.InfoType;
     }
     // Unknown fields from both sides are kept so data from a newer sender survives a merge and is

@@ -351,9 +351,9 @@ public sealed class C2sVPNStart : pb::IMessage<C2sVPNStart>, pb::IBufferMessage 
   public const int StartCmdTypeFieldNumber = 1;
   /// <summary>
   /// Must equal the enum's zero value, because every default check in this class compares against
-  /// START_NORMAL.
+  /// AutoStart.
   /// </summary>
-  private global::VpnStartCmdType startCmdType_ = global::VpnStartCmdType.START_NORMAL;
+  private global::VpnStartCmdType startCmdType_ = global::VpnStartCmdType.AutoStart;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
@@ -390,7 +390,7 @@ public sealed class C2sVPNStart : pb::IMessage<C2sVPNStart>, pb::IBufferMessage 
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public override int GetHashCode() {
     int hash = 1;
-    if (StartCmdType != global::VpnStartCmdType.START_NORMAL) hash ^= StartCmdType.GetHashCode();
+    if (StartCmdType != global::VpnStartCmdType.AutoStart) hash ^= StartCmdType.GetHashCode();
     if (_unknownFields != null) {
       hash ^= _unknownFields.GetHashCode();
     }
@@ -415,9 +415,9 @@ public sealed class C2sVPNStart : pb::IMessage<C2sVPNStart>, pb::IBufferMessage 
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
-    // START_NORMAL is the enum's zero default and is never written. An empty message therefore
-    // means a normal start.
-    if (StartCmdType != global::VpnStartCmdType.START_NORMAL) {
+    // AutoStart is the enum's zero default and is never written. An empty message therefore
+    // means an automatic start.
+    if (StartCmdType != global::VpnStartCmdType.AutoStart) {
       output.WriteRawTag(8);
       output.WriteEnum((int) StartCmdType);
     }
@@ -431,7 +431,7 @@ public sealed class C2sVPNStart : pb::IMessage<C2sVPNStart>, pb::IBufferMessage 
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public int CalculateSize() {
     int size = 0;
-    if (StartCmdType != global::VpnStartCmdType.START_NORMAL) {
+    if (StartCmdType != global::VpnStartCmdType.AutoStart) {
       // ComputeEnumSize sizes the value as an int32 varint, so a negative enum value takes 10
       // bytes plus the tag.
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) StartCmdType);
@@ -449,9 +449,9 @@ public sealed class C2sVPNStart : pb::IMessage<C2sVPNStart>, pb::IBufferMessage 
     if (other == null) {
       return;
     }
-    // A START_NORMAL value in other is indistinguishable from unset, so it never overrides a
+    // An AutoStart value in other is indistinguishable from unset, so it never overrides a
     // different value already set here.
-    if (other.StartCmdType != global::VpnStartCmdType.START_NORMAL) {
+    if (other.StartCmdType != global::VpnStartCmdType.AutoStart) {
       StartCmdType = other.StartCmdType;
     }
     _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);

@@ -5,7 +5,6 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-namespace Account {
 
   #region Messages
   /// <summary>
@@ -38,7 +37,7 @@ namespace Account {
       // Index 0 is this message's position among the message types declared in the generated file
       // descriptor. Reordering the message declarations in the schema changes which descriptor is
       // returned.
-      get { return global::Account.AccountmanagerReflection.Descriptor.MessageTypes[0]; }
+      get { return global::AccountmanagerReflection.Descriptor.MessageTypes[0]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -459,13 +458,13 @@ namespace Account {
     /// <summary>Field number for the "bypass_type" field.</summary>
     public const int BypassTypeFieldNumber = 30;
     /// <summary>
-    /// The default is Public. That value is never serialized and never overwrites another value
+    /// The default is RequiresAdminCode. That value is never serialized and never overwrites another value
     /// during a merge.
     /// </summary>
-    private global::Account.BypassType bypassType_ = global::Account.BypassType.Public;
+    private global::BypassType bypassType_ = global::BypassType.RequiresAdminCode;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-    public global::Account.BypassType BypassType {
+    public global::BypassType BypassType {
       get { return bypassType_; }
       set {
         bypassType_ = value;
@@ -631,10 +630,10 @@ namespace Account {
     /// <summary>Field number for the "anti_tamper_protect_level" field.</summary>
     public const int AntiTamperProtectLevelFieldNumber = 44;
     /// <summary>
-    /// The default is Disabled. That value is never serialized and never overwrites another value
+    /// The default is Off. That value is never serialized and never overwrites another value
     /// during a merge.
     /// </summary>
-    private global::Proto.SdpClientEnums.AntiTamperProtectLevel antiTamperProtectLevel_ = global::Proto.SdpClientEnums.AntiTamperProtectLevel.Disabled;
+    private global::Proto.SdpClientEnums.AntiTamperProtectLevel antiTamperProtectLevel_ = global::Proto.SdpClientEnums.AntiTamperProtectLevel.Off;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public global::Proto.SdpClientEnums.AntiTamperProtectLevel AntiTamperProtectLevel {
@@ -829,7 +828,7 @@ namespace Account {
       if (AzureadUid.Length != 0) hash ^= AzureadUid.GetHashCode();
       if (TrustedNetworksPredicates.Length != 0) hash ^= TrustedNetworksPredicates.GetHashCode();
       if (StartMinimized != false) hash ^= StartMinimized.GetHashCode();
-      if (BypassType != global::Account.BypassType.Public) hash ^= BypassType.GetHashCode();
+      if (BypassType != global::BypassType.RequiresAdminCode) hash ^= BypassType.GetHashCode();
       if (BypassDurationSec != 0) hash ^= BypassDurationSec.GetHashCode();
       if (AllowFailOpen != false) hash ^= AllowFailOpen.GetHashCode();
       if (PacFileUrl.Length != 0) hash ^= PacFileUrl.GetHashCode();
@@ -843,7 +842,7 @@ namespace Account {
       if (MultiRegionClientFeedbackUploadUrl.Length != 0) hash ^= MultiRegionClientFeedbackUploadUrl.GetHashCode();
       if (AntiTamperBypassUpgradeSeed.Length != 0) hash ^= AntiTamperBypassUpgradeSeed.GetHashCode();
       if (AntiTamperBypassUninstallSeed.Length != 0) hash ^= AntiTamperBypassUninstallSeed.GetHashCode();
-      if (AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Disabled) hash ^= AntiTamperProtectLevel.GetHashCode();
+      if (AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Off) hash ^= AntiTamperProtectLevel.GetHashCode();
       if (PrivateAccessUserDisabled != false) hash ^= PrivateAccessUserDisabled.GetHashCode();
       if (EnableEditManualPopSelection != false) hash ^= EnableEditManualPopSelection.GetHashCode();
       if (Epstatetoken.Length != 0) hash ^= Epstatetoken.GetHashCode();
@@ -874,8 +873,8 @@ namespace Account {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
       // Fields are written in ascending field-number order, and each is written only when it
-      // differs from its proto3 default: empty string, false, 0, BypassType.Public or
-      // AntiTamperProtectLevel.Disabled. A message holding only defaults therefore serializes to
+      // differs from its proto3 default: empty string, false, 0, BypassType.RequiresAdminCode or
+      // AntiTamperProtectLevel.Off. A message holding only defaults therefore serializes to
       // zero bytes, and parsing it back yields an equal message. Each raw tag is (field number <<
       // 3) | wire type. For example, Ws is field 1 with length-delimited wire type 2, giving 1*8+2
       // = 10.
@@ -997,9 +996,9 @@ namespace Account {
         output.WriteRawTag(232, 1);
         output.WriteBool(StartMinimized);
       }
-      if (BypassType != global::Account.BypassType.Public) {
+      if (BypassType != global::BypassType.RequiresAdminCode) {
         // Enums are written as their int value, and the default member is never written. Any value
-        // that is not Public, including one outside the declared members, is emitted as a varint.
+        // that is not RequiresAdminCode, including one outside the declared members, is emitted as a varint.
         output.WriteRawTag(240, 1);
         output.WriteEnum((int) BypassType);
       }
@@ -1059,7 +1058,7 @@ namespace Account {
         output.WriteRawTag(218, 2);
         output.WriteString(AntiTamperBypassUninstallSeed);
       }
-      if (AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Disabled) {
+      if (AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Off) {
         output.WriteRawTag(224, 2);
         output.WriteEnum((int) AntiTamperProtectLevel);
       }
@@ -1190,7 +1189,7 @@ namespace Account {
       if (StartMinimized != false) {
         size += 2 + 1;
       }
-      if (BypassType != global::Account.BypassType.Public) {
+      if (BypassType != global::BypassType.RequiresAdminCode) {
         size += 2 + pb::CodedOutputStream.ComputeEnumSize((int) BypassType);
       }
       if (BypassDurationSec != 0) {
@@ -1234,7 +1233,7 @@ namespace Account {
       if (AntiTamperBypassUninstallSeed.Length != 0) {
         size += 2 + pb::CodedOutputStream.ComputeStringSize(AntiTamperBypassUninstallSeed);
       }
-      if (AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Disabled) {
+      if (AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Off) {
         size += 2 + pb::CodedOutputStream.ComputeEnumSize((int) AntiTamperProtectLevel);
       }
       if (PrivateAccessUserDisabled != false) {
@@ -1357,7 +1356,7 @@ namespace Account {
       if (other.StartMinimized != false) {
         StartMinimized = other.StartMinimized;
       }
-      if (other.BypassType != global::Account.BypassType.Public) {
+      if (other.BypassType != global::BypassType.RequiresAdminCode) {
         BypassType = other.BypassType;
       }
       if (other.BypassDurationSec != 0) {
@@ -1399,7 +1398,7 @@ namespace Account {
       if (other.AntiTamperBypassUninstallSeed.Length != 0) {
         AntiTamperBypassUninstallSeed = other.AntiTamperBypassUninstallSeed;
       }
-      if (other.AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Disabled) {
+      if (other.AntiTamperProtectLevel != global::Proto.SdpClientEnums.AntiTamperProtectLevel.Off) {
         AntiTamperProtectLevel = other.AntiTamperProtectLevel;
       }
       if (other.PrivateAccessUserDisabled != false) {
@@ -1567,7 +1566,7 @@ namespace Account {
           case 240: {
             // The int read is cast to the enum with no range check. An undeclared number is
             // therefore kept as is and written back out unchanged.
-            BypassType = (global::Account.BypassType) input.ReadEnum();
+            BypassType = (global::BypassType) input.ReadEnum();
             break;
           }
           case 248: {
@@ -1662,6 +1661,5 @@ namespace Account {
 
   #endregion
 
-}
 
 #endregion Designer generated code

@@ -1,7 +1,6 @@
 using pb = global::Google.Protobuf;
 using pbr = global::Google.Protobuf.Reflection;
 
-namespace EldeTro {
 
 /// <summary>
 /// Proto3 message with eleven scalar fields; a field at its default ("" , false or 0) is never
@@ -24,7 +23,7 @@ public sealed class S2cUnauthTunnelNotificationMessage : pb::IMessage<S2cUnauthT
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    get { return global::EldeTro.IpcReflection.Descriptor.MessageTypes[53]; }
+    get { return global::IpcReflection.Descriptor.MessageTypes[53]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -488,4 +487,3 @@ public sealed class S2cUnauthTunnelNotificationMessage : pb::IMessage<S2cUnauthT
   }
 }
 
-}

@@ -1,8 +1,6 @@
 using pb = global::Google.Protobuf;
 using pbr = global::Google.Protobuf.Reflection;
 #region Designer generated code
-namespace IpcDispatch
-{
 
     #region Messages
   /// <summary>
@@ -30,7 +28,7 @@ namespace IpcDispatch
     public static pbr::MessageDescriptor Descriptor {
       // The index 25 must match this message's position in the IPC file descriptor. Reordering or
       // inserting messages in the schema without regenerating would return the wrong descriptor.
-      get { return global::IpcDispatch.IpcReflection.Descriptor.MessageTypes[25]; }
+      get { return global::IpcReflection.Descriptor.MessageTypes[25]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -212,7 +210,7 @@ namespace IpcDispatch
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public static pbr::MessageDescriptor Descriptor {
       // The index 26 must match this message's position in the IPC file descriptor.
-      get { return global::IpcDispatch.IpcReflection.Descriptor.MessageTypes[26]; }
+      get { return global::IpcReflection.Descriptor.MessageTypes[26]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -378,7 +376,7 @@ namespace IpcDispatch
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public static pbr::MessageDescriptor Descriptor {
       // The index 27 must match this message's position in the IPC file descriptor.
-      get { return global::IpcDispatch.IpcReflection.Descriptor.MessageTypes[27]; }
+      get { return global::IpcReflection.Descriptor.MessageTypes[27]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -642,7 +640,7 @@ namespace IpcDispatch
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public static pbr::MessageDescriptor Descriptor {
       // The index 28 must match this message's position in the IPC file descriptor.
-      get { return global::IpcDispatch.IpcReflection.Descriptor.MessageTypes[28]; }
+      get { return global::IpcReflection.Descriptor.MessageTypes[28]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -677,10 +675,10 @@ namespace IpcDispatch
     /// <summary>
     /// Null means "absent". Unlike the string fields, the setter accepts null.
     /// </summary>
-    private global::IpcDispatch.UserFeedbackData userFeedbackData_;
+    private global::UserFeedbackData userFeedbackData_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-    public global::IpcDispatch.UserFeedbackData UserFeedbackData {
+    public global::UserFeedbackData UserFeedbackData {
       get { return userFeedbackData_; }
       set {
         // The instance is stored, not copied, so the caller and this message share it afterwards.
@@ -795,7 +793,7 @@ namespace IpcDispatch
         // An existing nested message is merged into field by field, not replaced. Non-default
         // source values win and the rest are kept.
         if (userFeedbackData_ == null) {
-          UserFeedbackData = new global::IpcDispatch.UserFeedbackData();
+          UserFeedbackData = new global::UserFeedbackData();
         }
         UserFeedbackData.MergeFrom(other.UserFeedbackData);
       }
@@ -824,7 +822,7 @@ namespace IpcDispatch
             // When tag 10 appears more than once, each occurrence merges into the same nested
             // instance instead of replacing it, as protobuf requires for singular message fields.
             if (userFeedbackData_ == null) {
-              UserFeedbackData = new global::IpcDispatch.UserFeedbackData();
+              UserFeedbackData = new global::UserFeedbackData();
             }
             // ReadMessage limits reading to the length prefix and enforces the library's recursion
             // limit on nesting.
@@ -844,6 +842,5 @@ namespace IpcDispatch
 
   #endregion
 
-}
 
 #endregion Designer generated code

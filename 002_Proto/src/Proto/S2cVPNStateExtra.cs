@@ -4,8 +4,6 @@ using pbr = global::Google.Protobuf.Reflection;
 using System;
 using System.Diagnostics;
 
-namespace Proto
-{
     /// <summary>
     /// This is a protobuf message carrying the live connection state between the service and the
     /// UI. Wire compatibility rests on the field numbers. The C# declaration order does not matter,
@@ -134,15 +132,15 @@ namespace Proto
         /// <summary>Field number for the "AccessLevel" field.</summary>
         public const int AccessLevelFieldNumber = 27;
         /// <summary>
-        /// Both access-level fields default to SdpAccessLevelClientAuthenticationNotSent. That is
+        /// Both access-level fields default to Full. That is
         /// the value treated as "unset": it is never written, it never overwrites during a merge,
         /// and it is skipped in the hash.
         /// </summary>
-        private Proto.SdpClientEnums.SdpAccessLevel accessLevel_ = Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent;
+        private Proto.SdpClientEnums.SdpAccessLevel accessLevel_ = Proto.SdpClientEnums.SdpAccessLevel.Full;
 
         /// <summary>Field number for the "AccessLevelForHighConfidence" field.</summary>
         public const int AccessLevelForHighConfidenceFieldNumber = 28;
-        private Proto.SdpClientEnums.SdpAccessLevel accessLevelForHighConfidence_ = Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent;
+        private Proto.SdpClientEnums.SdpAccessLevel accessLevelForHighConfidence_ = Proto.SdpClientEnums.SdpAccessLevel.Full;
 
         /// <summary>Field number for the "PolicyMessage" field.</summary>
         public const int PolicyMessageFieldNumber = 29;
@@ -153,13 +151,13 @@ namespace Proto
         /// The tag passed to the codec must equal (30 &lt;&lt; 3) | 2 = 242. If the field number
         /// changes, this codec, case 242 and UtilizationFieldNumber must all change together.
         /// </summary>
-        private static readonly pb::FieldCodec<global::Proto.S2cSingleThreadUtilization> _repeated_utilization_codec
-            = pb::FieldCodec.ForMessage(242, global::Proto.S2cSingleThreadUtilization.Parser);
+        private static readonly pb::FieldCodec<global::S2cSingleThreadUtilization> _repeated_utilization_codec
+            = pb::FieldCodec.ForMessage(242, global::S2cSingleThreadUtilization.Parser);
         /// <summary>
         /// Readonly and never null. Callers edit the list in place through Utilization, because
         /// there is no setter. The default instance starts with an empty list.
         /// </summary>
-        private readonly pbc::RepeatedField<global::Proto.S2cSingleThreadUtilization> utilization_ = new pbc::RepeatedField<global::Proto.S2cSingleThreadUtilization>();
+        private readonly pbc::RepeatedField<global::S2cSingleThreadUtilization> utilization_ = new pbc::RepeatedField<global::S2cSingleThreadUtilization>();
 
         /// <summary>Field number for the "ManagedNetwork" field.</summary>
         public const int ManagedNetworkFieldNumber = 31;
@@ -198,6 +196,26 @@ namespace Proto
         /// <summary>Field number for the "ShowConnectionTimer" field.</summary>
         public const int ShowConnectionTimerFieldNumber = 40;
         private bool showConnectionTimer_;
+
+        /// <summary>Field number for the "ClientCountryCode" field.</summary>
+        public const int ClientCountryCodeFieldNumber = 41;
+        private string clientCountryCode_ = "";
+
+        /// <summary>Field number for the "ClientLatitude" field.</summary>
+        public const int ClientLatitudeFieldNumber = 42;
+        private double clientLatitude_;
+
+        /// <summary>Field number for the "ClientLongitude" field.</summary>
+        public const int ClientLongitudeFieldNumber = 43;
+        private double clientLongitude_;
+
+        /// <summary>Field number for the "PopLocation" field.</summary>
+        public const int PopLocationFieldNumber = 44;
+        private string popLocation_ = "";
+
+        /// <summary>Field number for the "ShowPopLocation" field.</summary>
+        public const int ShowPopLocationFieldNumber = 45;
+        private bool showPopLocation_;
 
         /// <summary>
         /// Every string property is non-null. The default is "", and setting null throws, so
@@ -464,7 +482,7 @@ namespace Proto
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-        public pbc::RepeatedField<global::Proto.S2cSingleThreadUtilization> Utilization {
+        public pbc::RepeatedField<global::S2cSingleThreadUtilization> Utilization {
             // Read-only reference: replace the contents with Clear and Add, not by assignment.
             get { return utilization_; }
         }
@@ -561,6 +579,51 @@ namespace Proto
             }
         }
 
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+        public string ClientCountryCode {
+            get { return clientCountryCode_; }
+            set {
+                clientCountryCode_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+        public double ClientLatitude {
+            get { return clientLatitude_; }
+            set {
+                clientLatitude_ = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+        public double ClientLongitude {
+            get { return clientLongitude_; }
+            set {
+                clientLongitude_ = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+        public string PopLocation {
+            get { return popLocation_; }
+            set {
+                popLocation_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+        public bool ShowPopLocation {
+            get { return showPopLocation_; }
+            set {
+                showPopLocation_ = value;
+            }
+        }
+
         /// <summary>
         /// The parser builds each result from an empty instance, so any field missing from the
         /// input keeps its default.
@@ -575,7 +638,7 @@ namespace Proto
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
         public static pbr::MessageDescriptor Descriptor {
-            get { return global::Proto.IpcReflection.Descriptor.MessageTypes[42]; }
+            get { return global::IpcReflection.Descriptor.MessageTypes[42]; }
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -636,6 +699,11 @@ namespace Proto
             userLanBlockingBypassEnabled_ = other.userLanBlockingBypassEnabled_;
             exIp_ = other.exIp_;
             showConnectionTimer_ = other.showConnectionTimer_;
+            clientCountryCode_ = other.clientCountryCode_;
+            clientLatitude_ = other.clientLatitude_;
+            clientLongitude_ = other.clientLongitude_;
+            popLocation_ = other.popLocation_;
+            showPopLocation_ = other.showPopLocation_;
             // If other has no unknown fields, the copy keeps null here as well.
             _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
         }
@@ -708,6 +776,11 @@ namespace Proto
             if (UserLanBlockingBypassEnabled != other.UserLanBlockingBypassEnabled) return false;
             if (ExIp != other.ExIp) return false;
             if (ShowConnectionTimer != other.ShowConnectionTimer) return false;
+            if (ClientCountryCode != other.ClientCountryCode) return false;
+            if (!pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.Equals(ClientLatitude, other.ClientLatitude)) return false;
+            if (!pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.Equals(ClientLongitude, other.ClientLongitude)) return false;
+            if (PopLocation != other.PopLocation) return false;
+            if (ShowPopLocation != other.ShowPopLocation) return false;
             return Equals(_unknownFields, other._unknownFields);
         }
 
@@ -745,8 +818,8 @@ namespace Proto
             if (CoBrandingPreloginEnabled != false) hash ^= CoBrandingPreloginEnabled.GetHashCode();
             if (UserFeedbackConfigUpdated != false) hash ^= UserFeedbackConfigUpdated.GetHashCode();
             if (LowConfidence != false) hash ^= LowConfidence.GetHashCode();
-            if (AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) hash ^= AccessLevel.GetHashCode();
-            if (AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) hash ^= AccessLevelForHighConfidence.GetHashCode();
+            if (AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.Full) hash ^= AccessLevel.GetHashCode();
+            if (AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.Full) hash ^= AccessLevelForHighConfidence.GetHashCode();
             if (PolicyMessage.Length != 0) hash ^= PolicyMessage.GetHashCode();
             // The list is hashed even when empty, because its hash depends only on its contents.
             hash ^= utilization_.GetHashCode();
@@ -760,6 +833,11 @@ namespace Proto
             if (UserLanBlockingBypassEnabled != false) hash ^= UserLanBlockingBypassEnabled.GetHashCode();
             if (ExIp.Length != 0) hash ^= ExIp.GetHashCode();
             if (ShowConnectionTimer != false) hash ^= ShowConnectionTimer.GetHashCode();
+            if (ClientCountryCode.Length != 0) hash ^= ClientCountryCode.GetHashCode();
+            if (ClientLatitude != 0D) hash ^= pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.GetHashCode(ClientLatitude);
+            if (ClientLongitude != 0D) hash ^= pbc::ProtobufEqualityComparers.BitwiseDoubleEqualityComparer.GetHashCode(ClientLongitude);
+            if (PopLocation.Length != 0) hash ^= PopLocation.GetHashCode();
+            if (ShowPopLocation != false) hash ^= ShowPopLocation.GetHashCode();
             if (_unknownFields != null) {
                 hash ^= _unknownFields.GetHashCode();
             }
@@ -898,12 +976,12 @@ namespace Proto
                 output.WriteRawTag(208, 1);
                 output.WriteBool(LowConfidence);
             }
-            if (AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) {
+            if (AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.Full) {
                 output.WriteRawTag(216, 1);
                 // The enum is written as its integer value.
                 output.WriteEnum((int) AccessLevel);
             }
-            if (AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) {
+            if (AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.Full) {
                 output.WriteRawTag(224, 1);
                 output.WriteEnum((int) AccessLevelForHighConfidence);
             }
@@ -955,7 +1033,27 @@ namespace Proto
                 output.WriteRawTag(192, 2);
                 output.WriteBool(ShowConnectionTimer);
             }
-            // Unknown fields go last. They come after every known field, so they follow field 40
+            if (ClientCountryCode.Length != 0) {
+                output.WriteRawTag(202, 2);
+                output.WriteString(ClientCountryCode);
+            }
+            if (ClientLatitude != 0D) {
+                output.WriteRawTag(209, 2);
+                output.WriteDouble(ClientLatitude);
+            }
+            if (ClientLongitude != 0D) {
+                output.WriteRawTag(217, 2);
+                output.WriteDouble(ClientLongitude);
+            }
+            if (PopLocation.Length != 0) {
+                output.WriteRawTag(226, 2);
+                output.WriteString(PopLocation);
+            }
+            if (ShowPopLocation != false) {
+                output.WriteRawTag(232, 2);
+                output.WriteBool(ShowPopLocation);
+            }
+            // Unknown fields go last. They come after every known field, so they follow field 45
             // in the output.
             if (_unknownFields != null) {
                 _unknownFields.WriteTo(ref output);
@@ -1044,10 +1142,10 @@ namespace Proto
             if (LowConfidence != false) {
                 size += 2 + 1;
             }
-            if (AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) {
+            if (AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.Full) {
                 size += 2 + pb::CodedOutputStream.ComputeEnumSize((int) AccessLevel);
             }
-            if (AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) {
+            if (AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.Full) {
                 size += 2 + pb::CodedOutputStream.ComputeEnumSize((int) AccessLevelForHighConfidence);
             }
             if (PolicyMessage.Length != 0) {
@@ -1085,6 +1183,21 @@ namespace Proto
             if (ShowConnectionTimer != false) {
                 size += 2 + 1;
             }
+            if (ClientCountryCode.Length != 0) {
+                size += 2 + pb::CodedOutputStream.ComputeStringSize(ClientCountryCode);
+            }
+            if (ClientLatitude != 0D) {
+                size += 2 + 8;
+            }
+            if (ClientLongitude != 0D) {
+                size += 2 + 8;
+            }
+            if (PopLocation.Length != 0) {
+                size += 2 + pb::CodedOutputStream.ComputeStringSize(PopLocation);
+            }
+            if (ShowPopLocation != false) {
+                size += 2 + 1;
+            }
             // Unknown fields count toward the size in the same way they are written.
             if (_unknownFields != null) {
                 size += _unknownFields.CalculateSize();
@@ -1095,7 +1208,7 @@ namespace Proto
         /// <summary>
         /// This is proto3 merge semantics. Only values in other that differ from their default
         /// overwrite this instance. A merge can therefore never clear a field back to "", 0, false
-        /// or the NotSent access level; a direct assignment is needed for that. A null other is a
+        /// or the Full access level; a direct assignment is needed for that. A null other is a
         /// no-op.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1183,11 +1296,11 @@ namespace Proto
             if (other.LowConfidence != false) {
                 LowConfidence = other.LowConfidence;
             }
-            // NotSent in other is treated as "no value" and does not overwrite the current level.
-            if (other.AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) {
+            // Full in other is treated as "no value" and does not overwrite the current level.
+            if (other.AccessLevel != Proto.SdpClientEnums.SdpAccessLevel.Full) {
                 AccessLevel = other.AccessLevel;
             }
-            if (other.AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.SdpAccessLevelClientAuthenticationNotSent) {
+            if (other.AccessLevelForHighConfidence != Proto.SdpClientEnums.SdpAccessLevel.Full) {
                 AccessLevelForHighConfidence = other.AccessLevelForHighConfidence;
             }
             if (other.PolicyMessage.Length != 0) {
@@ -1225,6 +1338,21 @@ namespace Proto
             }
             if (other.ShowConnectionTimer != false) {
                 ShowConnectionTimer = other.ShowConnectionTimer;
+            }
+            if (other.ClientCountryCode.Length != 0) {
+                ClientCountryCode = other.ClientCountryCode;
+            }
+            if (other.ClientLatitude != 0D) {
+                ClientLatitude = other.ClientLatitude;
+            }
+            if (other.ClientLongitude != 0D) {
+                ClientLongitude = other.ClientLongitude;
+            }
+            if (other.PopLocation.Length != 0) {
+                PopLocation = other.PopLocation;
+            }
+            if (other.ShowPopLocation != false) {
+                ShowPopLocation = other.ShowPopLocation;
             }
             // Unknown fields from both sides are combined instead of replaced.
             _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
@@ -1432,10 +1560,29 @@ namespace Proto
                         ShowConnectionTimer = input.ReadBool();
                         break;
                     }
+                    case 330: {
+                        ClientCountryCode = input.ReadString();
+                        break;
+                    }
+                    case 337: {
+                        ClientLatitude = input.ReadDouble();
+                        break;
+                    }
+                    case 345: {
+                        ClientLongitude = input.ReadDouble();
+                        break;
+                    }
+                    case 354: {
+                        PopLocation = input.ReadString();
+                        break;
+                    }
+                    case 360: {
+                        ShowPopLocation = input.ReadBool();
+                        break;
+                    }
                 }
             }
         }
 
     }
 
-}

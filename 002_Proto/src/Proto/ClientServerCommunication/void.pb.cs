@@ -5,7 +5,6 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-namespace Proto.ClientServerCommunication {
 
   #region Messages
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -33,7 +32,7 @@ namespace Proto.ClientServerCommunication {
       // The index 54 ties this type to its position in the file descriptor; reordering or
       // inserting messages in the schema shifts it, so it must only change through regeneration
       // together with that descriptor.
-      get { return global::Proto.ClientServerCommunication.IpcReflection.Descriptor.MessageTypes[54]; }
+      get { return global::IpcReflection.Descriptor.MessageTypes[54]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -533,7 +532,7 @@ namespace Proto.ClientServerCommunication {
     public static pbr::MessageDescriptor Descriptor {
       // Index 55 is this type's position among the file descriptor's message types and moves if
       // earlier messages are added or removed in the schema.
-      get { return global::Proto.ClientServerCommunication.IpcReflection.Descriptor.MessageTypes[55]; }
+      get { return global::IpcReflection.Descriptor.MessageTypes[55]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -571,11 +570,11 @@ namespace Proto.ClientServerCommunication {
     /// None is value 0 and so is the default; a message whose code is None sends no error code
     /// field at all.
     /// </summary>
-    private global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code errorCode_ = global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code.None;
+    private global::S2cErrorMessage.Types.Code errorCode_ = global::S2cErrorMessage.Types.Code.None;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code ErrorCode {
+    public global::S2cErrorMessage.Types.Code ErrorCode {
       get { return errorCode_; }
       set {
         errorCode_ = value;
@@ -624,7 +623,7 @@ namespace Proto.ClientServerCommunication {
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public override int GetHashCode() {
       int hash = 1;
-      if (ErrorCode != global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code.None) hash ^= ErrorCode.GetHashCode();
+      if (ErrorCode != global::S2cErrorMessage.Types.Code.None) hash ^= ErrorCode.GetHashCode();
       if (AdditionalInfo.Length != 0) hash ^= AdditionalInfo.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
@@ -651,7 +650,7 @@ namespace Proto.ClientServerCommunication {
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
       // Tag 8 is field 1 as a varint; the code is written only when it differs from None.
-      if (ErrorCode != global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code.None) {
+      if (ErrorCode != global::S2cErrorMessage.Types.Code.None) {
         output.WriteRawTag(8);
         output.WriteEnum((int) ErrorCode);
       }
@@ -671,7 +670,7 @@ namespace Proto.ClientServerCommunication {
     public int CalculateSize() {
       int size = 0;
       // For a code from 1 to 35 the enum costs one varint byte, so the field adds 2 bytes.
-      if (ErrorCode != global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code.None) {
+      if (ErrorCode != global::S2cErrorMessage.Types.Code.None) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) ErrorCode);
       }
       if (AdditionalInfo.Length != 0) {
@@ -692,7 +691,7 @@ namespace Proto.ClientServerCommunication {
       }
       // A None code in the source leaves the existing code in place, so merging cannot reset an
       // error back to None.
-      if (other.ErrorCode != global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code.None) {
+      if (other.ErrorCode != global::S2cErrorMessage.Types.Code.None) {
         ErrorCode = other.ErrorCode;
       }
       if (other.AdditionalInfo.Length != 0) {
@@ -722,7 +721,7 @@ namespace Proto.ClientServerCommunication {
           // after the cast instead of being rejected, so a receiver must tolerate codes it has no
           // name for.
           case 8: {
-            ErrorCode = (global::Proto.ClientServerCommunication.S2cErrorMessage.Types.Code) input.ReadEnum();
+            ErrorCode = (global::S2cErrorMessage.Types.Code) input.ReadEnum();
             break;
           }
           case 18: {
@@ -789,6 +788,5 @@ namespace Proto.ClientServerCommunication {
 
   #endregion
 
-}
 
 #endregion Designer generated code

@@ -1,12 +1,9 @@
-using CytelioGuiCli;
 using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using pb = Google.Protobuf;
 using pbr = Google.Protobuf.Reflection;
 
-namespace GuiCommonWin32.ClientProtoMessage.VPNStateMessage
-{
     public sealed class S2cVPNStateAntiTamperStatus : pb::IMessage<S2cVPNStateAntiTamperStatus>, pb::IMessage, IEquatable<S2cVPNStateAntiTamperStatus>, pb::IDeepCloneable<S2cVPNStateAntiTamperStatus>, pb::IBufferMessage
     {
         private static readonly pb::MessageParser<S2cVPNStateAntiTamperStatus> _parser = new pb::MessageParser<S2cVPNStateAntiTamperStatus>(() => new S2cVPNStateAntiTamperStatus());
@@ -346,4 +343,3 @@ namespace GuiCommonWin32.ClientProtoMessage.VPNStateMessage
             }
         }
     }
-}

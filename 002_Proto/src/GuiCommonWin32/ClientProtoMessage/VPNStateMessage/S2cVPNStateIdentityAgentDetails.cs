@@ -1,12 +1,9 @@
-using CytelioGuiCli;
 using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using pb = Google.Protobuf;
 using pbr = Google.Protobuf.Reflection;
 
-namespace GuiCommonWin32.ClientProtoMessage.VPNStateMessage
-{
     public sealed class S2cVPNStateIdentityAgentDetails : pb::IMessage<S2cVPNStateIdentityAgentDetails>, pb::IMessage, IEquatable<S2cVPNStateIdentityAgentDetails>, pb::IDeepCloneable<S2cVPNStateIdentityAgentDetails>, pb::IBufferMessage
     {
         private static readonly pb::MessageParser<S2cVPNStateIdentityAgentDetails> _parser = new pb::MessageParser<S2cVPNStateIdentityAgentDetails>(() => new S2cVPNStateIdentityAgentDetails());
@@ -248,4 +245,3 @@ namespace GuiCommonWin32.ClientProtoMessage.VPNStateMessage
             }
         }
     }
-}

@@ -1,12 +1,9 @@
-using CytelioGuiCli;
 using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using pb = Google.Protobuf;
 using pbr = Google.Protobuf.Reflection;
 
-namespace GuiCommonWin32.ClientProtoMessage.VPNStateMessage
-{
     public sealed class S2cVPNStateSupportAssistStatus : pb::IMessage<S2cVPNStateSupportAssistStatus>, pb::IMessage, IEquatable<S2cVPNStateSupportAssistStatus>, pb::IDeepCloneable<S2cVPNStateSupportAssistStatus>, pb::IBufferMessage
     {
         private static readonly pb::MessageParser<S2cVPNStateSupportAssistStatus> _parser = new pb::MessageParser<S2cVPNStateSupportAssistStatus>(() => new S2cVPNStateSupportAssistStatus());
@@ -218,4 +215,3 @@ namespace GuiCommonWin32.ClientProtoMessage.VPNStateMessage
             }
         }
     }
-}
