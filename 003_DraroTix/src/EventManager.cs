@@ -79,7 +79,7 @@ namespace DraroTix
             list.Remove(callback);
         }
 
-        public void publish(object key, object message)
+        public void publish(object key, object message = null)
         {
             publish(key, message, null);
         }

@@ -145,7 +145,7 @@ namespace DraroTix
                 if (notificationObject is S2cUserNotification toast)
                 {
                     // The Windows taskbar toast is the only notification shown.
-                    ToastNotificationManager.ShowTextNotificationNoArgs(toast.Title, toast.Body, quietMode: false);
+                    ToastNotificationManager.ShowTextNotificationNoArgs(toast.Title, toast.Body, suppressPopup: false);
                 }
                 else
                 {
@@ -581,7 +581,7 @@ namespace DraroTix
                 // shadow is then redrawn to match.
                 if (Region == null)
                 {
-                    Region = Region.FromHrgn(Win32.CreateRoundRectRgn(0, 0, ClientWidth, ClientHeight, CornerRadius, CornerRadius));
+                    Region = Region.FromHrgn(NativeMethods.CreateRoundRectRgn(0, 0, ClientWidth, ClientHeight, CornerRadius, CornerRadius));
                 }
                 else
                 {
@@ -898,7 +898,7 @@ namespace DraroTix
                     Log.WriteLineEx(TraceSwitchForms, TraceLevel.Info, "WndProc:WM_STOPFIRSTINSTANCE");
                     // One specific WParam value marks the stop as an end-of-life exit. Any other
                     // value exits with no reason.
-                    EventManager.Instance.publish(GuiEvents.Exit_Application, (int) message.WParam == unchecked((int) 0xBDA1068C) ? ServiceExitReason.EOLExitReason : (object) null);
+                    EventManager.Instance.publish(GuiEvents.Exit_Application, (int) message.WParam == unchecked((int) 0xBDA1068C) ? ServiceExitReason.ExitReasonStop : (object) null);
                 }
             }
             else if (message.Msg == WM_CONNECTFIRSTINSTANCE)
@@ -926,7 +926,7 @@ namespace DraroTix
                     // In always-on mode a disconnect request from another instance is ignored.
                     if (!AccountsManager.Instance.AlwaysOnMode)
                     {
-                        ConnectionManager.Instance.SendVPNStop(remote_request: false);
+                        ConnectionManager.Instance.SendVPNStop(exitapp: false);
                     }
                 }
             }

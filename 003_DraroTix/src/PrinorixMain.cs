@@ -141,6 +141,7 @@ namespace DraroTix
         AppTheme_Changed,     //App theme Dark<->Light
 
         WlanSignalQualityChanged,
+        GUIEventServiceMigrateCredentialsResponse,
     }
 
     /// <summary>

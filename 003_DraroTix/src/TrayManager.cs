@@ -1334,8 +1334,8 @@ namespace DraroTix
                 // UpdateAccessStatusItems, plus the office clause.
                 _sessionExpiredCanReauth = extra.LowConfidence
                     && extra.AccessLevel != extra.AccessLevelForHighConfidence
-                    && extra.AccessLevelForHighConfidence != SdpAccessLevel.Unavailable
-                    && (!extra.ConnectedViaOffice || extra.AccessLevel == SdpAccessLevel.Unavailable);
+                    && extra.AccessLevelForHighConfidence != SdpAccessLevel.None
+                    && (!extra.ConnectedViaOffice || extra.AccessLevel == SdpAccessLevel.None);
                 // When the service shows the private-access button in its disabled state, the
                 // re-auth offer is withdrawn. Icon, menu and status rows then do not ask for an
                 // action the user cannot take.
@@ -1363,7 +1363,7 @@ namespace DraroTix
                 var bypassTimeLeftString = Utils.RemainingTimeToStringFormatter(ConnectionManager.Instance.ServiceCommunication.BypassEndTime);
                 PrinoRixMainForm.Instance.NotifyIcon.Text = $"PrinoRix\r\nBypass expires in {bypassTimeLeftString}";
             }
-            else if (appstate != Proto.SdpClientEnums.AppState.Connected)
+            else if (appstate != Proto.SdpClientEnums.AppState.Running)
             {
                 if (ConnectionManager.Instance.TunnellessOfficeModeActive())
                 {
@@ -1492,13 +1492,13 @@ namespace DraroTix
             var hideNoPrivateAccess = stateExtra?.HideNoPrivateAccess == true;
             // Low confidence but a usable high-confidence level: access still works (green) but
             // the user is invited to authenticate.
-            var effectivePartialGreen = lowConfidence && accessLevel != highConfidenceLevel && highConfidenceLevel != SdpAccessLevel.Unavailable;
+            var effectivePartialGreen = lowConfidence && accessLevel != highConfidenceLevel && highConfidenceLevel != SdpAccessLevel.None;
             var reauthRequired = _isSessionWillExpire || _sessionExpiredCanReauth;
             // Limited counts as full for the private row, but the internet row below is shown only
             // for Full or Partial. So Limited gives an active private row and no internet row.
-            var fullAccess = accessLevel == SdpAccessLevel.Limited || accessLevel == SdpAccessLevel.Full;
+            var fullAccess = accessLevel == SdpAccessLevel.WanOnly || accessLevel == SdpAccessLevel.Full;
             var showReauthRow = stateExtra?.ShowUserPrivateAccessButton == true;
-            var partialAccess = accessLevel == SdpAccessLevel.Partial;
+            var partialAccess = accessLevel == SdpAccessLevel.InternetOnly;
             // Partial is shown as "expired, authentication required" (orange) only when
             // authenticating could reach Full, or when the service shows its re-auth button. Any
             // other Partial is treated as unavailable (red).
@@ -1544,7 +1544,7 @@ namespace DraroTix
                 _privateAccessNeedsAuth = false;
             }
 
-            if (accessLevel == SdpAccessLevel.Full || accessLevel == SdpAccessLevel.Partial)
+            if (accessLevel == SdpAccessLevel.Full || accessLevel == SdpAccessLevel.InternetOnly)
             {
                 mMenuInternetAccessStatus.Text = "Secured Internet Access – Active";
                 mMenuInternetAccessStatus.Image = _greenCircleIcon;
@@ -1683,8 +1683,8 @@ namespace DraroTix
                 var lowConfidence = stateExtra.LowConfidence;
                 var highConfidenceLevel = stateExtra.AccessLevelForHighConfidence;
                 var hideNoPrivateAccess = stateExtra.HideNoPrivateAccess;
-                var fullAccess = accessLevel == SdpAccessLevel.Limited || accessLevel == SdpAccessLevel.Full;
-                var partialAccess = accessLevel == SdpAccessLevel.Partial;
+                var fullAccess = accessLevel == SdpAccessLevel.WanOnly || accessLevel == SdpAccessLevel.Full;
+                var partialAccess = accessLevel == SdpAccessLevel.InternetOnly;
                 var showReauthRow = stateExtra.ShowUserPrivateAccessButton;
                 // Same classification as UpdateAccessStatusItems but without the defaults for
                 // missing fields. Changes to the rules must be made in both places to keep menu
@@ -1705,7 +1705,7 @@ namespace DraroTix
                     privateAccessStatus = $"{RedCircle} Private Access";
                 }
 
-                if (accessLevel == SdpAccessLevel.Full || accessLevel == SdpAccessLevel.Partial)
+                if (accessLevel == SdpAccessLevel.Full || accessLevel == SdpAccessLevel.InternetOnly)
                 {
                     internetAccessStatus = $"{GreenCircle} Internet Access";
                 }
@@ -1800,7 +1800,7 @@ namespace DraroTix
             var bypassType = AccountsManager.Instance.BypassType;
             var msgform = new EnterBypassForm();
             msgform.BypassType = bypassType;
-            msgform.Message = bypassType == BypassType.Reason ? Resources.bypass_text_reason : Resources.bypass_text_pincode;
+            msgform.Message = bypassType == BypassType.RequiresUserReason ? Resources.bypass_text_reason : Resources.bypass_text_pincode;
             msgform.Location = new Point(PrinoRixMainForm.Instance.Location.X + 40, PrinoRixMainForm.Instance.Location.Y + 128);
             var result = msgform;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 using Proto.SdpClientEnums;
-using Proto.SdpInternalMessageEnums;
 using Proto.ClientAntiTamper;
 
 namespace DraroTix

@@ -8,7 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using SdpClientEnums = DraroTix.Proto.SdpClientEnums;
+using SdpClientEnums = Proto.SdpClientEnums;
 using Version = System.Version;
 using System.Windows.Forms;
 
@@ -212,10 +212,12 @@ namespace DraroTix
         {
             initNamedPipe();
 
-            SecurityIdentifier sid = WindowsIdentity.GetCurrent().User;
+            SecurityIdentifier sid = null;
+            // Hosts without Windows accounts (Mono) have no SID for the user; the service then gets an empty one.
+            try { sid = WindowsIdentity.GetCurrent().User; } catch (NotImplementedException) { }
             _processId = (uint)Process.GetCurrentProcess().Id;
             _sessionId = (uint)Process.GetCurrentProcess().SessionId;
-            _userSidString = sid.ToString();
+            _userSidString = sid?.ToString() ?? string.Empty;
             // SIDs with this prefix are treated as Azure AD accounts. The UPN is only taken when
             // the signed-in name matches the current Windows identity; otherwise it stays empty.
             _isAadUser = _userSidString.StartsWith("S-1-12-1-");
@@ -309,7 +311,8 @@ namespace DraroTix
                     PipeTransmissionMode transmissionMode = _namedPipe.ReadMode;
                     // Message mode can only be set once the pipe is connected, which is why it
                     // follows Connect. Each BeginRead then yields exactly one service message.
-                    _namedPipe.ReadMode = PipeTransmissionMode.Message;
+                    // Where only byte mode exists (Mono), the pipe stays in it and the service writes one message at a time.
+                    try { _namedPipe.ReadMode = PipeTransmissionMode.Message; } catch (PlatformNotSupportedException) { }
 
                     // Async
                     _namedPipe.BeginRead(namedPipeBuffer, 0, ServiceCommunication.maxMessageSize, ReadCallback, null);
@@ -1207,7 +1210,7 @@ namespace DraroTix
                             // A diagnostics result can arrive inside a push notification. It
                             // completes the pending log request here, before the generic
                             // notification event is raised.
-                            if (msg.PushNotification.Type == Proto.NotificationType.DiagnosticsResult &&
+                            if (msg.PushNotification.Type == NotificationType.DiagnosticsResult &&
                                 msg.PushNotification.Extra != null &&
                                 msg.PushNotification.Extra.ContentCase == S2cNotificationMessageExtra.ContentOneofCase.DiagnosticsResult)
                             {
@@ -1480,7 +1483,7 @@ namespace DraroTix
 
         public void SendClientSelfServiceCommand(bool enableRun, string refId, uint durationMinutes = 0, bool silentMode = false)
         {
-            ClientToService.Types.Commands cmd = (enableRun == true) ? ClientToService.Types.Commands.SupportAssistEnable : ClientToService.Types.Commands.SupportAssistDisable;
+            ClientToService.Types.Commands cmd = (enableRun == true) ? ClientToService.Types.Commands.SupportAssistStart : ClientToService.Types.Commands.SupportAssistStop;
             var req = CreateBasicMessage(cmd);
             req.SupportAssistReferenceId = new C2sSupportAssistReferenceId { ReferenceId = refId, DurationMinutes = durationMinutes, SilentMode = silentMode };
             SendCommand(req);

@@ -4,34 +4,6 @@ using Google.Protobuf;
 // ReSharper disable once CheckNamespace
 namespace DraroTix
 {
-    /// <summary>
-    /// Carries the state to switch to. The value is fixed at construction and is read-only
-    /// afterwards.
-    /// </summary>
-    public class AppStateChangedEventArgs : EventArgs
-    {
-        public AppStateChangedEventArgs(Proto.SdpClientEnums.AppState newState)
-        {
-            NewState = newState;
-        }
-
-        public Proto.SdpClientEnums.AppState NewState { get; }
-    }
-
-    /// <summary>
-    /// Wraps a pushed message as the IPbb type. Handlers must inspect the concrete message
-    /// themselves.
-    /// </summary>
-    public class PushNotificationEventArgs : EventArgs
-    {
-        public PushNotificationEventArgs(IPbb proto)
-        {
-            Proto = proto;
-        }
-
-        public IPbb Proto { get; }
-    }
-
     public delegate void AppStateChangedDelegate(object sender, AppStateChangedEventArgs e);
 
     public delegate void PushNotificationDelegate(object sender, PushNotificationEventArgs e);

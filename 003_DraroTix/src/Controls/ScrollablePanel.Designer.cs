@@ -180,6 +180,14 @@ namespace DraroTix.Controls
             CalculateScrollPanel();
         }
 
+        /// <summary>
+        /// Adds a control to the editable panel; the caller places it and sizes the panel.
+        /// </summary>
+        public void Add(Control value)
+        {
+            ScrollPanel.Controls.Add(value);
+        }
+
         private void ScrollablePanel_Load(object sender, EventArgs e)
         {
             ScrollAt.Location = ScrollContainter.Location;

@@ -107,7 +107,7 @@ namespace DraroTix.Controls
             Tag = c;
             SetControls();
 
-            if (c.Type == CredentialType.SsoCredentials)
+            if (c.Type == CredentialType.LegacySso)
             {
                 labelUserName.Text += " (SSO)";
             }
@@ -144,7 +144,7 @@ namespace DraroTix.Controls
 
             if (!enableEditManualPopSelection || controlEnabled)
             {
-                UpdateCredentialsAndReconnectByCommand(Commands.SaveManualPopSelection);
+                UpdateCredentialsAndReconnectByCommand(Commands.UpdateCredentialsManualPop);
             }
 
             if (enableEditManualPopSelection && rbtnActiveUser.Checked)
@@ -275,7 +275,7 @@ namespace DraroTix.Controls
 
             if (!valid)
             {
-                PrinoRixMainForm.TraceControls.WriteLineEx(TraceLevel.Error, $"Invalid manual POP selection IP value - show message");
+                Log.WriteLineEx(PrinoRixMainForm.TraceControls, TraceLevel.Error, $"Invalid manual POP selection IP value - show message");
 
                 return;
             }
@@ -285,12 +285,12 @@ namespace DraroTix.Controls
                 bool state = (bool)data;
                 if (state)
                 {
-                    activeUser.UpdateCredentialsAndReconnectByCommand(Commands.Reconnect);
+                    activeUser.UpdateCredentialsAndReconnectByCommand(Commands.UpdateCredentialsAndReconnect);
                     EventManager.Instance.publish(GuiEvents.SetScreen, MainParts.Screen_Connect, activeUser);
                 }
                 else
                 {
-                    activeUser.UpdateCredentialsAndReconnectByCommand(Commands.SaveManualPopSelection);
+                    activeUser.UpdateCredentialsAndReconnectByCommand(Commands.UpdateCredentialsManualPop);
                 }
             }
         }

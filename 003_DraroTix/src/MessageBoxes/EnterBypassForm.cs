@@ -42,7 +42,7 @@ namespace DraroTix.MessageBoxes
                 _bypassType = value;
                 // Reason mode shows a counter capped at maxChars, which is also the textbox
                 // MaxLength; PIN mode hides the counter.
-                if (value == BypassType.Reason)
+                if (value == BypassType.RequiresUserReason)
                 {
                     userInputTextbox.PlaceholderText = Resources.reason_placeholder;
                     labelLeftChars.Visible = true;
@@ -98,7 +98,7 @@ namespace DraroTix.MessageBoxes
         {
             if (text.Length > 0)
             {
-                if (_bypassType == BypassType.Pincode)
+                if (_bypassType == BypassType.RequiresAdminCode)
                 {
                     try
                     {
@@ -178,7 +178,7 @@ namespace DraroTix.MessageBoxes
             // keeps Enter from submitting invalid input.
             if (!btnENTER.Enabled) return;
 
-            if (_bypassType == BypassType.Pincode)
+            if (_bypassType == BypassType.RequiresAdminCode)
             {
                 try
                 {

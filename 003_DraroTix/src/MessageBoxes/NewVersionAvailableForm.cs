@@ -5,11 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DraroTix.Controls;
-using DraroTix.Controls.Enums;
-using DraroTix.Events;
 using DraroTix.Model;
-using DraroTix.Notifications;
-using CXL;
 
 namespace DraroTix.MessageBoxes
 {
@@ -537,7 +533,7 @@ namespace DraroTix.MessageBoxes
         /// </summary>
         private void InitializeComponent()
         {
-            this.textBoxMessage = new DraroTix.MessageBoxes.MultilineLabel();
+            this.textBoxMessage = new DraroTix.MultilineLabel();
             this.labelTitle = new System.Windows.Forms.Label();
             this.btnGetItLater = new DraroTix.Controls.Buttons.CTA_SecondaryButton();
             this.btnGetItNow = new DraroTix.Controls.Buttons.CTA_MainButton();

@@ -1,6 +1,5 @@
 using DraroTix.Controls;
 using DraroTix.Controls.Buttons;
-using CXL;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -113,7 +112,7 @@ namespace DraroTix.MessageBoxes
         private void InitializeComponent()
         {
             this.labelTitle = new System.Windows.Forms.Label();
-            this.textBoxMessage = new DraroTix.MessageBoxes.MultilineLabel();
+            this.textBoxMessage = new DraroTix.MultilineLabel();
             this.phtxtboxEmail = new DraroTix.Controls.PlaceholderTextBox();
             this.btnENTER = new DraroTix.Controls.Buttons.CTA_MainButton();
             this.btnCANCEL = new DraroTix.Controls.Buttons.CTA_SecondaryButton();

@@ -96,7 +96,7 @@ namespace DraroTix.MessageBoxes
             this.labelTitle = new System.Windows.Forms.Label();
             this.btnRETRY = new DraroTix.Controls.Buttons.CTA_MainButton();
             this.btnCANCEL = new DraroTix.Controls.Buttons.CTA_SecondaryButton();
-            this.textBoxMessage = new DraroTix.MessageBoxes.MultilineLabel();
+            this.textBoxMessage = new DraroTix.MultilineLabel();
             this.buttonESC = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 

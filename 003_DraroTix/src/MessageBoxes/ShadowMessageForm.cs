@@ -51,7 +51,7 @@ namespace DraroTix.MessageBoxes
             if (e.Button == MouseButtons.Left && draggable)
             {
                 NativeMethods.ReleaseCapture();
-                NativeMethods.SendMessage(this.Handle, NativeConstants.WM_NCLBUTTONDOWN, (IntPtr)NativeConstants.HT_CAPTION, IntPtr.Zero);
+                NativeMethods.SendMessage(this.Handle, NativeMethods.WM_NCLBUTTONDOWN, (IntPtr)NativeMethods.HTCAPTION, IntPtr.Zero);
             }
         }
 
@@ -67,7 +67,7 @@ namespace DraroTix.MessageBoxes
                     // Corners use a 5x5 ellipse. The region is Width-3 by Height-3, so for a
                     // 230x186 form it is 227x183 and the outer 3 pixels on the right and bottom
                     // are clipped.
-                    Region = Region.FromHrgn(Win32.CreateRoundRectRgn(0, 0, Width - 3, Height - 3, 5, 5));
+                    Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width - 3, Height - 3, 5, 5));
                 }
                 else
                 {

@@ -189,7 +189,7 @@ namespace DraroTix.MessageBoxes
             btnUpload.Visible = false;
             labelUploadToCytelio.Visible = false;
 
-            ConnectionManager.Instance.SendUploadLogs(CytelioRegistry.Instance.LastSupportZipFilePath, CytelioRegistry.Instance.LastUserSupportId, UploadLogsSource.ContactSupport);
+            ConnectionManager.Instance.SendUploadLogs(CytelioRegistry.Instance.LastSupportZipFilePath, CytelioRegistry.Instance.LastUserSupportId, UploadLogsSource.ContactSupportBtnSource);
             // Both flags true makes the finished handler show the upload outcome rather than the
             // zip outcome.
             _uploading = true;

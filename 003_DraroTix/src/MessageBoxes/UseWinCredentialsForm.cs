@@ -1,7 +1,6 @@
 using DraroTix.Model;
 using DraroTix.Controls;
 using DraroTix.Controls.Buttons;
-using DraroTix.GUI;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -176,7 +176,7 @@ namespace DraroTix.Model
 			get
 			{
 				CredentialsForUI user = CurrentUser;
-				return user == null ? BypassType.Os : user.BypassType;
+				return user == null ? BypassType.RequiresAdminCode : user.BypassType;
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace DraroTix.Model
                 return user == null ? false : user.UserConnectStartup;
             }
             // Does nothing when no user is selected. Otherwise it changes the selected entry in
-            // place and sends SetCMAConnectAtBoot to the service.
+            // place and sends UpdateCredentialsGuiConnectOnBoot to the service.
             set
             {
                 CredentialsForUI user = CurrentUser;
@@ -262,7 +262,7 @@ namespace DraroTix.Model
                     return;
                 }
                 user.UserConnectStartup = value;
-                ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.SetCMAConnectAtBoot, null);
+                ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.UpdateCredentialsGuiConnectOnBoot, null);
             }
         }
 

@@ -53,7 +53,7 @@ namespace DraroTix.Model
             }
         }
 
-        public async Task<AzureADTokenInfo> getAzureADTokenAsync(IntPtr allowUIwindowHandle)
+        public async Task<AzureADTokenInfo> getAzureADTokenAsync(IntPtr allowUIwindowHandle = default)
         {
             String clientId = CytelioRegistry.Instance.AzureAdUseStaging ? AzureADHelper.clientIdStaging : AzureADHelper.clientIdProduction;
             // Asks for the resource's statically configured permissions, e.g.

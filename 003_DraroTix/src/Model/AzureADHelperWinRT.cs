@@ -13,6 +13,7 @@ namespace DraroTix.Model
     /// </summary>
     internal class AzureADHelperWinRT : AzureADHelper
     {
+        [UnmanagedFunctionPointer(CallingConvention.StdCall, CharSet = CharSet.Ansi)]
         private delegate void LoggerCallbackDelegate(Int32 level, [MarshalAs(UnmanagedType.LPStr)] String message);
 
         [DllImport("wrhlpr.dll", CallingConvention = CallingConvention.StdCall)]

@@ -1,11 +1,6 @@
-using DraroTix.Favorites;
-using DraroTix.HeadlessSupport;
-using DraroTix.ServiceCommunication;
-using static DraroTix.RegistryHandler;
 using System;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using DraroTix.Javascript;
 
 namespace DraroTix.Model
 {

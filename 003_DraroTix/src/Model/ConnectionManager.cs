@@ -1,20 +1,14 @@
-using PrinoRix;
 using EldeTro;
 using VelleTec;
-using VelleTec.Exceptions;
-using VelleTec.Helpers;
 using DraroTix.Controls;
-using DraroTix.CustomEventArgs;
-using DraroTix.EasYaml;
 using DraroTix.MessageBoxes;
-using DraroTix.Tools;
-using DraroTix.View;
 using CSUACSelfElevation;
 using Microsoft.Toolkit.Uwp.Notifications;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Proto.Ipc;
 using Proto.SdpClientEnums;
+using AppState = Proto.SdpClientEnums.AppState;
 using QRCoder;
 using System;
 using System.Collections.Generic;
@@ -36,8 +30,6 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Web;
 using System.Windows.Forms;
-using static PrinoRix.ServiceCommunication;
-using static DraroTix.Model.WPCManager;
 
 namespace DraroTix.Model
 {
@@ -72,7 +64,7 @@ namespace DraroTix.Model
         private string _addUserSaveUpn = string.Empty;
         private AzureADHelper _azureAdHelper = null;
         private bool _hybridCredentialsNeedsUpdate = false;
-        private AppState _lastAppState = AppState.APP_STATE_UNKNOWN;
+        private AppState _lastAppState = AppState.Unknown;
         private S2cUTSessionMessage _earlyReauthSavedSessionMsg = null;
         private DateTimeOffset _earlyReauthSavedTimestamp;
         private System.Timers.Timer _earlyReauthTimeoutTimer;
@@ -228,7 +220,7 @@ namespace DraroTix.Model
 
         public void CancelByPassStateIfRunning()
         {
-            if (mServiceCommunication.AppState == AppState.APP_STATE_BYPASS)
+            if (mServiceCommunication.AppState == AppState.Bypass)
             {
                 mServiceCommunication.SendBypassStop();
                 ShowErrorIfNeeded();
@@ -375,45 +367,45 @@ namespace DraroTix.Model
             // The service state from the hello handshake sets the initial GUI state before the
             // periodic state timer starts; this mapping matches the one in RestartCommunication.
             AppState availableToConnectStatus = mServiceCommunication.SendHello();
-            if (availableToConnectStatus == AppState.APP_STATE_CONNECTED || availableToConnectStatus == AppState.APP_STATE_CONNECTED_VERIFY)
+            if (availableToConnectStatus == AppState.ConnectedReauthenticating || availableToConnectStatus == AppState.ConnectedReauthenticatingUipending)
             {
                 mConnected = GUIConnectionState.Connected;
                 EventManager.Instance.publish(GuiEvents.State_Connected, this);
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_RUNNING)
+            else if (availableToConnectStatus == AppState.Running)
             {
                 mConnected = GUIConnectionState.Connected;
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_CONNECTING)
+            else if (availableToConnectStatus == AppState.CytelioConnecting)
             {
                 mConnected = GUIConnectionState.Connecting;
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_RECONNECTING || availableToConnectStatus == AppState.APP_STATE_RECONNECTING_IP)
+            else if (availableToConnectStatus == AppState.CytelioReconnectingWaitAdapter || availableToConnectStatus == AppState.FastReconnecting)
             {
                 mConnected = GUIConnectionState.Connecting;
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_USER_AUTH || availableToConnectStatus == AppState.APP_STATE_USER_AUTH_VERIFY)
+            else if (availableToConnectStatus == AppState.ConnectedUnauthenticated || availableToConnectStatus == AppState.ConnectedUnauthenticatedUipending)
             {
                 mConnected = GUIConnectionState.ConnectedUnautheticated;
                 EventManager.Instance.publish(GuiEvents.State_ConnectedUT, this);
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_INITIAL_TUNNEL)
+            else if (availableToConnectStatus == AppState.PreLogin)
             {
                 mConnected = GUIConnectionState.PreLogin;
                 EventManager.Instance.publish(GuiEvents.State_PreLogin, this);
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH ||
-                     availableToConnectStatus == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH_VERIFY)
+            else if (availableToConnectStatus == AppState.PreLoginAuthenticatingUser ||
+                     availableToConnectStatus == AppState.PreLoginAuthenticatingUserUipending)
             {
                 mConnected = GUIConnectionState.PreLoginAuthenticatingUser;
-                EventManager.Instance.publish(GuiEvents.State_PreLoginAuthenticatingUser, this, availableToConnectStatus == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH_VERIFY);
+                EventManager.Instance.publish(GuiEvents.State_PreLoginAuthenticatingUser, this, availableToConnectStatus == AppState.PreLoginAuthenticatingUserUipending);
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_USER_SWITCH)
+            else if (availableToConnectStatus == AppState.AuthenticatedUserReturningToPreLogin)
             {
                 mConnected = GUIConnectionState.AuthenticatedUserReturningToPreLogin;
                 EventManager.Instance.publish(GuiEvents.State_AuthenticatedUserReturningToPreLogin, this);
             }
-            else if (availableToConnectStatus == AppState.APP_STATE_TUNNELLESS_OFFICE_MODE)
+            else if (availableToConnectStatus == AppState.TunnellessOfficeMode)
             {
                 mConnected = GUIConnectionState.Disconnected;
                 CytelioRegistry.Instance.RestoreAutoConfigURL();
@@ -483,7 +475,7 @@ namespace DraroTix.Model
                 if ((AccountsManager.Instance.Count > 0) && AppStateUtils.IsVPNAutoStartAllowed(mServiceCommunication.AppState))
                 {
                     Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, "Conditions apply - send VPN start on Client UI start...");
-                    SendVPNStart(true, VpnStartCmdType.INITIAL);
+                    SendVPNStart(true, VpnStartCmdType.AutoStart);
                 }
             }
 
@@ -658,7 +650,7 @@ namespace DraroTix.Model
             EventManager.Instance.publish(GuiEvents.CredentialUpdate, null);
 
             // remove co-branding if the current user is not the co-branding user, but only if not in pre login
-            if (!AccountsManager.Instance.CurrentUserCoBranding && mServiceCommunication.AppState != AppState.APP_STATE_INITIAL_TUNNEL)
+            if (!AccountsManager.Instance.CurrentUserCoBranding && mServiceCommunication.AppState != AppState.PreLogin)
             {
                 removeCoBranding();
             }
@@ -798,12 +790,12 @@ namespace DraroTix.Model
             {
                 Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Error,
                     $"Service is not responding but don't SendVPNStop in always-on state, retries: {retryCount}");
-                ServiceCommunication.AppState = AppState.APP_STATE_START_ERROR;
+                ServiceCommunication.AppState = AppState.ServiceNotRespondingAlwaysOn;
             }
             else
             {
                 SendVPNStop();
-                ServiceCommunication.AppState = AppState.APP_STATE_SERVICE_NOT_RESPONDING_ERROR;
+                ServiceCommunication.AppState = AppState.ServiceNotResponding;
             }
         }
 
@@ -842,7 +834,7 @@ namespace DraroTix.Model
 
         private void MServiceCommunication_LogsUploaded()
         {
-            EventManager.Instance.publish(GuiEvents.ContactSupport_FinishedUploading, string.Empty, S2cErrorMessage.Types.Code.Success);
+            EventManager.Instance.publish(GuiEvents.ContactSupport_FinishedUploading, string.Empty, S2cErrorMessage.Types.Code.None);
         }
 
         private void MServiceCommunication_VpnStateUpdate(S2cVPNState vpnState)
@@ -898,7 +890,7 @@ namespace DraroTix.Model
 
         private void MServiceCommunication_VpnStateExtraData(AppState state, S2cVPNStateExtra data)
         {
-            if (state == AppState.APP_STATE_INITIAL_TUNNEL)
+            if (state == AppState.PreLogin)
             {
                 if (data.CoBrandingPreloginEnabled && data.AccountId != 0)
                 {
@@ -936,7 +928,7 @@ namespace DraroTix.Model
                 }
             }
             else if (!string.IsNullOrEmpty(savedURL) &&
-                state == AppState.APP_STATE_RUNNING &&
+                state == AppState.Running &&
                 data.ConnectedViaOffice == false &&
                 !CytelioRegistry.Instance.PacFileUrlSet)
             {
@@ -945,7 +937,7 @@ namespace DraroTix.Model
             }
 
             // remove legacy support config only in case app is connected
-            if (state == AppState.APP_STATE_RUNNING)
+            if (state == AppState.Running)
             {
                 // delete Support config in case exists
                 if (CytelioRegistry.Instance.LegacySupportType != null)
@@ -963,50 +955,50 @@ namespace DraroTix.Model
             PauseCommunication(true);
             mServiceCommunication.ResetStateToUnknown();
             AppState state = mServiceCommunication.SendHello();
-            if (state == AppState.APP_STATE_CONNECTED || state == AppState.APP_STATE_CONNECTED_VERIFY)
+            if (state == AppState.ConnectedReauthenticating || state == AppState.ConnectedReauthenticatingUipending)
             {
                 mConnected = GUIConnectionState.Connected;
                 EventManager.Instance.publish(GuiEvents.State_Connected, this);
             }
-            else if (state == AppState.APP_STATE_RUNNING)
+            else if (state == AppState.Running)
             {
                 mConnected = GUIConnectionState.Connected;
             }
-            else if (state == AppState.APP_STATE_CONNECTING)
+            else if (state == AppState.CytelioConnecting)
             {
                 mConnected = GUIConnectionState.Connecting;
             }
-            else if (state == AppState.APP_STATE_RECONNECTING)
+            else if (state == AppState.CytelioReconnectingWaitAdapter)
             {
                 mConnected = GUIConnectionState.Connecting;
             }
-            else if (state == AppState.APP_STATE_USER_AUTH || state == AppState.APP_STATE_USER_AUTH_VERIFY)
+            else if (state == AppState.ConnectedUnauthenticated || state == AppState.ConnectedUnauthenticatedUipending)
             {
                 mConnected = GUIConnectionState.ConnectedUnautheticated;
                 EventManager.Instance.publish(GuiEvents.State_ConnectedUT, this);
             }
-            else if (state == AppState.APP_STATE_INITIAL_TUNNEL)
+            else if (state == AppState.PreLogin)
             {
                 mConnected = GUIConnectionState.PreLogin;
                 EventManager.Instance.publish(GuiEvents.State_PreLogin, this);
             }
-            else if (state == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH ||
-                state == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH_VERIFY)
+            else if (state == AppState.PreLoginAuthenticatingUser ||
+                state == AppState.PreLoginAuthenticatingUserUipending)
             {
                 mConnected = GUIConnectionState.PreLoginAuthenticatingUser;
-                EventManager.Instance.publish(GuiEvents.State_PreLoginAuthenticatingUser, this, state == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH_VERIFY);
+                EventManager.Instance.publish(GuiEvents.State_PreLoginAuthenticatingUser, this, state == AppState.PreLoginAuthenticatingUserUipending);
             }
-            else if (state == AppState.APP_STATE_USER_SWITCH)
+            else if (state == AppState.AuthenticatedUserReturningToPreLogin)
             {
                 mConnected = GUIConnectionState.AuthenticatedUserReturningToPreLogin;
                 EventManager.Instance.publish(GuiEvents.State_AuthenticatedUserReturningToPreLogin, this);
             }
-            else if (state == AppState.APP_STATE_TUNNELLESS_OFFICE_MODE)
+            else if (state == AppState.TunnellessOfficeMode)
             {
                 mConnected = GUIConnectionState.Disconnected;
                 IsOfficeMode = true;
             }
-            else if (state == AppState.APP_STATE_BYPASS)
+            else if (state == AppState.Bypass)
             {
                 EventManager.Instance.publish(GuiEvents.BypassEnabled, null);
             }
@@ -1028,13 +1020,13 @@ namespace DraroTix.Model
         private void Request_SelectUser(object obj)
         {
             CredentialsForUI cfu = (CredentialsForUI)obj;
-            SendCredentials(ClientToService.Types.Commands.SelectUser, cfu);
+            SendCredentials(ClientToService.Types.Commands.SetSelectedCredentials, cfu);
         }
 
         private void Request_DeleteUser(object obj)
         {
             CredentialsForUI cfu = (CredentialsForUI)obj;
-            SendCredentials(ClientToService.Types.Commands.DeleteUser, cfu);
+            SendCredentials(ClientToService.Types.Commands.RemoveCredentials, cfu);
         }
 
         private void SystemEvents_PowerModeChanged(object sender, PowerModeChangedEventArgs e)
@@ -1076,7 +1068,7 @@ namespace DraroTix.Model
                     {
                         Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info,
                             $"{MethodBase.GetCurrentMethod().Name}: Should reconnect and state {mConnected} - send deferred VPN start on session switch...");
-                        mServiceCommunication.SendVPNStartCommand(VpnStartCmdType.DEFFERED);
+                        mServiceCommunication.SendVPNStartCommand(VpnStartCmdType.DeferredAutoStart);
                     }
                 }
             }
@@ -1101,10 +1093,10 @@ namespace DraroTix.Model
         {
             switch (bypassCmd)
             {
-                case ServiceToClient.Types.Commands.VpnBypassEnabled:
+                case ServiceToClient.Types.Commands.BypassEnabled:
                     EventManager.Instance.publish(GuiEvents.BypassEnabled, null);
                     break;
-                case ServiceToClient.Types.Commands.VpnBypassDisabled:
+                case ServiceToClient.Types.Commands.BypassDisabled:
                     // The bypass-disabled event is published from a new thread so its subscribers
                     // do not block the communication thread; the anti-tamper failure event below
                     // does the same.
@@ -1118,13 +1110,13 @@ namespace DraroTix.Model
         {
             switch (atResp)
             {
-                case ServiceToClient.Types.Commands.AtReqSucceeded:
+                case ServiceToClient.Types.Commands.AtreqSucceeded:
                     {
                         EventManager.Instance.publish(GuiEvents.ATReqSucceeded, respData);
                         break;
                     }
 
-                case ServiceToClient.Types.Commands.AtReqFailed:
+                case ServiceToClient.Types.Commands.AtreqFailed:
                     {
                         Thread thread = new Thread(() => EventManager.Instance.publish(GuiEvents.ATReqFailed, respData));
                         thread.Start();
@@ -1174,13 +1166,13 @@ namespace DraroTix.Model
             PauseCommunication(false);
         }
 
-        public void SendUploadLogs(string fileName, string referenceId, UploadLogsSource source = UploadLogsSource.UploadSourceDefault)
+        public void SendUploadLogs(string fileName, string referenceId, UploadLogsSource source = UploadLogsSource.IgnoreSource)
         {
             Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, $"{MethodBase.GetCurrentMethod().Name}");
             mServiceCommunication.SendUploadLogsCommand(fileName, referenceId, source);
         }
 
-        public void SendUpdateVersionUserResponseCommand(string ver, bool approved, UpdateVersionUserAction userAction = UpdateVersionUserAction.None, ulong snoozeUntilEpochSec = 0)
+        public void SendUpdateVersionUserResponseCommand(string ver, bool approved, UpdateVersionUserAction userAction = UpdateVersionUserAction.Unknown, ulong snoozeUntilEpochSec = 0)
         {
             mServiceCommunication.SendUpdateVersionUserResponseCommand(ver, approved, userAction, snoozeUntilEpochSec);
         }
@@ -1516,7 +1508,7 @@ namespace DraroTix.Model
             // communication paused, the loop stops and the rest stays queued.
             while (true)
             {
-                ServiceNotificationMessage(notification.Type, notification.Extra, AppState.APP_STATE_UNKNOWN);
+                ServiceNotificationMessage(notification.Type, notification.Extra, AppState.Unknown);
 
                 lock (_pushNotificationsQueue)
                 {
@@ -1567,15 +1559,15 @@ namespace DraroTix.Model
                         break;
                     }
 
-                    ServiceNotificationMessage(notification.Type, notification.Extra, AppState.APP_STATE_UNKNOWN);
+                    ServiceNotificationMessage(notification.Type, notification.Extra, AppState.Unknown);
                 }
             }
         }
 
         private void MServiceCommunication_Changed(object sender, AppStateChangedEventArgs e)
         {
-            if ((e.NewState == AppState.APP_STATE_DISCONNECTED) ||
-                (e.NewState == AppState.APP_STATE_RUNNING) ||
+            if ((e.NewState == AppState.WaitingForCredentials) ||
+                (e.NewState == AppState.Running) ||
                 TunnellessOfficeModeActive())
             {
                 if (this.ServiceCommunication.IsAddUserInProgress || !AccountsManager.Instance.HaveCredentials)
@@ -1599,8 +1591,8 @@ namespace DraroTix.Model
 
             EventManager.Instance.publish(GuiEvents.Show_BlacklistMsg, false);
 
-            bool isCaptivePortalPrevState = prevState == AppState.APP_STATE_CAPTIVE_PORTAL_MODE;
-            bool isCaptivePortalNewState = newState == AppState.APP_STATE_CAPTIVE_PORTAL_MODE;
+            bool isCaptivePortalPrevState = prevState == AppState.ConnectingCaptivePortal;
+            bool isCaptivePortalNewState = newState == AppState.ConnectingCaptivePortal;
             if (isCaptivePortalPrevState != isCaptivePortalNewState)
             {
                 EventManager.Instance.publish(GuiEvents.State_CaptivePortal, isCaptivePortalNewState);
@@ -1613,7 +1605,7 @@ namespace DraroTix.Model
                 EmbBrowserCancelNavigation();
             }
 
-            if (newState != AppState.APP_STATE_WAITNETWORK && newState != AppState.APP_STATE_USER_AUTH_WAITNETWORK
+            if (newState != AppState.WaitAdapter
                 && _validWaitAdapterState == true)
             {
                 // Bumping the episode when the wait-network state ends invalidates a no-adapter
@@ -1626,11 +1618,11 @@ namespace DraroTix.Model
 
             switch (newState)
             {
-                case AppState.APP_STATE_RUNNING:
+                case AppState.Running:
                     // A move into RUNNING from CONNECTED or CONNECTED_VERIFY is only a refresh;
                     // any other previous state is treated as a new connection and resets the
                     // timers in ProcessState_RUNNING.
-                    if (prevState != AppState.APP_STATE_CONNECTED && prevState != AppState.APP_STATE_CONNECTED_VERIFY)
+                    if (prevState != AppState.ConnectedReauthenticating && prevState != AppState.ConnectedReauthenticatingUipending)
                     {
                         // Successful seamless reauthentication with JWT token from Azure AD without prompting user
                         //  should not cancel our reauthentication if state becomes APP_STATE_RUNNING
@@ -1649,12 +1641,11 @@ namespace DraroTix.Model
                         EventManager.Instance.publish(GuiEvents.State_Connected, this);
                     }
                     break;
-                case AppState.APP_STATE_CONNECTING:
-                case AppState.APP_STATE_CAPTIVE_PORTAL_MODE:
+                case AppState.CytelioConnecting:
+                case AppState.ConnectingCaptivePortal:
                     ProcessState_CONNECTING();
                     break;
-                case AppState.APP_STATE_WAITNETWORK:
-                case AppState.APP_STATE_USER_AUTH_WAITNETWORK:
+                case AppState.WaitAdapter:
                     if (!_validWaitAdapterState)
                     {
                         _validWaitAdapterState = true;
@@ -1662,60 +1653,60 @@ namespace DraroTix.Model
                     }
                     ProcessState_WAITNETWORK();
                     break;
-                case AppState.APP_STATE_CLOSING:
+                case AppState.Closing:
                     EventManager.Instance.publish(GuiEvents.State_Closing, null);
                     break;
-                case AppState.APP_STATE_TUNNEL_NO_DEVICE:
+                case AppState.TunnelNoDevice:
                     ProcessState_TUNNEL_NO_DEVICE();
                     break;
-                case AppState.APP_STATE_DEVICE_REVOKED:
+                case AppState.DeviceRevoked:
                     ProcessState_DEVICE_REVOKED();
                     break;
-                case AppState.APP_STATE_START_ERROR:
+                case AppState.ServiceNotRespondingAlwaysOn:
                     ShowErrorIfNeeded();
                     break;
-                case AppState.APP_STATE_USER_AUTH:
-                case AppState.APP_STATE_USER_AUTH_VERIFY:
+                case AppState.ConnectedUnauthenticated:
+                case AppState.ConnectedUnauthenticatedUipending:
                     if (mConnected != GUIConnectionState.ConnectedUnautheticated)
                     {
                         EventManager.Instance.publish(GuiEvents.State_ConnectedUT, this);
                     }
                     mConnected = GUIConnectionState.ConnectedUnautheticated;
                     break;
-                case AppState.APP_STATE_INITIAL_TUNNEL:
+                case AppState.PreLogin:
                     if (mConnected != GUIConnectionState.PreLogin)
                     {
                         EventManager.Instance.publish(GuiEvents.State_PreLogin, this);
                     }
                     mConnected = GUIConnectionState.PreLogin;
                     break;
-                case AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH:
-                case AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH_VERIFY:
+                case AppState.PreLoginAuthenticatingUser:
+                case AppState.PreLoginAuthenticatingUserUipending:
                     if (mConnected != GUIConnectionState.PreLoginAuthenticatingUser)
                     {
                         EventManager.Instance.publish(GuiEvents.State_PreLoginAuthenticatingUser, this,
-                            newState == AppState.APP_STATE_INITIAL_TUNNEL_USER_AUTH_VERIFY);
+                            newState == AppState.PreLoginAuthenticatingUserUipending);
                     }
                     mConnected = GUIConnectionState.PreLoginAuthenticatingUser;
                     break;
-                case AppState.APP_STATE_USER_SWITCH:
+                case AppState.AuthenticatedUserReturningToPreLogin:
                     if (mConnected != GUIConnectionState.AuthenticatedUserReturningToPreLogin)
                     {
                         EventManager.Instance.publish(GuiEvents.State_AuthenticatedUserReturningToPreLogin, this);
                     }
                     mConnected = GUIConnectionState.AuthenticatedUserReturningToPreLogin;
                     break;
-                case AppState.APP_STATE_TUNNELLESS_OFFICE_MODE:
+                case AppState.TunnellessOfficeMode:
                     mConnected = GUIConnectionState.Disconnected;
                     CytelioRegistry.Instance.RestoreAutoConfigURL();
                     EventManager.Instance.publish(GuiEvents.State_Disconnected, null, true);
                     IsOfficeMode = true;
                     break;
-                case AppState.APP_STATE_BYPASS:
+                case AppState.Bypass:
                     EventManager.Instance.publish(GuiEvents.BypassEnabled, null);
                     break;
-                case AppState.APP_STATE_CONNECTED:
-                case AppState.APP_STATE_CONNECTED_VERIFY:
+                case AppState.ConnectedReauthenticating:
+                case AppState.ConnectedReauthenticatingUipending:
                     break;
                 default:
                     mConnected = GUIConnectionState.Disconnected;
@@ -1788,7 +1779,7 @@ namespace DraroTix.Model
             mainForm.InvokeIfRequired(() =>
             {
                 var state = ServiceCommunication.AppState;
-                if ((state != AppState.APP_STATE_WAITNETWORK && state != AppState.APP_STATE_USER_AUTH_WAITNETWORK) ||
+                if ((state != AppState.WaitAdapter) ||
                     episode != Volatile.Read(ref _noAdapterEpisode))
                 {
                     Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, $"{nameof(OnNoAdapterErrorTimerElapsed)}: ignoring stale no-adapter timer (episode={episode}, appState={state})");
@@ -1820,18 +1811,18 @@ namespace DraroTix.Model
         {
             switch (type)
             {
-                case NotificationType.ConfigurationUpdate:
+                case NotificationType.ConfigurationChanged:
                     NotificationMessageConfiguration(extra);
                     break;
 
-                case NotificationType.StateChange:
+                case NotificationType.StateUpdate:
                     VerifyNotificationMessageExtraContentType(extra, S2cNotificationMessageExtra.ContentOneofCase.StateUpdate, true);
                     Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, $"Push state update to: {extra.StateUpdate}");
                     mServiceCommunication.AppState = extra.StateUpdate;
                     PauseCommunication(false);
                     break;
 
-                case NotificationType.AuthenticationFailed:
+                case NotificationType.ErrorMessage:
                     NotificationMessageErrorMessage(extra);
                     break;
 
@@ -1840,11 +1831,11 @@ namespace DraroTix.Model
                     Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, "ServiceNotificationMessage CaptivePortal received with url: " + extra.CaptivePortalUrl);
                     ShowAndProcess_CaptivePortalMessage(extra.CaptivePortalUrl);
                     break;
-                case NotificationType.UpdateAvailable:
+                case NotificationType.UpdateVersionAvailable:
                     NotificationMessageUpdateAvailable(extra);
                     SendConfirmationNotificationMessageClear();
                     break;
-                case NotificationType.UpdateProgress:
+                case NotificationType.UpdateProgressNotification:
                     NotificationMessageUpdateProgress(extra);
                     SendConfirmationNotificationMessageClear();
                     break;
@@ -1852,7 +1843,7 @@ namespace DraroTix.Model
                     NotificationMessageUnauthenticatedTunnel(extra);
                     SendConfirmationNotificationMessageClear();
                     break;
-                case NotificationType.UtSession:
+                case NotificationType.Utsession:
                     SessionMessageUnauthenticatedTunnel(extra, st);
                     SendConfirmationNotificationMessageClear();
                     break;
@@ -1866,7 +1857,7 @@ namespace DraroTix.Model
                         return;
                     }
 
-                    UploadLogsSource logSource = UploadLogsSource.UploadSourceDefault;
+                    UploadLogsSource logSource = UploadLogsSource.IgnoreSource;
                     string logSourceName = "[log source not set]";
                     bool logUploadActive = false;
 
@@ -1875,7 +1866,7 @@ namespace DraroTix.Model
                         logSource = extra.LogMsg.LogSource;
                         switch (logSource)
                         {
-                            case UploadLogsSource.UploadSourceUpgrade:
+                            case UploadLogsSource.UpgradeManagerSource:
                                 logSourceName = "[from upgrade manager]";
                                 // Upgrade-triggered collection runs once per process; later
                                 // upgrade requests are skipped.
@@ -1890,10 +1881,10 @@ namespace DraroTix.Model
                                     _alreadyCollectAndUploadLogs = true;
                                 }
                                 break;
-                            case UploadLogsSource.UploadSourceTunnelCommand:
+                            case UploadLogsSource.TunnelWebConsoleCommand:
                                 logSourceName = "[from tunnel command]";
                                 break;
-                            case UploadLogsSource.UploadSourceRemoteAction:
+                            case UploadLogsSource.RemoteAction:
                                 logSourceName = "[from remote action]";
                                 break;
                             default:
@@ -1911,7 +1902,7 @@ namespace DraroTix.Model
                         _collectAndUploadLogsThread.Start();
                     }
                     break;
-                case NotificationType.VpnUserNotification:
+                case NotificationType.UserNotification:
                     showUserNotification(extra);
                     SendConfirmationNotificationMessageClear();
                     break;
@@ -1919,7 +1910,7 @@ namespace DraroTix.Model
                     showHeadlessSignIn(extra);
                     SendConfirmationNotificationMessageClear();
                     break;
-                case NotificationType.VdiSessionsList:
+                case NotificationType.VdisessionListNotification:
                     updateVdiSessionsList(extra);
                     SendConfirmationNotificationMessageClear();
                     break;
@@ -2053,32 +2044,23 @@ namespace DraroTix.Model
         {
             switch (ec)
             {
-                case S2cErrorMessage.Types.Code.SwitchUserDisallowed:
-                    ShowAndProcess_ErrorMessage("Switching users is not allowed. Please disconnect first.",
-                        "Connection Failed", null);
-                    break;
-
-                case S2cErrorMessage.Types.Code.BadCredentials:
+                case S2cErrorMessage.Types.Code.WrongCredentials:
                     ShowAndProcess_ErrorMessage("Unable to connect.\n Wrong credentials!", "Access Denied", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.NetfreeNotAllowed:
-                    ShowAndProcess_ErrorMessage("Unable to connect. Please contact your administrator.", "Error", null);
-                    break;
-
-                case S2cErrorMessage.Types.Code.IpCountryCheckFailed:
+                case S2cErrorMessage.Types.Code.ConnectionFailedResolve:
                     ShowAndProcess_ErrorMessage("Please verify the entered PoP name or check your network settings.", "Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.NoActiveNetworkAdapter:
+                case S2cErrorMessage.Types.Code.NoAdapter:
                     ShowAndProcess_ErrorMessage("No internet connection was detected. Please check your WiFi or network settings and try again.", "Network Error", "Can't find an active network adapter.");
                     break;
 
-                case S2cErrorMessage.Types.Code.NoConnectedNetworkAdapter:
+                case S2cErrorMessage.Types.Code.NoAdapterIp:
                     ShowAndProcess_ErrorMessage("No internet connection was detected. Please check your WiFi or network settings and try again.", "Network Error", "Can't find a connected network adapter.");
                     break;
 
-                case S2cErrorMessage.Types.Code.NoDefaultGateway:
+                case S2cErrorMessage.Types.Code.NoGateway:
                     ShowAndProcess_ErrorMessage("No internet connection was detected. Please check your WiFi or network settings and try again.", "Network Error", "Can't find default gateway.");
                     break;
 
@@ -2086,7 +2068,7 @@ namespace DraroTix.Model
                     ShowAndProcess_ErrorMessage("Login with SSO is not allowed for this user.", "Access Denied", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.DomainCheckFailed:
+                case S2cErrorMessage.Types.Code.WrongUserDomain:
                     string errMsg = "Connection is permitted for domain-joined hosts only.";
                     if (AccountsManager.Instance.AlwaysOnMode)
                     {
@@ -2098,7 +2080,7 @@ namespace DraroTix.Model
                     ShowAndProcess_ErrorMessage(errMsg, "Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.LdapError:
+                case S2cErrorMessage.Types.Code.ErrAuthFailure:
                     if (!string.IsNullOrEmpty(additionalInfo))
                     {
                         ShowAndProcess_ErrorMessage("Internal Cytelio error. Please try again, or copy the Details and send them to your network admin.",
@@ -2110,58 +2092,58 @@ namespace DraroTix.Model
                     }
                     break;
 
-                case S2cErrorMessage.Types.Code.PlatformCheckFailed:
+                case S2cErrorMessage.Types.Code.OsBlacklisted:
                     string errMsgPlatformCheck = "Access denied due to platform restriction.";
                     
                     ShowAndProcess_ErrorMessage(errMsgPlatformCheck, "Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.DeviceCheckFailed:
+                case S2cErrorMessage.Types.Code.ErrPostureCriticalFailed:
                     ShowAndProcess_ErrorMessage("Your device is not compliant with the enterprise posture. Please contact your administrator",
                         "Connection Failed", additionalInfo);
                     break;
 
-                case S2cErrorMessage.Types.Code.GetDevicePostureFailed:
+                case S2cErrorMessage.Types.Code.ErrPostureCollectFailed:
                     ShowAndProcess_ErrorMessage("Failed to collect device posture. Please contact your administrator",
                         "Authentication Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.GetPosturePolicyError:
+                case S2cErrorMessage.Types.Code.ErrPosturePolicyFailed:
                     ShowAndProcess_ErrorMessage("Access denied failed to get device posture policy", "Authentication Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.PostureCheckFailed:
+                case S2cErrorMessage.Types.Code.ErrPostureReportFailed:
                     ShowAndProcess_ErrorMessage("Failed to collect device posture. Please contact your administrator",
                         "Authentication Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.CertAuthFailNoPrivateKey:
-                case S2cErrorMessage.Types.Code.CertAuthFailNoMatchCert:
-                case S2cErrorMessage.Types.Code.CertAuthFailNotValidExpired:
-                case S2cErrorMessage.Types.Code.CertAuthFailNotValidRevoked:
-                case S2cErrorMessage.Types.Code.CertAuthFailUnusableNoPrivateKey:
-                case S2cErrorMessage.Types.Code.CertAuthFailDecryptChallenge:
+                case S2cErrorMessage.Types.Code.DevCert:
+                case S2cErrorMessage.Types.Code.DevCertNocert:
+                case S2cErrorMessage.Types.Code.DevCertExpired:
+                case S2cErrorMessage.Types.Code.DevCertRevoked:
+                case S2cErrorMessage.Types.Code.DevCertNopkey:
+                case S2cErrorMessage.Types.Code.DevCertDecryptfailed:
 
                     var errMsg2 = "Device certificate error.";
                     switch (ec)
                     {
-                        case S2cErrorMessage.Types.Code.CertAuthFailNoMatchCert:
+                        case S2cErrorMessage.Types.Code.DevCertNocert:
                             errMsg2 += " No matching certificate found.";
                             break;
 
-                        case S2cErrorMessage.Types.Code.CertAuthFailNotValidExpired:
+                        case S2cErrorMessage.Types.Code.DevCertExpired:
                             errMsg2 += " Not valid (expired).";
                             break;
 
-                        case S2cErrorMessage.Types.Code.CertAuthFailNotValidRevoked:
+                        case S2cErrorMessage.Types.Code.DevCertRevoked:
                             errMsg2 += " Not valid - revoked.";
                             break;
 
-                        case S2cErrorMessage.Types.Code.CertAuthFailUnusableNoPrivateKey:
+                        case S2cErrorMessage.Types.Code.DevCertNopkey:
                             errMsg2 += " Certificate unusable - no private key.";
                             break;
 
-                        case S2cErrorMessage.Types.Code.CertAuthFailDecryptChallenge:
+                        case S2cErrorMessage.Types.Code.DevCertDecryptfailed:
                             errMsg2 += " Failed to decrypt challenge.";
                             break;
                     }
@@ -2176,26 +2158,16 @@ namespace DraroTix.Model
                     ShowAndProcess_ErrorMessage(errMsg2, "Authentication Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.GeneralFailureRidirectToLoginPage:
-                    ShowAndProcess_ErrorMessage("Unable to connect. Please contact your administrator.", "Error", null);
-                    break;
-
-                case S2cErrorMessage.Types.Code.AuthHeadlessSignInTimeout:
+                case S2cErrorMessage.Types.Code.SiteInBlacklist:
                     EventManager.Instance.publish(GuiEvents.Show_BlacklistMsg, true);
                     break;
 
-                case S2cErrorMessage.Types.Code.UnknownFlowAlert:
+                case S2cErrorMessage.Types.Code.InternalError:
                     ShowAndProcess_ErrorMessage("Internal authentication error. Please try again, or contact your network admin.",
                                             "Login Error", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.NeMisdirectedAuthentication:
-                    ShowAndProcess_ErrorMessage("Authentication was successful, but you're not allowed to connect remotely." +
-                        Environment.NewLine + "Contact your IT admin to request access.",
-                       "Connection Error", null);
-                    break;
-
-                case S2cErrorMessage.Types.Code.AuthLdapInvalidCredentials:
+                case S2cErrorMessage.Types.Code.ErrUserNotFound:
                     if (!string.IsNullOrEmpty(additionalInfo))
                     {
                         ShowAndProcess_ErrorMessage("Incorrect username. Please try again, or copy the Details and send them to your network admin.",
@@ -2208,7 +2180,7 @@ namespace DraroTix.Model
                     }
                     break;
 
-                case S2cErrorMessage.Types.Code.AuthIdpSearchGatewayFailed:
+                case S2cErrorMessage.Types.Code.ErrIdpFailure:
                     if (!string.IsNullOrEmpty(additionalInfo))
                     {
                         ShowAndProcess_ErrorMessage("Can't login to the SSO provider. Please try again, or copy the Details and send them to your network admin.",
@@ -2221,7 +2193,7 @@ namespace DraroTix.Model
                     }
                     break;
 
-                case S2cErrorMessage.Types.Code.AuthHeadlessSignInNotFound:
+                case S2cErrorMessage.Types.Code.ErrBadRegCode:
                     if (!string.IsNullOrEmpty(additionalInfo))
                     {
                         ShowAndProcess_ErrorMessage("Incorrect registration code. Please try the code again or contact your network admin.",
@@ -2234,7 +2206,7 @@ namespace DraroTix.Model
                     }
                     break;
 
-                case S2cErrorMessage.Types.Code.AuthUserCredentialsNotFound:
+                case S2cErrorMessage.Types.Code.ErrUnknownWorkspace:
                     if (!string.IsNullOrEmpty(additionalInfo))
                     {
                         ShowAndProcess_ErrorMessage("Unknown Subdomain. Please confirm that the Subdomain name is correct, and try again.",
@@ -2247,17 +2219,17 @@ namespace DraroTix.Model
                     }
                     break;
 
-                case S2cErrorMessage.Types.Code.AccessDenied:
+                case S2cErrorMessage.Types.Code.RegAccessDenied:
                     ShowAndProcess_ErrorMessage("", "Access Denied", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.AuthIdpSamlSignInBrowserSelectionReminder:
+                case S2cErrorMessage.Types.Code.HeadlessSignInExpired:
                     EventManager.Instance.publish(GuiEvents.HeadlessSignInExpired, null);
                     ShowAndProcess_ErrorMessage("This sign-in code has expired. Please try again.",
                         "Sign-in expired", null);
                     break;
 
-                case S2cErrorMessage.Types.Code.BadManualPop:
+                case S2cErrorMessage.Types.Code.PopNotAllowedForAccount:
                     ShowAndProcess_ErrorMessage("The selected PoP is not valid. Please choose a different PoP IP or disable manual PoP selection.", "Invalid PoP", null);
                     break;
 
@@ -2314,11 +2286,9 @@ namespace DraroTix.Model
                 // Service logs are included for support and default requests, and for tunnel or
                 // remote requests that also ask for dump files.
                 bool alsoUseServiceLogs =
-                    (logCollectionSource == UploadLogsSource.UploadSourceSupportAssist) ||
-                    (logCollectionSource == UploadLogsSource.UploadSourceAdminContactSupport) ||
-                    (logCollectionSource == UploadLogsSource.UploadSourceTunnelCommand && collectDmp == true) ||
-                    (logCollectionSource == UploadLogsSource.UploadSourceRemoteAction && collectDmp == true) ||
-                    (logCollectionSource == UploadLogsSource.UploadSourceDefault);
+                    (logCollectionSource == UploadLogsSource.TunnelWebConsoleCommand && collectDmp == true) ||
+                    (logCollectionSource == UploadLogsSource.RemoteAction && collectDmp == true) ||
+                    (logCollectionSource == UploadLogsSource.IgnoreSource);
 
                 ZipLogFilesClient zipLogsClient = new ZipLogFilesClient();
                 string fileName = zipLogsClient.CollectAndZipLogs(zipFileDir, false, alsoUseServiceLogs, tempDir);
@@ -2349,14 +2319,14 @@ namespace DraroTix.Model
 
         private static void SetLogsUploadDir(UploadLogsSource source, out string zipFileDir, out string tempDir)
         {
-            if (source == UploadLogsSource.UploadSourceUpgrade)
+            if (source == UploadLogsSource.UpgradeManagerSource)
             {
                 zipFileDir = Path.Combine(Path.GetTempPath(), "CytelioInstallerFailureLogs");
                 tempDir = "InstallerFailureLogsTemp";
                 return;
             }
 
-            if (source == UploadLogsSource.UploadSourceClientFeedback)
+            if (source == UploadLogsSource.FeedbackManagerSource)
             {
                 zipFileDir = Path.Combine(Path.GetTempPath(), "CytelioFeedbackLogs");
                 tempDir = "FeedbackLogsTemp";
@@ -2445,7 +2415,7 @@ namespace DraroTix.Model
 
             Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info,
                 $"{MethodBase.GetCurrentMethod().Name}: Reauthentication: Sending Azure JWT for reauthentication");
-            mServiceCommunication.SendJWT(tokenInfo.Token, C2SSendJWT.Types.Reason.JwtReauth);
+            mServiceCommunication.SendJWT(tokenInfo.Token, C2SSendJWT.Types.Reason.Reauthentication);
         }
 
         async Task tryEarlyReauthWithJWT()
@@ -2461,7 +2431,7 @@ namespace DraroTix.Model
 
             Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info,
                 $"{MethodBase.GetCurrentMethod().Name}: Trying early reauthentication: Sending Azure JWT for early reauthentication");
-            mServiceCommunication.SendJWT(tokenInfo.Token, C2SSendJWT.Types.Reason.JwtEarlyReauth);
+            mServiceCommunication.SendJWT(tokenInfo.Token, C2SSendJWT.Types.Reason.EarlyReauthentication);
         }
 
         private void SessionMessageUnauthenticatedTunnel(S2cNotificationMessageExtra extra, AppState state)
@@ -2544,7 +2514,7 @@ namespace DraroTix.Model
             _lastReauthenticateReason = utSession.Reason;
             // Cancelling the reauth keeps the tunnel when the session has time left, or when
             // confidence levels are supported and access has not expired.
-            SetReauthCancelNoDisconnect((utSession.SessionTimeout > 0) || (utSession.ConfidenceLevelsSupported && (utSession.AccessLevel != SdpAccessLevel.AccessLevelSessionExpired)));
+            SetReauthCancelNoDisconnect((utSession.SessionTimeout > 0) || (utSession.ConfidenceLevelsSupported && (utSession.AccessLevel != SdpAccessLevel.None)));
             
             SuppressExpirationNotification = utSession.NotifySuppressed;
             // The message and its time are saved so CancelEarlyBrowserReauth can replay it with
@@ -3009,19 +2979,19 @@ namespace DraroTix.Model
         {
             // Outside always-on, a non-responding service pauses push handling while the error is
             // shown; the pause stays until something calls PauseCommunication(false).
-            if (mServiceCommunication.AppState == AppState.APP_STATE_SERVICE_NOT_RESPONDING_ERROR && !AccountsManager.Instance.AlwaysOnMode)
+            if (mServiceCommunication.AppState == AppState.ServiceNotResponding && !AccountsManager.Instance.AlwaysOnMode)
             {
                 Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Error, $"ShowErrorIfNeeded:AppState={mServiceCommunication.AppState}");
                 PauseCommunication(true);
                 EventManager.Instance.publish(GuiEvents.Error_ServiceProblem, false);
             }
-            else if (mServiceCommunication.AppState == AppState.APP_STATE_START_ERROR ||
-                mServiceCommunication.AppState == AppState.APP_STATE_SERVICE_NOT_RESPONDING_ERROR)
+            else if (mServiceCommunication.AppState == AppState.ServiceNotRespondingAlwaysOn ||
+                mServiceCommunication.AppState == AppState.ServiceNotResponding)
             {
                 Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Error, $"ShowErrorIfNeeded:AppState={mServiceCommunication.AppState}");
                 EventManager.Instance.publish(GuiEvents.Error_ServiceProblem, true);
             }
-            else if (mServiceCommunication.AppState == AppState.APP_STATE_TUNNEL_NO_DEVICE)
+            else if (mServiceCommunication.AppState == AppState.TunnelNoDevice)
             {
                 Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Error, $"ShowErrorIfNeeded:AppState={mServiceCommunication.AppState}");
                 PauseCommunication(true);
@@ -3051,7 +3021,7 @@ namespace DraroTix.Model
 
         public bool TunnellessOfficeModeActive()
         {
-            return (Instance.ServiceCommunication.AppState == AppState.APP_STATE_TUNNELLESS_OFFICE_MODE);
+            return (Instance.ServiceCommunication.AppState == AppState.TunnellessOfficeMode);
         }
 
         private void ConnectRequestProcess(object sender, object data)
@@ -3074,7 +3044,7 @@ namespace DraroTix.Model
             Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, $"Send VPN start on connect request...");
             EventManager.Instance.publish(GuiEvents.Request_ConnectExistingUser, null);
             // LastSessionStartTime is now set only in VPN_STATE notification
-            if (!SendVPNStart(AccountsManager.Instance.AnyConnectOnBoot, VpnStartCmdType.USER_REQUEST))
+            if (!SendVPNStart(AccountsManager.Instance.AnyConnectOnBoot, VpnStartCmdType.ManualStart))
             {
                 ShowErrorIfNeeded();
                 return;

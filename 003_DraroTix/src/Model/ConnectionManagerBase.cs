@@ -1,4 +1,3 @@
-using DraroTix.Service;
 using Proto;
 using System;
 using System.Collections.Generic;
@@ -120,7 +119,7 @@ namespace DraroTix.Model
         /// <summary>
         /// Sends the credentials to the service with the given command
         /// </summary>
-        public bool SendCredentials(ClientToService.Types.Commands command = ClientToService.Types.Commands.CredUpdateAndSave, CredentialsForUI cred = null)
+        public bool SendCredentials(ClientToService.Types.Commands command = ClientToService.Types.Commands.SetCredentials, CredentialsForUI cred = null)
         {
             Log.WriteLineEx(ts, TraceLevel.Info, MethodBase.GetCurrentMethod().Name + ": Start");
             var accInst = AccountsManager.Instance;
@@ -142,7 +141,7 @@ namespace DraroTix.Model
         /// <summary>
         /// Sends a VPN start request to the service.
         /// </summary>
-        public bool SendVPNStart(bool GPOConnectAtBoot, VpnStartCmdType startCmdType = VpnStartCmdType.VpnstartUser)
+        public bool SendVPNStart(bool GPOConnectAtBoot, VpnStartCmdType startCmdType = VpnStartCmdType.ManualStart)
         {
             // Verify that VPN start is allowed in current app state
             if (!AppStateUtils.IsVPNStartAllowed(mServiceCommunication.AppState))
@@ -176,13 +175,12 @@ namespace DraroTix.Model
             // We make the client GUI always show the always-on state there, because the user selection in the GUI takes effect right away,
             // and it looks better that way (it's consistent, in a sense). For the same reason, the behind-trusted-network and
             // fail-open states are only taken in count for states where it's not known to be transient.
-            if (state != Proto.SdpClientEnums.AppState.FailOpen)
-                alwaysOn |= AccountsManager.Instance.AlwaysOnMode;
+            alwaysOn |= AccountsManager.Instance.AlwaysOnMode;
 
             if (!alwaysOn)
                 return "Disabled";
 
-            if (isAlwaysOnFailOpenState || behindTrustedNetwork || state == Proto.SdpClientEnums.AppState.Disabled)
+            if (isAlwaysOnFailOpenState || behindTrustedNetwork)
                 return "Enforced (Suspended)";
 
             return "Enforced";

@@ -1,4 +1,3 @@
-using CytelioCommError;
 using System;
 using System.IO;
 using System.Threading;
@@ -92,7 +91,7 @@ namespace DraroTix.Model
             catch { }
             try
             {
-                var zf = new Common.ZipLogFilesClient();
+                var zf = new ZipLogFilesClient();
                 zf.ChangeProgress += SettingsPanel_Zf_ChangeProgress;
 
                 SettingsPanel_ZipFile = zf.CollectAndZipLogs(zipDir, false, false, "CytelioLogsTemp");

@@ -1098,6 +1098,11 @@ namespace DraroTix.Model
             }
         }
 
+        public bool SeamlessAuthUseMsal
+        {
+            get { return (0 != ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, "SeamlessAuthUseMsal", 0)); }
+        }
+
         public bool SeamlessAuthAllowUI
         {
             get

@@ -1,4 +1,3 @@
-using CytelioCommError;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -11,7 +11,7 @@ namespace DraroTix.Model
 internal class UTProxyHandler
 {
     private static TraceSwitch _traceSwitchConnectionManager = new TraceSwitch("ConnectionManager", "ConnectionManager:");
-    private const string _iasDomain = "sso.ias.example";
+    internal const string _iasDomain = "sso.ias.example";
     private RegistryHive _hive;
     private string _iasIpAddrString;
     private const int INTERNET_OPTION_PROXY_SETTINGS_CHANGED = 95;
@@ -197,7 +197,7 @@ internal class UTProxyHandler
         return false;
     }
 
-    private static bool notifyInternetSettingsUpdated()
+    internal static bool notifyInternetSettingsUpdated()
     {
         return InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY_SETTINGS_CHANGED, IntPtr.Zero, 0);
     }

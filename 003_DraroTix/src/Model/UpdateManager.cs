@@ -33,7 +33,7 @@ namespace DraroTix.Model
 		private static string EXE_CONFIG_FILE_SUFFIX = ".config";
 		/// <summary>
 		/// A declined or unanswered ordinary prompt for the same version is not shown again within
-		/// this window. Final prompts ignore it.
+		/// this window. Countdown prompts ignore it.
 		/// </summary>
 		static private TimeSpan _guardTime = TimeSpan.FromMinutes(5);
 		/// <summary>
@@ -147,7 +147,7 @@ namespace DraroTix.Model
 				int pid = _upgradeHelperProcess.Id;
 				Log.WriteLineEx(_traceSwitchUpdateManager, TraceLevel.Warning, $"StartUpgradeHelper Done, pid={pid}");
 				// The pid is reported only after a successful start. On failure the field is reset
-				// so the next StartDownload tries again.
+				// so the next DownloadStarted tries again.
 				ConnectionManager.Instance.SendUpgradeHelperStartedCommand(pid);
 			}
 			catch (Exception e)
@@ -163,7 +163,7 @@ namespace DraroTix.Model
 			updateVersionStr = updateInfo.Version;
 			// Version throws for a string it cannot parse.
 			UpdateVersion = new Version(updateInfo.Version);
-			bool isCountdown = updateInfo.PromptType == UpdateVersionPromptType.Final;
+			bool isCountdown = updateInfo.PromptType == UpdateVersionPromptType.Countdown;
 			// A repeat is dropped only for the same version and the same prompt kind. A Final
 			// prompt for a version whose ordinary dialog is open goes on and waits for that dialog
 			// to close.
@@ -179,14 +179,14 @@ namespace DraroTix.Model
 				// An approved version is confirmed again to the server without showing the dialog.
 				if(_updateVersionApproved == true)
 				{
-					ConnectionManager.Instance.SendUpdateVersionUserResponseCommand(updateVersionStr, true, UpdateVersionUserAction.Unspecified);
+					ConnectionManager.Instance.SendUpdateVersionUserResponseCommand(updateVersionStr, true, UpdateVersionUserAction.Unknown);
 					return;
 				}
 
 				TimeSpan timeSinceAnswer = DateTime.UtcNow - _updateVersionAnswerTime;
 				// Example: declined at 10:00, a non-final repeat at 10:03 is skipped and one at
 				// 10:06 is shown.
-				if (updateInfo.PromptType != UpdateVersionPromptType.Final && timeSinceAnswer < _guardTime)
+				if (updateInfo.PromptType != UpdateVersionPromptType.Countdown && timeSinceAnswer < _guardTime)
 				{
 					Log.WriteLineEx(_traceSwitchUpdateManager, TraceLevel.Info, "Will not ask again yet");
 					return;
@@ -199,29 +199,29 @@ namespace DraroTix.Model
 		}
 
 		/// <summary>
-		/// downloadPercent is used only for Download, targetVersion only for StartDownload.
+		/// downloadPercent is used only for DownloadProgress, targetVersion only for DownloadStarted.
 		/// </summary>
 		public void DoUpdateProgress(UpdateProgressNotificationStatus up, uint downloadPercent = 0, string targetVersion = "")
 		{
-			if (up != UpdateProgressNotificationStatus.Download)
+			if (up != UpdateProgressNotificationStatus.DownloadProgress)
 			{//avoid flooding the log
 				Log.WriteLineEx(_traceSwitchUpdateManager, TraceLevel.Warning, "UpdateProgress: " + up.ToString());
 			}
 			switch (up)
 			{
-				case UpdateProgressNotificationStatus.StartDownload:
+				case UpdateProgressNotificationStatus.DownloadStarted:
 					StartUpgradeHelper(targetVersion);
 					break;
-				case UpdateProgressNotificationStatus.Download:
+				case UpdateProgressNotificationStatus.DownloadProgress:
 					UpgradeHelperNotifyDownloadProgress(downloadPercent);
 					break;
 				case UpdateProgressNotificationStatus.DownloadFailed:
 					UpgradeHelperNotifyFailure(null, "Download failed");
 					break;
-				case UpdateProgressNotificationStatus.ExecuteInstaller:
+				case UpdateProgressNotificationStatus.ExecutionStarted:
 					UpgradeHelperNotifyProgress();
 					break;
-				case UpdateProgressNotificationStatus.ExecuteInstallerFailed:
+				case UpdateProgressNotificationStatus.ExecutionFailed:
 					UpgradeHelperNotifyFailure(null, "Execute installer failed");
 					break;
 				default:
@@ -235,7 +235,7 @@ namespace DraroTix.Model
 				Version = UpdateVersion,
 				SnoozePolicyEnabled = updateInfo.SnoozePolicyEnabled,
 				Mandatory = updateInfo.Mandatory,
-				IsCountdown = updateInfo.PromptType == UpdateVersionPromptType.Final,
+				IsCountdown = updateInfo.PromptType == UpdateVersionPromptType.Countdown,
 				SnoozeCount = updateInfo.SnoozeCount,
 				MaxSnoozeCount = updateInfo.MaxSnoozeCount,
 				FinalCountdownSec = updateInfo.FinalCountdownSec,
@@ -331,7 +331,7 @@ namespace DraroTix.Model
 			}
 			else
 			{
-				ConnectionManager.Instance.SendUpdateVersionUserResponseCommand(updateVersionStr, false, UpdateVersionUserAction.Unspecified, 0);
+				ConnectionManager.Instance.SendUpdateVersionUserResponseCommand(updateVersionStr, false, UpdateVersionUserAction.Unknown, 0);
 			}
 		}
 
@@ -342,14 +342,14 @@ namespace DraroTix.Model
 			_updateVersionAnswered = UpdateVersion;
 			_updateVersionAnswerTime = DateTime.UtcNow;
 			MarkUpdateDialogClosed();
-			ConnectionManager.Instance.SendUpdateVersionUserResponseCommand(updateVersionStr, true, UpdateVersionUserAction.Approve);
+			ConnectionManager.Instance.SendUpdateVersionUserResponseCommand(updateVersionStr, true, UpdateVersionUserAction.ApproveNow);
 
 		}
 
 		/// <summary>
 		/// Also the VersionUpdateError handler, with obj ignored. Non-string data becomes a null
 		/// message. The helper reference is dropped after up to 500 ms even if it is still running,
-		/// so a later StartDownload can launch another.
+		/// so a later DownloadStarted can launch another.
 		/// </summary>
 		private void UpgradeHelperNotifyFailure(object obj, object data)
 		{

@@ -75,7 +75,7 @@ namespace DraroTix.Model
 		/// </summary>
 		public void addNetworkInfo(S2cNetworkStateInfo.Types.NetworkInterfaceType interfaceType, double wlanSignalQuality)
 		{
-			IsWlan = interfaceType == S2cNetworkStateInfo.Types.NetworkInterfaceType.WirelessLan;
+			IsWlan = interfaceType == S2cNetworkStateInfo.Types.NetworkInterfaceType.Wifi;
 			if (IsWlan)
 			{
 				_sq.Add(new WlanSample

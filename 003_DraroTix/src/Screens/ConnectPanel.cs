@@ -217,8 +217,8 @@ namespace DraroTix.Screens
             userInfoSlimBanner.SetBannerVisibilityOverride(CytelioRegistry.Instance.UnifiedUiModeValue != CytelioRegistry.UnifiedUiMode.Unified);
 
             // A known starting point so the first real update is logged as a change from
-            // Init/None. HandleEppIpcDisconnected resets it to the same values.
-            _previousEppState = new S2cEppState() { State = AppState.Init, OnboardingStatus = S2cEppState.Types.OnboardingStatus.None };
+            // Unknown/Unknown. HandleEppIpcDisconnected resets it to the same values.
+            _previousEppState = new S2cEppState() { State = AppState.Unknown, OnboardingStatus = S2cEppState.Types.OnboardingStatus.Unknown };
 
             eppToolTip.Active = true;
             // Before any EPP state arrives, the tooltip shows the no-IPC text. It stays until
@@ -256,8 +256,8 @@ namespace DraroTix.Screens
             protectionBanner.SetProtectionStatus(ProtectionStatus.NoServiceCommunication);
             // Resetting the remembered state makes the next update after a reconnect log as a
             // change.
-            _previousEppState.State = AppState.Init;
-            _previousEppState.OnboardingStatus = S2cEppState.Types.OnboardingStatus.None;
+            _previousEppState.State = AppState.Unknown;
+            _previousEppState.OnboardingStatus = S2cEppState.Types.OnboardingStatus.Unknown;
             eppToolTip.Active = true;
             eppToolTip.SetToolTip(protectionBanner, Resources.epp_protection_status_no_ipc_error_text);
         }
@@ -321,19 +321,19 @@ namespace DraroTix.Screens
             else
                 eppToolTip.Active = false;
 
-            // Any state not listed here, including Init, shows as Unprotected.
+            // Any state not listed here, including Unknown, shows as Unprotected.
             switch (s2cEppState.State)
             {
-                case AppState.Protected:
+                case AppState.EppProtected:
                     protectionBanner.SetProtectionStatus(ProtectionStatus.Protected);
                     break;
-                case AppState.Unprotected:
+                case AppState.EppNotProtected:
                     protectionBanner.SetProtectionStatus(ProtectionStatus.Unprotected);
                     break;
-                case AppState.ProtectedWarning:
+                case AppState.EppNeedAttention:
                     protectionBanner.SetProtectionStatus(ProtectionStatus.ProtectedWarning);
                     break;
-                case AppState.Initializing:
+                case AppState.EppStarting:
                     protectionBanner.SetProtectionStatus(ProtectionStatus.Starting);
                     break;
                 default:
@@ -343,7 +343,7 @@ namespace DraroTix.Screens
 
             // This check must come after the switch. Incomplete onboarding overrides whatever
             // protection status was just set.
-            if (s2cEppState.OnboardingStatus != S2cEppState.Types.OnboardingStatus.Completed)
+            if (s2cEppState.OnboardingStatus != S2cEppState.Types.OnboardingStatus.Certified)
                 protectionBanner.SetProtectionStatus(ProtectionStatus.NotRegistered);
 
             // The scan flag also decides whether a banner click starts or stops a scan in
@@ -848,7 +848,7 @@ namespace DraroTix.Screens
             // Internet access with the private access button shown is drawn as Full with the
             // expired icon. The Full branch below then clears UseExpiredIcon, so that setting does
             // not last.
-            if (mStateExtra.AccessLevel == SdpAccessLevel.Internet && mStateExtra.ShowUserPrivateAccessButton)
+            if (mStateExtra.AccessLevel == SdpAccessLevel.InternetOnly && mStateExtra.ShowUserPrivateAccessButton)
             {
                 accessLevel = SdpAccessLevel.Full;
                 privateAccessBanner.UseExpiredIcon = true;
@@ -871,7 +871,7 @@ namespace DraroTix.Screens
                     privateAccessBanner.Visible = true;
                     redAccessBanner.Visible = false;
                     break;
-                case SdpAccessLevel.Private: // show Private access banner with toggle button
+                case SdpAccessLevel.WanOnly: // show Private access banner with toggle button
                     privateAccessBanner.Location = CytelioRegistry.Instance.UsingEppIPC() ? new Point(15, 439) : new Point(15, 466);
                     privateAccessBanner.ToggleButtonChecked = !mStateExtra.UserPrivateAccessButtonDisabledState;
                     privateAccessBanner.ToggleButtonVisible = mStateExtra.ShowUserPrivateAccessButton;
@@ -880,7 +880,7 @@ namespace DraroTix.Screens
                     privateAccessBanner.Visible = true;
                     redAccessBanner.Visible = false;
                     break;
-                case SdpAccessLevel.Internet: // show Internet access banner with toggle button hidden; optional red Private access banner
+                case SdpAccessLevel.InternetOnly: // show Internet access banner with toggle button hidden; optional red Private access banner
                     internetAccessBanner.Location = CytelioRegistry.Instance.UsingEppIPC() ? new Point(15, 479) : new Point(15, 506);
                     internetAccessBanner.ToggleButtonVisible = false;
                     internetAccessBanner.Visible = true;
@@ -1327,7 +1327,7 @@ namespace DraroTix.Screens
 
             // Bypass ends on a Disconnected state only when always-on is off. Under always-on,
             // bypass is left through the button or a trusted network.
-            if (!enableAlwaysOn && connectPanelState == ConnectPanelState.Bypass && appState == SdpAppState.Disconnected)
+            if (!enableAlwaysOn && connectPanelState == ConnectPanelState.Bypass && appState == SdpAppState.WaitingForCredentials)
                 connectPanelState = ConnectPanelState.Disconnected;
 
             ShowAlwaysOnUI(enableAlwaysOn);
@@ -1486,7 +1486,7 @@ namespace DraroTix.Screens
                     // Prompt for bypass pin code or reauthentication
                     var bypassType = AccountsManager.Instance.BypassType;
                     var components = new EnterBypassForm() { BypassType = bypassType };
-                    components.Message = (bypassType == BypassType.Reason ? Resources.bypass_text_reason : Resources.bypass_text_pincode);
+                    components.Message = (bypassType == BypassType.RequiresUserReason ? Resources.bypass_text_reason : Resources.bypass_text_pincode);
 
                     EnterBypassForm bypassForm = components;
                     bypassForm.Location = new Point(PrinoRixMainForm.Instance.Location.X + 40, PrinoRixMainForm.Instance.Location.Y + 128);
@@ -1693,7 +1693,7 @@ namespace DraroTix.Screens
             var lowConfidence = msg.LowConfidence && msg.AccessLevel != msg.AccessLevelForHC && msg.AccessLevelForHC != SdpAccessLevel.None;
 
             _expirationConfidenceLevelsSupported = msg.ConfidenceLevelsSupported;
-            _privateAccessExpired = _expirationConfidenceLevelsSupported && msg.AccessLevel == SdpAccessLevel.Internet;
+            _privateAccessExpired = _expirationConfidenceLevelsSupported && msg.AccessLevel == SdpAccessLevel.InternetOnly;
 
             // With confidence levels and a non-None access level, office mode needs no re-auth, so
             // no countdown is shown.

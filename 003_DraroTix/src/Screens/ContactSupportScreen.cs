@@ -77,13 +77,13 @@ namespace DraroTix.Screens
                         btnContactSupport.Location = point;
                         //--------------------------------------------------------------------------------
 
-                        EventManager.Instance.publish(GuiEvents.ContactSupport_FinishedUploading, progress.err_message, S2cErrorMessage.Types.Code.ModuleSuccess);
+                        EventManager.Instance.publish(GuiEvents.ContactSupport_FinishedUploading, progress.err_message, S2cErrorMessage.Types.Code.None);
                     }
                     else
                     {
                         // On failure the error box is published while the button is still moved,
                         // and its position is restored only afterwards.
-                        EventManager.Instance.publish(GuiEvents.ContactSupport_FinishedUploading, progress.err_message, S2cErrorMessage.Types.Code.ModuleFailed);
+                        EventManager.Instance.publish(GuiEvents.ContactSupport_FinishedUploading, progress.err_message, S2cErrorMessage.Types.Code.ErrUnknown);
 
                         //Hack to make client redraw itself, so it won't be corrupt
                         Point point = btnContactSupport.Location;

@@ -902,61 +902,61 @@ namespace DraroTix.Screens
                             // device revoked error
                             Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Warning,
                                 MethodBase.GetCurrentMethod().Name + ": Received status DEVICE REVOKED !!!");
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.NoAccessPermissions, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.RegAccessDenied, "");
                             break;
                         case "5":
                             // step up authentication is not valid anymore
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.StepUpAuthInvalid, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, "");
                             break;
                         case "7":
                             // user has been disabled
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.UserDisabledError, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, "");
                             break;
                         case "15":
                             // have error message from the IdP
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.AssociationFailed, loginStatus.error_description);
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, loginStatus.error_description);
                             break;
                         case "17":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.MaxDevicesReached, loginStatus.error_description);
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, loginStatus.error_description);
                             break;
                         case "18":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.PacUrlFailure, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, "");
                             break;
                         case "21":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.DeviceOSVersionNotSupported, loginStatus.error_description);
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, loginStatus.error_description);
                             break;
                         case "23":
                         case "20":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.PackageVersionTooOld, loginStatus.error_description);
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, loginStatus.error_description);
                             break;
                         case "24":
                         case "22":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.PackageVersionNotSupported, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, "");
                             break;
                         case "38":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.VpnCloudServiceUnavailable, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, "");
                             break;
                         case "19":
                         case "2":
                             // Not autherized
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.NoAccessPermissions, loginStatus.error_description);
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.RegAccessDenied, loginStatus.error_description);
                             break;
                         case "37":
-                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.TooManyPendingLicenseRequests, "");
+                            ConnectionManager.Instance.NotificationMessageErrorMessage(Code.ErrUnknown, "");
                             break;
                         default:
-                            Code internalErrorCode = Code.UnknownError;
+                            Code internalErrorCode = Code.ErrUnknown;
                             // A non-numeric value stays UnknownError. Numbers up to and including
                             // 48 map to NoAccessPermissions, and larger ones to UnknownError.
                             if (int.TryParse(loginStatus.vpn_reg_result, out int val))
                             {
                                 if (val > 48 /* additional known error code from DNA */)
                                 {
-                                    internalErrorCode = Code.UnknownError;
+                                    internalErrorCode = Code.ErrUnknown;
                                 }
                                 else
                                 {
-                                    internalErrorCode = Code.NoAccessPermissions;
+                                    internalErrorCode = Code.RegAccessDenied;
                                 }
                             }
                             ConnectionManager.Instance.NotificationMessageErrorMessage(internalErrorCode, "");

@@ -149,9 +149,9 @@ namespace DraroTix.Screens
 
         private void HandleAntiTamperResponse(bool success, object? obj)
         {
-            // With no S2cAntiTamperResponse payload, the error falls back to KtamperDisabled. That
+            // With no S2cAntiTamperResponse payload, the error falls back to ControllerIsNull. That
             // text is shown only when success is false.
-            var msg = (obj as S2cAntiTamperResponse)?.ReqErr ?? AntiTamperRequestError.KtamperDisabled;
+            var msg = (obj as S2cAntiTamperResponse)?.ReqErr ?? AntiTamperRequestError.ControllerIsNull;
             string errMsg = ProtoEnumExtensions.ToDisplayString(msg);
 
             // Both controls are re-enabled here because ButtonAtPin_Click disabled them when the
@@ -350,7 +350,7 @@ namespace DraroTix.Screens
             {
                 Enabled = false,
                 BypassCode = pincode,
-                BypassSource = AntiTamperBypassSource.Gui
+                BypassSource = AntiTamperBypassSource.Manual
             };
 
             ConnectionManager.Instance.ServiceCommunication.SendAntiTamperRequest(message);
@@ -781,8 +781,7 @@ namespace DraroTix.Screens
                     CytelioRegistry.Instance.RestoreRegistryKey(
                         "BrowserExtendedLogs",
                         "BrowserExtendedLogsBackup",
-                        isBooleanValue: true,
-                        deleteSource: true);
+                        deleteBackup: true);
 
                     // Communication is paused only around the screen switch to the log-upload
                     // page, then resumed.

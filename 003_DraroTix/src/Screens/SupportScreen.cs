@@ -1,5 +1,4 @@
 using EldeTro;
-using DraroTix.Action;
 using DraroTix.Controls;
 using DraroTix.Controls.Buttons;
 using DraroTix.MessageBoxes;
@@ -49,7 +48,7 @@ namespace DraroTix.Screens
                 if (errorCodeArg is S2cErrorMessage.Types.Code)
                 {
                     S2cErrorMessage.Types.Code errorCode = (S2cErrorMessage.Types.Code)errorCodeArg;
-                    if(errorCode == S2cErrorMessage.Types.Code.Success)
+                    if(errorCode == S2cErrorMessage.Types.Code.None)
                     {
                         // On success with no stored reference ID, the label is left untouched.
                         if(!String.IsNullOrEmpty(CytelioRegistry.Instance.LastUserSupportId))
@@ -208,7 +207,7 @@ namespace DraroTix.Screens
                     // Leaving the active recording restores BrowserExtendedLogs from its backup
                     // key and removes the backup, so the browser logging level goes back to what
                     // it was before the recording began.
-                    CytelioRegistry.Instance.RestoreRegistryKey("BrowserExtendedLogs", "BrowserExtendedLogsBackup", isBool: true, autoRemoveBackup: true);
+                    CytelioRegistry.Instance.RestoreRegistryKey("BrowserExtendedLogs", "BrowserExtendedLogsBackup", deleteBackup: true);
                     recordIssue.SetAdditionalLable(String.Empty);
                     // Communication is paused only while the contact-support screen is switched to
                     // in support-assist mode, then resumed; both calls bracket the screen change.

@@ -9,7 +9,7 @@ namespace DraroTix.Screens
     /// Developer screen that opens each dialog at a fixed offset from the main form and publishes
     /// GUI events to simulate connect and disconnect, a new version, and screen changes.
     /// </summary>
-    public class TestPanel : Screen
+    public partial class TestPanel : Screen
     {
         /// <summary>
         /// True after an odd number of Connect/Disconnect clicks. It drives both the button text

@@ -1,4 +1,3 @@
-using DraroTix.Events;
 using DraroTix.Model;
 using System;
 using System.Diagnostics;
@@ -7,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Timers;
 using System.Windows.Forms;
-using static PrinoRix.PrinoRixMainForm;
+using static DraroTix.PrinoRixMainForm;
 using static DraroTix.Model.FeedbackNotificationManager;
 
 namespace DraroTix.Screens
@@ -164,7 +163,7 @@ namespace DraroTix.Screens
         {
             // Elapsed runs on a thread-pool thread, not the UI thread. The upload gets its own
             // thread so that it never touches the form.
-            System.Threading.Thread thread = new System.Threading.Thread(() => { ConnectionManager.Instance.CollectAndUploadLogsThread(UploadLogsSource.UserFeedbackSubmit, false, referenceId); });
+            System.Threading.Thread thread = new System.Threading.Thread(() => { ConnectionManager.Instance.CollectAndUploadLogsThread(UploadLogsSource.FeedbackManagerSource, false, referenceId); });
             thread.Start();
         }
 

@@ -145,7 +145,7 @@ namespace DraroTix.Screens
             {
                 var alwaysOnAllowUserSwitch = ConnectionManager.Instance.AlwaysOnAllowUserSwitch;
                 // A non-AppState argument falls back to the enum's default value, which only
-                // matters when compared with ForcedBpConMonitor below.
+                // matters below.
                 var appState = (obj as AppState?) ?? new AppState();
 
                 // Acts only when the service's allow-user-switch flag changes, so repeated
@@ -155,9 +155,9 @@ namespace DraroTix.Screens
                     _alwaysOnAllowUserSwitch = alwaysOnAllowUserSwitch;
                     if (AccountsManager.Instance.AlwaysOnMode)
                     {
-                        // Outside bypass or ForcedBpConMonitor, a flag change is stored but the
+                        // Outside bypass, a flag change is stored but the
                         // panel is not touched until the next enableManualPopSelection.
-                        if (bypassEnabled || appState == AppState.ForcedBpConMonitor)
+                        if (bypassEnabled)
                         {
                             usersScrollablePanel1.Enabled = _alwaysOnAllowUserSwitch;
                         }
@@ -177,7 +177,7 @@ namespace DraroTix.Screens
             }
         }
         /// <summary>
-        /// Bypass or ForcedBpConMonitor, while user switching is allowed, turns the list on even
+        /// Bypass, while user switching is allowed, turns the list on even
         /// when the caller asked to disable it.
         /// </summary>
         private void enableManualPopSelection(bool enable)
@@ -188,7 +188,7 @@ namespace DraroTix.Screens
             {
                 var appState = ConnectionManager.Instance.ServiceCommunication.AppState;
 
-                if (bypassEnabled || appState == AppState.ForcedBpConMonitor)
+                if (bypassEnabled)
                 {
                     enabled = true;
                 }
@@ -313,9 +313,9 @@ namespace DraroTix.Screens
             {
                 var serviceState = (AppState)ConnectionManager.Instance.ServiceCommunication.AppState;
 
-                // Only Ready and ForcedBpConMonitor count as editable; every other service state
+                // Only Ready counts as editable; every other service state
                 // locks the screen.
-                var enable = ((serviceState == AppState.Ready) || (serviceState == AppState.ForcedBpConMonitor));
+                var enable = (serviceState == AppState.Ready);
 
                 EnableControlsImp(enable);
             }

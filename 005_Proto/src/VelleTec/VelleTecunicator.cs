@@ -225,7 +225,8 @@ namespace VelleTec
 						// connected, and message mode must be set before the first read.
 						_namedPipe.Connect(2000);
 						_ = _namedPipe.ReadMode;
-						_namedPipe.ReadMode = PipeTransmissionMode.Message;
+						// Where only byte mode exists (Mono), the pipe stays in it and the service writes one message at a time.
+						try { _namedPipe.ReadMode = PipeTransmissionMode.Message; } catch (PlatformNotSupportedException) { }
 						// Starts the read chain that ReadCallback keeps going.
 						_namedPipe.BeginRead(_namedPipeBuffer, 0, _maxMessageSize, ReadCallback, null);
 						_isReconnecting = false;

@@ -11,9 +11,8 @@ using System.IO;
 using Microsoft.Win32;
 using DraroTix;
 using System.Threading;
-using ClientToService.Enums;
 using System.Resources;
-using static Proto.ClientAntiTamper;
+using Proto.ClientAntiTamper;
 
 namespace BraraLin.Model
 {
@@ -253,7 +252,7 @@ namespace BraraLin.Model
                 _bypassResult = new TaskCompletionSource<ServiceToClient.Types.Commands>();
                 mServiceCommunication.SendBypassStop();
 
-                // A stop is accepted only if the reply is SendBypassResult. Any other reply is
+                // A stop is accepted only if the reply is BypassStopDone. Any other reply is
                 // reported as a wrong state.
                 if (!_bypassResult.Task.Wait(5000))
                 {
@@ -261,7 +260,7 @@ namespace BraraLin.Model
                     return (int)ExitCodes.ERROR_SERVICE_NOT_RESPONDING;
                 }
 
-                if (_bypassResult.Task.Result != ServiceToClient.Types.Commands.SendBypassResult)
+                if (_bypassResult.Task.Result != ServiceToClient.Types.Commands.BypassStopDone)
                 {
                     ShowError($"Unexpected bypass response: {_bypassResult.Task.Result}");
                     return (int)ExitCodes.ERROR_WRONG_STATE;
@@ -317,13 +316,13 @@ namespace BraraLin.Model
 
             switch (_bypassResult.Task.Result)
             {
-                case ServiceToClient.Types.Commands.PositiveBypassResult:
+                case ServiceToClient.Types.Commands.BypassEnabled:
                     Console.WriteLine($"BypassResult: {_bypassResult.Task.Result}");
                     return (int)ExitCodes.ERROR_SUCCESS;
-                case ServiceToClient.Types.Commands.NegativeBypassResultWrongPincode:
+                case ServiceToClient.Types.Commands.BypassDisabled:
                     ShowError("wrong pincode");
                     return (int)ExitCodes.ERROR_WRONG_CREDENTIALS;
-                case ServiceToClient.Types.Commands.NegativeBypassResultAoMode:
+                case ServiceToClient.Types.Commands.NotAlwaysOnMode:
                     ShowError("bypass is only available in Always-On mode");
                     return (int)ExitCodes.ERROR_WRONG_STATE;
                 default:
@@ -456,8 +455,8 @@ namespace BraraLin.Model
             if (!_atCmdResult.Task.Result.IsSucceeded)
             {
                 // When the service supplies no response body, the reported error falls back to
-                // TypeNone.
-                var errorStr = _atCmdResult.Task.Result.Resp?.ReqErr.ToDisplayString() ?? AntiTamperRequestError.TypeNone.ToDisplayString();
+                // NoError.
+                var errorStr = _atCmdResult.Task.Result.Resp?.ReqErr.ToDisplayString() ?? AntiTamperRequestError.NoError.ToDisplayString();
                 ShowError($"AT command failed: {errorStr}");
                 return (int)ExitCodes.ERROR_AT_CMD_USER + 3;
             }
@@ -512,13 +511,13 @@ namespace BraraLin.Model
                         var reason = protectState.OverrideReason;
                         // The configured level Off makes enabling impossible whatever this tool
                         // asks for, so the loop exits at once with its own exit code.
-                        if (protectState.ConfigProtectLevel == ProtectLevel.ProtLevelOff)
+                        if (protectState.ConfigProtectLevel == ProtectLevel.Off)
                         {
                             ShowError("Anti-tamper enable failed: Off in configuration.");
                             return (int)ExitCodes.ERROR_AT_CMD_USER + 6;
                         }
                         // do not report temporary bypass reasons, since the AT will be enabled after the timeout has expired
-                        else if (!AppStateUtils.IsAntiTamperTempBypass(reason) && reason != OverrideReason.OverrideReasonNone)
+                        else if (!AppStateUtils.IsAntiTamperTempBypass(reason) && reason != OverrideReason.None)
                         {
                             ShowError($"Anti-tamper enable failed: {reason}");
                             return (int)ExitCodes.ERROR_AT_CMD_USER + 7;
@@ -861,14 +860,10 @@ namespace BraraLin.Model
                         mServiceCommunication.SendHello();
                         // Disconnect is accepted only from active or in-progress states, from
                         // Connecting through Closing. In any other state no stop is sent.
-                        if (mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.Connected &&
-                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.Reconnecting &&
+                        if (mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.Running &&
+                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.CytelioReconnectingWaitAdapter &&
                             mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.WaitAdapter &&
-                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.Connecting &&
-                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.ExchangingKeys &&
-                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.ExtUserAuth &&
-                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.ExchangingConfiguration &&
-                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.ExchangingHardware &&
+                            mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.CytelioConnecting &&
                             mServiceCommunication.RowAppState != Proto.SdpClientEnums.AppState.Closing
                             )
                         {
@@ -1037,9 +1032,9 @@ namespace BraraLin.Model
 
                     // Cancel only applies while a connection is being set up: Connecting,
                     // WaitAdapter or Reconnecting.
-                    if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.Connecting
+                    if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.CytelioConnecting
                         || mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.WaitAdapter
-                        || mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.Reconnecting)
+                        || mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.CytelioReconnectingWaitAdapter)
                     {
                         mServiceCommunication.SendVPNStop();
                     }
@@ -1148,25 +1143,25 @@ namespace BraraLin.Model
         {
             switch (st)
             {
-                case Proto.SdpClientEnums.AppState.TunnelingDevice:
+                case Proto.SdpClientEnums.AppState.TunnelNoDevice:
                     Console.WriteLine("Status      : TUNNEL_NO_DEVICE " + 1);
                     return 1;
                 case Proto.SdpClientEnums.AppState.WaitingForCredentials:
                     Console.WriteLine("Status      : WAITING_FOR_CREDENTIALS 2");
                     return 2;
-                case Proto.SdpClientEnums.AppState.Connecting:
+                case Proto.SdpClientEnums.AppState.CytelioConnecting:
                     Console.WriteLine("Status      : CONNECTING 5");
                     return 5;
-                case Proto.SdpClientEnums.AppState.Reconnecting:
+                case Proto.SdpClientEnums.AppState.CytelioReconnectingWaitAdapter:
                     Console.WriteLine("Status      : RECONNECTING 6");
                     return 6;
                 case Proto.SdpClientEnums.AppState.ServiceNotResponding:
                     Console.WriteLine("Status      : SERVICE_NOT_RESPONDING 13");
                     return 7;
-                case Proto.SdpClientEnums.AppState.Unclassified:
+                case Proto.SdpClientEnums.AppState.Bypass:
                     Console.WriteLine("Status      : BYPASS 9");
                     return 9;
-                case Proto.SdpClientEnums.AppState.Connected:
+                case Proto.SdpClientEnums.AppState.Running:
                     Console.WriteLine("Status      : CONNECTED 14");
                     return 14;
                 case Proto.SdpClientEnums.AppState.Closing:
@@ -1205,7 +1200,7 @@ namespace BraraLin.Model
                 {
                     return "Full";
                 }
-                case Proto.SdpClientEnums.SdpAccessLevel.WebOnly:
+                case Proto.SdpClientEnums.SdpAccessLevel.InternetOnly:
                 {
                     return "InternetOnly";
                 }
@@ -1213,7 +1208,7 @@ namespace BraraLin.Model
                 {
                     return "WanOnly";
                 }
-                case Proto.SdpClientEnums.SdpAccessLevel.No:
+                case Proto.SdpClientEnums.SdpAccessLevel.None:
                 {
                     return "NoAccess";
                 }
@@ -1269,7 +1264,7 @@ namespace BraraLin.Model
 
             // Office mode wins when either the state or the Extra flag says so. Otherwise the mode
             // comes from IsWebOnlyMode, and it stays null with no Extra.
-            if (state.State == Proto.SdpClientEnums.AppState.ConnectedViaOffice || (state.Extra != null && state.Extra.ConnectedViaOffice))
+            if (state.State == Proto.SdpClientEnums.AppState.TunnellessOfficeMode || (state.Extra != null && state.Extra.ConnectedViaOffice))
             {
                 jsonState.ConnectionMode = "Office";
             }
@@ -1379,7 +1374,7 @@ namespace BraraLin.Model
                     ShowError("Cytelio Client service error. Please restart the Service.");
                     return (int)ExitCodes.ERROR_SERVICE_NOT_RESPONDING;
                 }
-                else if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.TunnelingDevice)
+                else if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.TunnelNoDevice)
                 {
                     ShowError("The Cytelio Client Adapter is currently disabled. Please enable the adapter in order to use this application.");
                     return (int)ExitCodes.ERROR_TUNNEL_DEVICE;
@@ -1401,18 +1396,18 @@ namespace BraraLin.Model
         private GUIConnectionState GetConnectionState()
         {
             mServiceCommunication.SendHello();
-            if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.Connected)
+            if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.Running)
             {
                 return GUIConnectionState.Connected;
             }
 
-            if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.Connecting ||
+            if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.CytelioConnecting ||
                 mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.WaitAdapter)
             {
                 return GUIConnectionState.Connecting;
             }
 
-            if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.Reconnecting)
+            if (mServiceCommunication.RowAppState == Proto.SdpClientEnums.AppState.CytelioReconnectingWaitAdapter)
             {
                 return GUIConnectionState.Reconnecting;
             }
@@ -1447,11 +1442,11 @@ namespace BraraLin.Model
                     break;
                 case "pbs":
                     mServiceCommunication.SendHello();
-                    VersionLibraries module = VersionLibraries.ServiceVersion;
+                    VersionLibraries module = VersionLibraries.Invalid;
                     // Always true inside the "pbs" case, so the protobuf module is queried.
                     if (args[1].ToLower() == "pbs")
                     {
-                        module = VersionLibraries.ProtoModule;
+                        module = VersionLibraries.Pbs;
                     }
                     mServiceCommunication.SendQueryVersion(module);
                     // ServiceVersion is null if the service did not answer, and then nothing is
@@ -1588,7 +1583,7 @@ namespace BraraLin.Model
                                 // Each removal request is sent without waiting for the service.
                                 for (int i = 0; i < l.List.Count; i++)
                                 {
-                                    SendCredentials(ClientToService.Types.Commands.AccountRemove, l.List[i]);
+                                    SendCredentials(ClientToService.Types.Commands.RemoveCredentials, l.List[i]);
                                 }
                                 Console.WriteLine("All users deleted");
                             }
@@ -1611,7 +1606,7 @@ namespace BraraLin.Model
                                     if (l0.List[i].Account == Account && l0.List[i].Username == User)
                                     {
                                         exists = true;
-                                        SendCredentials(ClientToService.Types.Commands.AccountRemove, l0.List[i]);
+                                        SendCredentials(ClientToService.Types.Commands.RemoveCredentials, l0.List[i]);
                                         break;
                                     }
                                 }
@@ -1704,7 +1699,7 @@ namespace BraraLin.Model
                             {
                                 exists1 = true;
                                 l0.List[i].ManualPop = (Pop.ToLower() != "automatic") ? Pop : string.Empty;
-                                SendCredentials(ClientToService.Types.Commands.ChangePop, l0.List[i]);
+                                SendCredentials(ClientToService.Types.Commands.UpdateCredentialsManualPop, l0.List[i]);
                                 break;
                             }
                         }
@@ -1741,7 +1736,7 @@ namespace BraraLin.Model
                                     // selected.
                                     if (i != l0.Selected)
                                     {
-                                        SendCredentials(ClientToService.Types.Commands.SelectUserAccount, l0.List[i]);
+                                        SendCredentials(ClientToService.Types.Commands.SetSelectedCredentials, l0.List[i]);
                                     }
 
                                     break;
@@ -1791,13 +1786,13 @@ namespace BraraLin.Model
 
         /// <summary>
         /// SetResult throws if the same source is completed twice. A second anti-tamper response
-        /// for one request would fault this handler. IsSucceeded is true only for SendAtCmdOk.
+        /// for one request would fault this handler. IsSucceeded is true only for AtreqSucceeded.
         /// </summary>
         private void MServiceCommunication_AtResp(ServiceToClient.Types.Commands atResp, S2cAntiTamperResponse respData)
         {
             if(_atCmdResult != null)
             {
-                _atCmdResult.SetResult(new ATCommandResult(atResp == ServiceToClient.Types.Commands.SendAtCmdOk, respData));
+                _atCmdResult.SetResult(new ATCommandResult(atResp == ServiceToClient.Types.Commands.AtreqSucceeded, respData));
             }
         }
 
@@ -1815,10 +1810,10 @@ namespace BraraLin.Model
 
             switch (e.Notification.Type)
             {
-                case NotificationType.Configuration:
+                case NotificationType.ConfigurationChanged:
                     NotificationMessageConfiguration(e.Notification.Extra);
                     break;
-                case NotificationType.Error:
+                case NotificationType.ErrorMessage:
                     NotificationMessageErrorMessage(e.Notification.Extra);
                     break;
                 case NotificationType.CaptivePortal:
@@ -1961,13 +1956,13 @@ namespace BraraLin.Model
             switch (args[1].ToLower())
             {
                 case "managed_networks_config":
-                    mServiceCommunication.SendInfoRequest(ClientToService.Enums.GetInfoType.GetInfoTypeMnConfigJson);
+                    mServiceCommunication.SendInfoRequest(GetInfoType.ManagedNetworksConfig);
                     break;
                 case "managed_networks_detected":
-                    mServiceCommunication.SendInfoRequest(ClientToService.Enums.GetInfoType.GetInfoTypeLmdJson);
+                    mServiceCommunication.SendInfoRequest(GetInfoType.ManagedNetworksDetectionResult);
                     break;
                 case "fqdn_stats":
-                    mServiceCommunication.SendInfoRequest(ClientToService.Enums.GetInfoType.GetInfoTypeFqdnStatsJson);
+                    mServiceCommunication.SendInfoRequest(GetInfoType.FqdnRoutingStats);
                     break;
                 default:
                     ShowError($"Wrong parameters provided: {args[1]}");
