@@ -47,8 +47,9 @@ namespace DraroTix
             if (show && !Visible)
             {
                 Show();
-                // The shadow is shown last, so the owner is brought back in front of it.
-                _owner.BringToFront();
+                // The shadow is shown last, so the owner is brought back in front of it, once the owner
+                // itself is on screen (during its Load it is not yet).
+                _owner.BeginInvoke(new Action(_owner.BringToFront));
             }
             else if (!show && Visible)
             {

@@ -1010,6 +1010,8 @@ namespace DraroTix
                 // ThemeManager is a singleton disposed together with this form. Do not use it
                 // after the main form is disposed.
                 ThemeManager.Instance.Dispose();
+                // Under Mono a NotifyIcon does not join the container it is given.
+                notifyIcon1?.Dispose();
                 components?.Dispose();
             }
 

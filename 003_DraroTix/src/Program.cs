@@ -213,7 +213,7 @@ namespace DraroTix
                 ConnectionManager.Cleanup(isNormalExit);
             }
 
-            return 0;
+            return Environment.ExitCode;
         }
 
         /// <summary>

@@ -96,9 +96,13 @@ namespace CefSharp.WinForms
             {
                 return;
             }
-            IsBrowserInitialized = true;
-            IsBrowserInitializedChanged?.Invoke(this, EventArgs.Empty);
-            Load(Address);
+            // Like CEF, it reports itself initialised later, not while its handle is being created.
+            BeginInvoke(new Action(() =>
+            {
+                IsBrowserInitialized = true;
+                IsBrowserInitializedChanged?.Invoke(this, EventArgs.Empty);
+                Load(Address);
+            }));
         }
 
         private void Navigate(string url)

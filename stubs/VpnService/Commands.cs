@@ -13,6 +13,7 @@ using S2C = ServiceToClient.Types.Commands;
 using Code = S2cErrorMessage.Types.Code;
 using EppC2S = Proto.Ipc.ClientToService.Types.Commands;
 using EppS2C = Proto.Ipc.ServiceToClient.Types.Commands;
+using AT = Proto.ClientAntiTamper;
 
 namespace VpnService
 {
@@ -26,6 +27,7 @@ namespace VpnService
         static AntiTamperProtectLevel AtLevel;
         static long AtBypassStart;                   // ms, 0 while anti-tamper is not bypassed
         static uint AtBypassSec;
+        static AT.OverrideReason AtBypassReason;     // the temporary override of the bypass's source
         static S2cAlwaysOnBypassDetails BypassDetails;
         static long SupportAssistEnd;                // ms, 0 while no recording
         static bool LocalSplitTunnel, PaDisabled, LanBypass, Scanning;
@@ -167,7 +169,13 @@ namespace VpnService
                         break;
                     }
                     if (at.Enabled) { AtLevel = at.ProtectionLevel; AtBypassStart = 0; }
-                    else { AtBypassStart = Now(); AtBypassSec = at.RequestTimeout != 0 ? at.RequestTimeout : (uint)Constants.DefaultBypassTimeout; }
+                    else
+                    {
+                        AtBypassStart = Now(); AtBypassSec = at.RequestTimeout != 0 ? at.RequestTimeout : (uint)Constants.DefaultBypassTimeout;
+                        AtBypassReason = at.BypassSource == AntiTamperBypassSource.Upgrade ? AT.OverrideReason.TempBypassUpgradeCode
+                            : at.BypassSource == AntiTamperBypassSource.Uninstall ? AT.OverrideReason.TempBypassUninstallCode
+                            : at.BypassSource == AntiTamperBypassSource.Action ? AT.OverrideReason.TempBypassAction : AT.OverrideReason.TempBypassManualCode;
+                    }
                     Send(c, new ServiceToClient { Cmd = S2C.AtreqSucceeded, AntiTamperResponse = new S2cAntiTamperResponse { Success = true } });
                     Broadcast(StateMsg());
                     break;
@@ -330,7 +338,8 @@ namespace VpnService
                     IsActive = AtLevel != AntiTamperProtectLevel.Off && AtBypassStart == 0,
                     Timeout = AtBypassStart == 0 ? 0 : (AtBypassStart + AtBypassSec * 1000L - now) / 1000,
                     BypassStartTimestamp = AtBypassStart,
-                    BypassDurationSec = AtBypassStart == 0 ? 0 : AtBypassSec
+                    BypassDurationSec = AtBypassStart == 0 ? 0 : AtBypassSec,
+                    ProtectState = new AT.ProtectState { ConfigProtectLevel = (AT.ProtectLevel)AtLevel, OverrideReason = AtBypassStart == 0 ? AT.OverrideReason.None : AtBypassReason }
                 }
             };
             if (State == AppState.Bypass) s.AlwaysOnBypassDetails = BypassDetails;
@@ -421,6 +430,10 @@ namespace VpnService
                 case "push update":
                     UpdateVersion = rest;
                     Broadcast(UpdatePush());
+                    break;
+                case "push session":
+                    Broadcast(Push(NotificationType.Utsession, new S2cNotificationMessageExtra
+                    { UtSession = new S2cUTSessionMessage { SessionTimeout = long.Parse(args[0]), Reason = args.Length > 1 ? int.Parse(args[1]) : 0 } }));
                     break;
                 case "push progress":
                     Broadcast(Push(NotificationType.UpdateProgressNotification, new S2cNotificationMessageExtra

@@ -9,6 +9,7 @@
 //   push notification <text>        UserNotification push (body) on cytelio-VPN, UserNotification on cytelio-EPP
 //   push update <version>           UpdateVersionAvailable push; UserCheckForUpgrade announces it again later
 //   push progress <status> [pct]    UpdateProgressNotification push (status: name or number)
+//   push session <seconds> [reason] UTSession push: the session (private access) expires in <seconds>
 //   state <AppState>                sets the service state (name or number) and pushes it
 //   show                            prints the state, the accounts and the last message of each command received
 //   exit                            ServiceExit{ExitReasonStop} to every client, then ends

@@ -335,6 +335,8 @@ namespace DraroTix
             do
             {
                 sendUiRegisterCommand();
+                // A send that reconnects runs a hello of its own, with a new task: the wait follows that one.
+                helloCompletedTask = _helloCompletedTcs.Task;
                 // The task is completed by ReadCallback on a pool thread. If SendHello runs on the
                 // UI thread, events raised from that callback can still be delivered while this
                 // wait blocks.
@@ -453,9 +455,12 @@ namespace DraroTix
         {
             var req = CreateBasicMessage(ClientToService.Types.Commands.Version);
             req.Version = new C2sVersion { Type = type };
+            ServiceVersion = null;
             SendCommand(req);
 
-            mNetworkWaitEvent.WaitOne(ServiceCommunication.PolingInterval1000);
+            // Any message ends one wait (the hello's reply may still be on its way): wait up to 1 s for this reply.
+            for (int i = 0; i < 10 && ServiceVersion == null; i++)
+                mNetworkWaitEvent.WaitOne(ServiceCommunication.PolingInterval1000 / 10);
         }
 
         public void SendConfirmationPasswordClear()
@@ -544,8 +549,11 @@ namespace DraroTix
                     req.Logging.Entries.Add(new C2sLogLevel() { Key = entry.Key, Value = entry.Value });
                 }
             }
+            LastResponse = null;
             SendCommand(req);
-            mNetworkWaitEvent.WaitOne(500);
+            // Any message ends one wait: wait up to 500 ms for the reply itself.
+            for (int i = 0; i < 5 && LastResponse == null; i++)
+                mNetworkWaitEvent.WaitOne(100);
         }
 
         public void SendBypassRequest(uint bypassCode, string bypassReason)
@@ -852,24 +860,27 @@ namespace DraroTix
                     return;
                 }
             
-                // Each read returns one whole pipe message because the read mode is Message, so
-                // the buffer holds exactly one protobuf frame. A service message longer than 16384
-                // bytes would not fit in the buffer and reaches the catch below instead of being
-                // parsed.
-                ServiceToClient msg = ServiceToClient.Parser.ParseFrom(namedPipeBuffer, 0, nBytesRead);
-                // Any successfully parsed message clears both failure counters.
-                mRejectConnectionCount = 0;
-                lock (mSyncObj) { mRetrysCount = 0; }
-
-                string toStr = ServiceMessageToStringCensored(msg);
-                TraceLevel traceLevel = TraceLevel.Info;
-                if (msg.Cmd == ServiceToClient.Types.Commands.VpnstateAndStats || msg.Cmd == ServiceToClient.Types.Commands.Vpnstate)
+                // In Message read mode each read returns one whole pipe message; in byte mode (Mono)
+                // the messages sent while a handler ran arrive in one read, so each is handled in
+                // turn. A service message longer than 16384 bytes would not fit in the buffer and
+                // reaches the catch below instead of being parsed.
+                foreach (var frame in Messages(namedPipeBuffer, nBytesRead))
                 {
-                    // To not chock the log with VPN state messages (firewall check every sec)
-                    traceLevel = TraceLevel.Verbose;
+                    ServiceToClient msg = ServiceToClient.Parser.ParseFrom(namedPipeBuffer, frame.Offset, frame.Count);
+                    // Any successfully parsed message clears both failure counters.
+                    mRejectConnectionCount = 0;
+                    lock (mSyncObj) { mRetrysCount = 0; }
+
+                    string toStr = ServiceMessageToStringCensored(msg);
+                    TraceLevel traceLevel = TraceLevel.Info;
+                    if (msg.Cmd == ServiceToClient.Types.Commands.VpnstateAndStats || msg.Cmd == ServiceToClient.Types.Commands.Vpnstate)
+                    {
+                        // To not chock the log with VPN state messages (firewall check every sec)
+                        traceLevel = TraceLevel.Verbose;
+                    }
+                    Log.WriteLineEx(m_TraceSwitchServiceCommunication, traceLevel, "Receive " + toStr);
+                    HandleServiceData(msg);
                 }
-                Log.WriteLineEx(m_TraceSwitchServiceCommunication, traceLevel, "Receive " + toStr);
-                HandleServiceData(msg);
             }
             catch (Exception ex)
             {
@@ -898,6 +909,24 @@ namespace DraroTix
             {
                 Log.WriteLineEx(m_TraceSwitchServiceCommunication, TraceLevel.Error, "ReceiveCallback2:" + ex.Message);
             }
+        }
+
+        // The messages in a read: each starts with its cmd (field 1), which protobuf writes first.
+        private static IEnumerable<ArraySegment<byte>> Messages(byte[] buffer, int length)
+        {
+            var input = new CodedInputStream(buffer, 0, length);
+            int start = 0;
+            while (!input.IsAtEnd)
+            {
+                int position = (int)input.Position;
+                if (WireFormat.GetTagFieldNumber(input.ReadTag()) == 1 && position > start)
+                {
+                    yield return new ArraySegment<byte>(buffer, start, position - start);
+                    start = position;
+                }
+                input.SkipLastField();
+            }
+            yield return new ArraySegment<byte>(buffer, start, length - start);
         }
 
         public bool SendCommand(ClientToService protobufMsg)
@@ -1227,15 +1256,15 @@ namespace DraroTix
                                 throw new Exception(String.Format("Invalid body for message ({0})", msg.BodyCase));
                             }
 
-                            // ServiceVersion is never assigned in the code shown, so these writes
-                            // depend on it having been set elsewhere. Otherwise the outer catch
-                            // logs the null dereference.
-                            ServiceVersion.type = msg.Version.Type;
-                            ServiceVersion.major = msg.Version.Major;
-                            ServiceVersion.minor = msg.Version.Minor;
-                            ServiceVersion.git = msg.Version.Git;
-                            ServiceVersion.date = msg.Version.Date;
-                            ServiceVersion.time = msg.Version.Time;
+                            ServiceVersion = new GetVersionMessage
+                            {
+                                type = msg.Version.Type,
+                                major = msg.Version.Major,
+                                minor = msg.Version.Minor,
+                                git = msg.Version.Git,
+                                date = msg.Version.Date,
+                                time = msg.Version.Time
+                            };
                             break;
                         }
                     case ServiceToClient.Types.Commands.Logging:
@@ -1245,7 +1274,7 @@ namespace DraroTix
                                 throw new Exception(String.Format("Invalid body for message ({0})", msg.BodyCase));
                             }
 
-                            this.LoggingLevelsResponse = msg.Logging.Data;
+                            this.LoggingLevelsResponse = LastResponse = msg.Logging.Data;
                             LoggingLevels?.Invoke(this, new EventArgs());
                             break;
                         }

@@ -19,7 +19,10 @@ namespace DraroTix.MessageBoxes
             // Field initializers run before this body, so _FileName is empty here and the message
             // shows empty quotes until FileName is set.
             multilineLabel1.Text = "The file ‘" + _FileName + "’ will be used to configure Prinorix split tunnel.";
-            multilineLabel1.Font = new Font(GetFontFamily(CustomFontFamily.Roboto_Regular), 14f, FontStyle.Regular, GraphicsUnit.Pixel);
+            // Under Mono a family of a private font collection has no metrics (libgdiplus: FontFamilyNotFound), which
+            // the text box asks for its height; there the installed family of the same name is taken.
+            try { multilineLabel1.Font = new Font(GetFontFamily(CustomFontFamily.Roboto_Regular), 14f, FontStyle.Regular, GraphicsUnit.Pixel); }
+            catch (ArgumentException) { multilineLabel1.Font = new Font(GetFontFamily(CustomFontFamily.Roboto_Regular).Name, 14f, FontStyle.Regular, GraphicsUnit.Pixel); }
         }
 
         string _FileName = string.Empty;

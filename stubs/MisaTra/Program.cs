@@ -1,0 +1,35 @@
+// Stand-in for MisaTra.exe, the upgrade helper that PrinoRix's UpdateManager copies to %TEMP% and starts with
+// "<PrinoRix exe>" ["<target version>"] when the service's download starts. It reads MisaTraPipe with the tree's
+// MisaTraCommunication, one message a connection, and logs each one (standard output and %TEMP%\MisaTra.log);
+// it ends on anything but download progress: "Progress" (the installer runs), "Success" or a failure text.
+using System;
+using System.IO;
+using System.IO.Pipes;
+
+namespace MisaTra
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            Log("started: " + string.Join(" ", args));
+            string message;
+            do
+            {
+                using (var pipe = new NamedPipeServerStream(MisaTraCommunication.PIPE_NAME, PipeDirection.In))
+                {
+                    pipe.WaitForConnection();
+                    message = new MisaTraCommunication.StreamString(pipe).ReadString();
+                }
+                Log(message);
+            }
+            while (message.StartsWith(MisaTraCommunication.DOWNLOAD_PROGRESS_PREFIX));
+        }
+
+        static void Log(string line)
+        {
+            Console.WriteLine("MisaTra: " + line);
+            File.AppendAllText(Path.Combine(Path.GetTempPath(), "MisaTra.log"), line + Environment.NewLine);
+        }
+    }
+}

@@ -1,0 +1,638 @@
+// Tests of the jobs of PrinoRix's Connect, Users and Settings screens and of its tray menu (issue 6): each through
+// the handler its click runs, on the window that PrinoRixWindowRun (PrinoRixStartTests.cs) runs as Program.Main runs it,
+// against the stand-in service; then the rules these jobs rest on.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DraroTix;
+using DraroTix.Controls;
+using DraroTix.Controls.Buttons;
+using DraroTix.MessageBoxes;
+using DraroTix.Model;
+using DraroTix.Screens;
+using Proto.SdpClientEnums;
+using Xunit;
+
+namespace Tests
+{
+    public partial class PrinoRixTests
+    {
+        static PrinoRixMainForm Form => PrinoRixMainForm.Instance;
+        static IServiceCommunication Pipe => ConnectionManager.Instance.ServiceCommunication;
+        static Control Screen(MainParts part) => Form._mainPart[part];
+
+        static void Ui(Action action) => Form.Invoke(action);
+        static T Ui<T>(Func<T> func) => (T)Form.Invoke(func);
+        // For a handler that opens a modal dialog: the test answers it (Answer) while the handler waits.
+        static void UiLater(Action action) => Form.BeginInvoke(action);
+        static void Until(Func<bool> done, int ms = 10000) => Assert.True(SpinWait.SpinUntil(done, ms));
+
+        static object Call(object target, string method, params object[] args) =>
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        static T Field<T>(object target, string name)
+        {
+            var type = target.GetType();
+            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+                type = type.BaseType;
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+        static void Click(object target, string handler) => Call(target, handler, null, EventArgs.Empty);
+
+        // The dialog that the window shows over itself, answered.
+        static T Answer<T>(DialogResult result) where T : Form
+        {
+            T dialog = null;
+            SpinWait.SpinUntil(() => (dialog = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault())) != null, 10000);
+            Assert.True(dialog != null, "no " + typeof(T).Name + " among " + Ui(() => string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name))));
+            Ui(() => dialog.DialogResult = result);
+            return dialog;
+        }
+
+        static void Publish(GuiEvents e, object message = null, object data = null) => Ui(() => EventManager.Instance.publish(e, message, data));
+        static string Title => Ui(() => Field<Label>(Screen(MainParts.Screen_Connect), "labelTitle").Text);
+
+        static void Connect()
+        {
+            Publish(GuiEvents.Request_Connect, null, "test");
+            Until(() => Pipe.AppState == AppState.Running);
+        }
+
+        static void Disconnect()
+        {
+            Publish(GuiEvents.Request_Disconnect, null, "test");
+            Until(() => Pipe.AppState == AppState.WaitingForCredentials);
+        }
+
+        static CredentialsForUI Account(string username) => AccountsManager.Instance.UICredentialList.List.First(a => a.Username == username);
+
+        static void Select(string username)
+        {
+            Publish(GuiEvents.Request_SelectUser, Account(username));
+            Until(() => AccountsManager.Instance.Username == username);
+        }
+
+        // What the service was told since the mark: its line per command ("VPN Vpnstart", ...).
+        int Mark() => _service.Output.Length;
+        bool Told(int mark, string command) => _service.Output.Skip(mark).Contains("VPN " + command);
+
+        // The big button's click (in its circle), once its one-second guard against double clicks is over.
+        static void BigButton()
+        {
+            var panel = Screen(MainParts.Screen_Connect);
+            Until(() => !Ui(() => Field<bool>(panel, "_ConnectDisconnectDelay")));
+            Ui(() => Call(panel, "BtnClick"));
+        }
+
+        // The external browser's part: a request to the sign-in callback address, once its listener is up.
+        static string BrowserCallback(string user, string account)
+        {
+            var status = Uri.EscapeDataString("{\"authenticated\":true,\"user\":\"" + user + "\",\"account\":\"" + account + "\",\"token\":\"t\"}");
+            string page = null;
+            Until(() =>
+            {
+                try { page = new WebClient().DownloadString($"http://localhost:{CytelioHttpListener.Instance.LocalPort}/result?status={status}"); }
+                catch (WebException) { }
+                return page != null;
+            });
+            return page;
+        }
+
+        [Fact]
+        public void C1_BigButtonConnectsTheSelectedAccount()
+        {
+            int mark = Mark();
+            BigButton();
+            Until(() => Title == "Connected");
+            Assert.True(Told(mark, "SetCredentials") && Told(mark, "Vpnstart"));
+            Assert.Equal("Frankfurt", Pipe.AppStateExtra.SNme);
+            Assert.Equal("alice", Ui(() => Field<UserInfoBanner>(Screen(MainParts.Screen_Connect), "userInfoBanner").UserName));
+            Disconnect();
+        }
+
+        [Fact]
+        public void C2_BigButtonWhenConnectedDisconnectsThroughClosing()
+        {
+            Connect();
+            Until(() => Title == "Connected");
+            int mark = Mark();
+            BigButton();
+            Until(() => Title == "Disconnected" && Pipe.AppState == AppState.WaitingForCredentials);
+            Assert.True(Told(mark, "Vpnstop"));
+        }
+
+        [Fact]
+        public void C3_AddAccountSignsInThroughTheExternalBrowsersCallback()
+        {
+            ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(true, false).Wait(5000);
+            try
+            {
+                Publish(GuiEvents.Request_ConnectAddUser);
+                Assert.Contains("You are now logged in", BrowserCallback("carol", "initech"));
+                Until(() => Pipe.AppState == AppState.Running && AccountsManager.Instance.Username == "carol");
+                Until(() => Title == "Connected");
+            }
+            finally
+            {
+                ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(false, false).Wait(5000);
+                Disconnect();
+                ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.RemoveCredentials, Account("carol"));
+                Until(() => AccountsManager.Instance.UICredentialList.List.Count == 2);
+                Select("alice");
+            }
+        }
+
+        [Fact]
+        public void C5_ExpiringSessionAsksToAuthenticateAndSignsInAgain()
+        {
+            ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(true, false).Wait(5000);
+            try
+            {
+                Connect();
+                _service.Command("push session 120");
+                var banner = Field<Control>(Screen(MainParts.Screen_Connect), "sessionExpiresBanner");
+                Until(() => Ui(() => ((SessionExpiresBanner)banner).IsVisible()));
+                int mark = Mark();
+                Ui(() => Click(Screen(MainParts.Screen_Connect), "btnAuthenticateClick"));
+                Assert.Contains("You are now logged in", BrowserCallback("alice", "acme"));
+                Until(() => Told(mark, "UnauthTunnelReauthenticate") && Told(mark, "UnauthTunnelUiLoginResult"));
+                Assert.Equal(AppState.Running, Pipe.AppState);
+            }
+            finally
+            {
+                ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(false, false).Wait(5000);
+                Disconnect();
+            }
+        }
+
+        [Fact]
+        public void C6_PrivateAccessToggleTellsTheServiceAndFollowsItsReply()
+        {
+            Connect();
+            var banner = Field<ToggleBanner>(Screen(MainParts.Screen_Connect), "privateAccessBanner");
+            Until(() => Ui(() => banner.Visible && banner.ToggleButtonChecked));
+            Ui(() => Call(Screen(MainParts.Screen_Connect), "PrivateAccessBanner_ToggleButtonStateChanged", false));
+            Until(() => Pipe.AppStateExtra.UserPrivateAccessButtonDisabledState && !Ui(() => banner.ToggleButtonChecked));
+            Ui(() => Call(Screen(MainParts.Screen_Connect), "PrivateAccessBanner_ToggleButtonStateChanged", true));
+            Until(() => !Pipe.AppStateExtra.UserPrivateAccessButtonDisabledState);
+            Disconnect();
+        }
+
+        // The bypass code typed into the form that asks for it, and its Disconnect button.
+        static void EnterCode(string code)
+        {
+            EnterBypassForm form = null;
+            Until(() => (form = Ui(() => Application.OpenForms.OfType<EnterBypassForm>().FirstOrDefault())) != null);
+            Ui(() =>
+            {
+                Field<PlaceholderTextBox>(form, "userInputTextbox").Text = code;
+                Click(form, "btnENTER_Click");
+            });
+        }
+
+        static ToolStripMenuItem TrayItem(string name) => Field<ToolStripMenuItem>(TrayManager.Instance, name);
+
+        [Fact]
+        public void C7_C8_K_TemporaryBypassRefusesAWrongCodeThenRunsAndEnds()
+        {
+            Select("bob");
+            try
+            {
+                Connect();
+                Until(() => Title == "Connected" && Ui(() => TrayItem("mTemporaryBypass").Available));
+                // Always-on locks the big button: a click asks for the bypass code.
+                UiLater(BigButton);
+                EnterCode("111111");
+                Answer<CancelRetryForm>(DialogResult.Cancel);   // "wrong code", Cancel or Retry
+                UiLater(() => Click(TrayManager.Instance, "StartTemporaryBypass_Click"));
+                EnterCode("123456");
+                Until(() => Pipe.AppState == AppState.Bypass && Title == "Temporarily Disconnected");
+                Until(() => Ui(() => TrayItem("mStopBypass").Available && TrayItem("mStopBypass").Enabled));
+                // Ended from the big button (C8), then again from the tray's item.
+                BigButton();
+                Until(() => Pipe.AppState == AppState.Running);
+                UiLater(BigButton);
+                EnterCode("123456");
+                Until(() => Pipe.AppState == AppState.Bypass);
+                Ui(() => Click(TrayManager.Instance, "StopTemporaryBypass_Click"));
+                Until(() => Pipe.AppState == AppState.Running && Title == "Connected");
+            }
+            finally
+            {
+                Disconnect();
+                Select("alice");
+            }
+        }
+
+        [Fact]
+        public void K_TrayMenuFollowsTheStateAndRunsItsJobs()
+        {
+            var tray = TrayManager.Instance;
+            Until(() => Ui(() => TrayItem("mMenuConnect").Enabled && !TrayItem("mMenuDisconnect").Enabled));
+            Publish(GuiEvents.MinimizeToTray, TrayManager.BalloonTip.Hide);
+            Until(() => !Ui(() => Form.Visible));
+            Ui(() => Click(tray, "TrayManager_MenuOpen_Click"));
+            Until(() => Ui(() => Form.Visible));
+            Ui(() => Click(tray, "TrayManager_mMenuConnect_Click"));
+            Until(() => Pipe.AppState == AppState.Running && Ui(() => TrayItem("mMenuDisconnect").Enabled && !TrayItem("mMenuConnect").Enabled
+                                                                   && TrayItem("mMenuPrivateAccessStatus").Available));
+            _service.Command("push session 120");
+            Until(() => Ui(() => TrayItem("mMenuAuthenticate").Available && TrayItem("mMenuAuthenticate").Enabled));
+            int mark = Mark();
+            Ui(() => Click(tray, "TrayManager_mMenuAuthenticate_Click"));
+            Until(() => Told(mark, "UnauthTunnelReauthenticate"));
+            Publish(GuiEvents.SignIn_UTCancel);
+            Ui(() => Click(tray, "TrayManager_mMenuDisconnect_Click"));
+            Until(() => Pipe.AppState == AppState.WaitingForCredentials && Ui(() => TrayItem("mMenuConnect").Enabled));
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+        }
+
+        // The service's state as the Connect screen shows it.
+        [Theory]
+        [InlineData("CytelioConnecting", "Connecting")]
+        [InlineData("WaitAdapter", "Connecting")]
+        [InlineData("Running", "Connected")]
+        [InlineData("TunnellessOfficeMode", "Office Network")]
+        public void ServiceStatesShowOnTheConnectScreen(string state, string title)
+        {
+            _service.Command("state " + state);
+            try
+            {
+                Until(() => Title == title);
+            }
+            finally
+            {
+                _service.Command("state WaitingForCredentials");
+                Until(() => Title == "Disconnected");
+            }
+        }
+
+        [Fact]
+        public void C9_RedBannerDetailsShowThePolicyMessage()
+        {
+            Connect();
+            Until(() => Ui(() => Field<S2cVPNStateExtra>(Screen(MainParts.Screen_Connect), "mStateExtra")) != null);
+            UiLater(() => Click(Screen(MainParts.Screen_Connect), "OnRedBannerDetails"));
+            var box = Answer<MessageDetailedBoxForm>(DialogResult.OK);
+            Assert.Equal("Ask your admin", Ui(() => Field<Control>(box, "errorDescriptionTxt").Text));
+            Disconnect();
+        }
+
+        [Fact]
+        public void C11_CaptivePortalStateShowsItsBanner()
+        {
+            var banner = Field<Control>(Screen(MainParts.Screen_Connect), "captivePortalBanner");
+            _service.Command("state ConnectingCaptivePortal");
+            Until(() => Ui(() => banner.Visible) && Title == "Connecting");
+            _service.Command("state WaitingForCredentials");
+            Until(() => Title == "Disconnected" && !Ui(() => banner.Visible));
+        }
+
+        // The Users screen's rows, as it builds them when shown.
+        static List<User> UsersRows()
+        {
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Users);
+            return Ui(() => Field<UsersScrollablePanel>(Screen(MainParts.Screen_Users), "usersScrollablePanel1").Users.OfType<User>().ToList());
+        }
+
+        [Fact]
+        public void D1_ClickingARowSelectsItsAccount()
+        {
+            try
+            {
+                var bob = UsersRows().First(u => u.Credentials.Username == "bob");
+                Ui(() => Click(bob, "RbtnActiveUser_Click"));
+                Until(() => AccountsManager.Instance.Username == "bob" && AccountsManager.Instance.UICredentialList.Selected == 1);
+            }
+            finally
+            {
+                Select("alice");
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        [Fact]
+        public void D2_DeleteRemovesTheAccountOnlyOnceConfirmed()
+        {
+            ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.SetCredentials, new CredentialsForUI { Account = "umbrella", Username = "dave" });
+            Until(() => AccountsManager.Instance.UICredentialList.List.Count == 3);
+            try
+            {
+                var dave = UsersRows().First(u => u.Credentials.Username == "dave");
+                UiLater(() => Click(dave, "PbtnDelete_Click"));
+                Answer<CancelRetryForm>(DialogResult.Cancel);
+                UiLater(() => Click(dave, "PbtnDelete_Click"));
+                Answer<CancelRetryForm>(DialogResult.OK);
+                Until(() => AccountsManager.Instance.UICredentialList.List.Count == 2);
+                Assert.DoesNotContain(AccountsManager.Instance.UICredentialList.List, a => a.Username == "dave");
+            }
+            finally
+            {
+                Select("alice");
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        [Fact]
+        public void D3_AddGoesToTheConnectScreenAndStartsTheSignIn()
+        {
+            UsersRows();
+            int mark = Mark();
+            Ui(() => Click(Screen(MainParts.Screen_Users), "pbtnAddUser_Click"));
+            Until(() => Told(mark, "VpnaddUserStart"));
+            Assert.True(Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Connect))) || Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Browser))));
+            // The sign-in page is left: the service goes back to waiting.
+            Publish(GuiEvents.SignIn_UTCancel);
+            Until(() => Pipe.AppState == AppState.WaitingForCredentials);
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+        }
+
+        [Fact]
+        public void D4_ManualPopSaveAndReconnectOnlyWhenValid()
+        {
+            Connect();
+            try
+            {
+                var alice = UsersRows().First(u => u.Credentials.Username == "alice");
+                var box = Field<BTextBox>(alice, "btxtBPoPaddress");
+                int mark = Mark();
+                Ui(() => box.Text = "10.0.0.300");
+                Ui(() => Click(Screen(MainParts.Screen_Users), "pbtnSaveManualPop_Click"));
+                Assert.True(Ui(() => Field<Label>(alice, "invalidIpLabel").Visible));
+                Ui(() => box.Text = "10.0.0.30");
+                Ui(() => Click(Screen(MainParts.Screen_Users), "pbtnSaveManualPop_Click"));
+                Until(() => Account("alice").ManualPop == "10.0.0.30" && Told(mark, "UpdateCredentialsAndReconnect"));
+                Assert.False(Told(mark, "UpdateCredentialsManualPop"));
+                Until(() => Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Connect))) && Pipe.AppState == AppState.Running);
+            }
+            finally
+            {
+                Disconnect();
+                ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.UpdateCredentialsManualPop,
+                                                           new CredentialsForUI(Account("alice")) { ManualPop = "" });
+                Until(() => Account("alice").ManualPop == "");
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        [Fact]
+        public void D5_VdiSessionListReplyFillsTheList()
+        {
+            int mark = Mark();
+            ((ServiceCommunication)Pipe).SendRequestVdisessionList();
+            Until(() => Told(mark, "VdisessionList") && AccountsManager.Instance.VDISessionList.Account == "acme");
+        }
+
+        // A click on one of the screen's check buttons: it toggles, then runs the screen's handler.
+        static void Press(Control screen, string button) => Ui(() => Call(Field<CheckButton>(screen, button), "OnClick", EventArgs.Empty));
+
+        static SettingsScreen Settings()
+        {
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Settings);
+            return (SettingsScreen)Screen(MainParts.Screen_Settings);
+        }
+
+        [Fact]
+        public void E1_E2_ConnectAtStartupIsKeptByTheServiceStartMinimizedLocally()
+        {
+            var settings = Settings();
+            bool minimized = CytelioRegistry.Instance.GUIStartMinimized;
+            try
+            {
+                Press(settings, "buttonConnectAtBoot");
+                Until(() => Account("alice").UserConnectStartup);
+                Assert.True(Ui(() => Field<CheckButton>(settings, "buttonStartMinimized").Enabled));
+                Press(settings, "buttonStartMinimized");
+                Assert.True(CytelioRegistry.Instance.GUIStartMinimized);
+                Press(settings, "buttonConnectAtBoot");
+                Until(() => !Account("alice").UserConnectStartup);
+                Assert.False(CytelioRegistry.Instance.GUIStartMinimized);
+            }
+            finally
+            {
+                CytelioRegistry.Instance.GUIStartMinimized = minimized;
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        // The message box that the window shows over itself (Show_ErrorMessage, Show_SuccessMessage): its text, once closed.
+        static string MessageText() => Ui(() => Field<Control>(Answer<MessageBoxForm>(DialogResult.OK), "textBoxMessage").Text);
+
+        // The file dialog's part: the file name typed, then Open.
+        static void ChooseFile(string path)
+        {
+            Form dialog = null;
+            Until(() => (dialog = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm"))) != null);
+            var fileDialog = Field<FileDialog>(dialog, "owner");
+            Ui(() =>
+            {
+                Field<ComboBox>(fileDialog, "fileNameComboBox").Text = path;
+                Field<Button>(fileDialog, "openSaveButton").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void E3_SplitTunnelFileIsCheckedThenUploaded()
+        {
+            var settings = Settings();
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prinorix-st-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(dir, "good.ccst"), "; office\nInclude\n10.1.0.0/16\n192.168.5.0, 255.255.255.0\n");
+            File.WriteAllText(Path.Combine(dir, "bad.ccst"), "Include\n10.1.0.1/16\n");
+            try
+            {
+                int mark = Mark();
+                UiLater(() => Click(settings, "btnUPLOAD_Click"));
+                ChooseFile(Path.Combine(dir, "good.ccst"));
+                Assert.Equal("Successfully uploaded split tunnel configuration file", MessageText());
+                Assert.True(Told(mark, "SplitTunnelUpload"));
+                Assert.Equal("good.ccst", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
+                Assert.True(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
+
+                UiLater(() => Click(settings, "btnUPLOAD_Click"));
+                ChooseFile(Path.Combine(dir, "bad.ccst"));
+                Assert.Equal("IP address '10.1.0.1' did not match Netmask '255.255.0.0'", MessageText());
+                Assert.Equal("", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
+                Assert.False(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        [Fact]
+        public void E4_EnableSplitTunnelFollowsTheServicesState()
+        {
+            CytelioRegistry.Instance.WriteDraroTixVPNRegistry(Microsoft.Win32.RegistryHive.CurrentUser, "ST_ConfName", "good.ccst", CytelioRegistry.DraroTixVPNSubKeyName);
+            try
+            {
+                var settings = Settings();
+                var toggle = Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled");
+                Assert.True(Ui(() => toggle.Enabled && !toggle.Checked));
+                Press(settings, "checkButtonSplitTunnelEnabled");
+                Until(() => ConnectionManager.Instance.LocalSplitTunnelEnabled);
+                Press(settings, "checkButtonSplitTunnelEnabled");
+                Until(() => !ConnectionManager.Instance.LocalSplitTunnelEnabled);
+            }
+            finally
+            {
+                CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(Microsoft.Win32.RegistryHive.CurrentUser, "ST_ConfName", CytelioRegistry.DraroTixVPNSubKeyName);
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        [Fact]
+        public void E5_OfficeModeIsStoredAndToldToTheService()
+        {
+            var settings = Settings();
+            bool office = CytelioRegistry.Instance.OfficeMode;
+            int mark = Mark();
+            Press(settings, "buttonLabelOfficeMode");
+            Assert.Equal(!office, CytelioRegistry.Instance.OfficeMode);
+            Until(() => Told(mark, "DisableOfficeConnectivityDetection"));
+            Press(settings, "buttonLabelOfficeMode");
+            Assert.Equal(office, CytelioRegistry.Instance.OfficeMode);
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+        }
+
+        [Fact]
+        public void E6_ExternalBrowserChoiceIsKeptByTheService()
+        {
+            var settings = Settings();
+            Assert.False(Ui(() => Field<CheckButton>(settings, "buttonExternalBrowser").Checked));
+            Press(settings, "buttonExternalBrowser");
+            Until(() => CytelioRegistry.Instance.IasUseExternalBrowser);
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            Settings();
+            Assert.True(Ui(() => Field<CheckButton>(settings, "buttonExternalBrowser").Checked));
+            Press(settings, "buttonExternalBrowser");
+            Until(() => !CytelioRegistry.Instance.IasUseExternalBrowser);
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+        }
+
+        [Fact]
+        public void E7_CollectEventLogsIsStored()
+        {
+            var settings = Settings();
+            bool collect = CytelioRegistry.Instance.ForceCollectEventLogsEnabled;
+            Press(settings, "buttonCollectEventLog");
+            Assert.Equal(!collect, CytelioRegistry.Instance.ForceCollectEventLogsEnabled);
+            Press(settings, "buttonCollectEventLog");
+            Assert.Equal(collect, CytelioRegistry.Instance.ForceCollectEventLogsEnabled);
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+        }
+
+        [Fact]
+        public void E8_AntiTamperBypassCodeIsRefusedWhenWrongAndAcceptedWhenRight()
+        {
+            var settings = Settings();
+            var box = Field<TextBox>(settings, "textboxAtPin");
+            var info = Field<Label>(settings, "labelAntiTamperAdditionalInfo");
+            bool shown = CytelioRegistry.Instance.ShowAtBypass;
+            var ctrlShiftO = typeof(SettingsScreen).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
+            Ui(() => ctrlShiftO.Invoke(settings, new object[] { new Message(), Keys.O | Keys.Shift | Keys.Control }));
+            try
+            {
+                Assert.Equal(!shown, CytelioRegistry.Instance.ShowAtBypass);
+                if (shown)
+                    Ui(() => ctrlShiftO.Invoke(settings, new object[] { new Message(), Keys.O | Keys.Shift | Keys.Control }));
+                Assert.True(Ui(() => box.Visible));
+                Ui(() => box.Text = "12a4");
+                Assert.Equal("124", Ui(() => box.Text));
+                Ui(() => Click(settings, "ButtonAtPin_Click"));
+                Until(() => Ui(() => info.Visible && info.Text == "Invalid Code"));
+                Ui(() => box.Text = "123456");
+                Ui(() => Click(settings, "ButtonAtPin_Click"));
+                Until(() => Ui(() => info.Text == "Code Accepted"));
+            }
+            finally
+            {
+                CytelioRegistry.Instance.ShowAtBypass = shown;
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
+        // The code check of the form that asks for the bypass code: digits only, more than zero.
+        [Theory]
+        [InlineData("123456", "123456", true)]
+        [InlineData("a12b", "12", true)]
+        [InlineData("0", "0", false)]
+        [InlineData("abc", "", false)]
+        public void BypassCodeFormTakesOnlyAPositiveNumber(string typed, string kept, bool canSubmit)
+        {
+            Ui(() =>
+            {
+                using (var form = new EnterBypassForm { BypassType = BypassType.RequiresAdminCode })
+                {
+                    var box = Field<PlaceholderTextBox>(form, "userInputTextbox");
+                    box.Text = typed;
+                    Assert.Equal(kept, box.Text);
+                    Assert.Equal(canSubmit, Field<Control>(form, "btnENTER").Enabled);
+                }
+            });
+        }
+    }
+
+    // The rules the jobs rest on, apart from the service.
+    public class PrinoRixRulesTests
+    {
+        [Theory]
+        [InlineData(AppState.WaitingForCredentials, true, true)]
+        [InlineData(AppState.PreLogin, true, true)]
+        [InlineData(AppState.TunnellessOfficeMode, true, true)]
+        [InlineData(AppState.Bypass, true, false)]
+        [InlineData(AppState.Running, false, false)]
+        [InlineData(AppState.CytelioConnecting, false, false)]
+        [InlineData(AppState.Closing, false, false)]
+        public void ConnectAndAddAccountStartOnlyFromIdleStates(AppState state, bool start, bool autoStart)
+        {
+            Assert.Equal(start, state.IsVPNStartAllowed());
+            Assert.Equal(autoStart, state.IsVPNAutoStartAllowed());
+        }
+
+        [Theory]
+        [InlineData(AntiTamperRequestError.InvalidCode, "Invalid Code")]
+        [InlineData(AntiTamperRequestError.RateLimit, "Too Many Attempts")]
+        [InlineData(AntiTamperRequestError.ControllerIsNull, "Anti-Tamper Not Initialized")]
+        [InlineData(AntiTamperRequestError.UnknownError, "Unknown Error")]
+        public void AntiTamperRefusalsHaveTheirText(AntiTamperRequestError error, string text)
+        {
+            Assert.Equal(text, error.ToDisplayString());
+        }
+
+        [Theory]
+        [InlineData("", true)]
+        [InlineData("10.0.0.30", true)]
+        [InlineData("#fra", true)]
+        [InlineData("/pop-1", true)]
+        [InlineData("10.0.0.300", false)]
+        [InlineData("10.0.0", false)]
+        [InlineData("frankfurt", false)]
+        public void ManualPopIsAnAddressOrAMarkedName(string pop, bool valid)
+        {
+            var check = typeof(User).GetMethod("ManualPopIpIsValid", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal(valid, (bool)check.Invoke(null, new object[] { pop }));
+        }
+
+        [Theory]
+        [InlineData("; comment\nInclude\n10.1.0.0/16\n192.168.5.0, 255.255.255.0\n", "include;10.1.0.0,255.255.0.0;192.168.5.0,255.255.255.0", "")]
+        [InlineData("exclude\n", "exclude", "")]
+        [InlineData("route\n10.1.0.0/16\n", null, "Configuration file syntax error: first line should contain key words Include or Exclude")]
+        [InlineData("include\n10.1.0.1/16\n", null, "IP address '10.1.0.1' did not match Netmask '255.255.0.0'")]
+        [InlineData("include\n10.1.0.0,255.0.255.0\n", null, "IP address '10.1.0.0' did not match Netmask '255.0.255.0'")]
+        [InlineData("include\n10.1.0.0/33\n", null, "Wrong format: 10.1.0.0/33")]
+        [InlineData("include\n10.1.0.0\n", null, "Wrong format: 10.1.0.0")]
+        [InlineData("include\n10.1.0,255.255.0.0\n", null, "Wrong IP format: 10.1.0,255.255.0.0")]
+        public void SplitTunnelFileIsCheckedLineByLine(string content, string list, string error)
+        {
+            string found = "";
+            Assert.Equal(list, SplitTunnelConfigurationFile.CheckFile(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(content)), ref found));
+            Assert.Equal(error, found);
+        }
+    }
+}

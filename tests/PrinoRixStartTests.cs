@@ -1,0 +1,93 @@
+// Tests of PrinoRix's start (issue 5): ConnectionManager created and the main window run as Program.Main does,
+// against the stand-in service. The process holds one ConnectionManager and the stand-in's exit ends it, so the
+// tests of the jobs on its screens (issue 6, PrinoRixJobsTests.cs) are the rest of the same class, on the same run.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DraroTix;
+using DraroTix.Controls;
+using DraroTix.Model;
+using Proto.SdpClientEnums;
+using Xunit;
+
+namespace Tests
+{
+    public sealed class PrinoRixWindowRun : IDisposable
+    {
+        public readonly ServiceStandInHelper Service;
+        public AppState StartState;
+        readonly string _accounts = Path.GetTempFileName();
+        readonly Thread _ui;
+
+        public PrinoRixWindowRun()
+        {
+            File.WriteAllText(_accounts, @"{""accounts"":{""selected"":0,""list"":[
+                {""account"":""acme"",""username"":""alice"",""enableEditManualPopSelection"":true},
+                {""account"":""globex"",""username"":""bob"",""alwaysOn"":true,""haveBypass"":true}]},
+                ""stats"":{""sNme"":""Frankfurt"",""showUserPrivateAccessButton"":true,""policyMessage"":""Ask your admin""},
+                ""antiTamperLevel"":""Protect"",""loginUrl"":""https://login.example/auth?redirect_uri=x&state=1""}");
+            Service = new ServiceStandInHelper("--accounts \"" + _accounts + "\" --pincode 123456");
+            var shown = new ManualResetEventSlim();
+            // Program.Main's order, on a thread of its own that runs the window until Dispose closes it.
+            _ui = new Thread(() =>
+            {
+                ThreadHelper.Instance.Init();
+                CytelioRegistry.Create();
+                if (ConnectionManager.Create())
+                {
+                    StartState = ConnectionManager.Instance.ServiceCommunication.AppState;
+                    AccountsManager.Create();
+                    var form = new PrinoRixMainForm();
+                    form.Shown += (s, e) => shown.Set();
+                    Application.Run(form);
+                    ConnectionManager.Cleanup(false);
+                }
+                shown.Set();
+            });
+            _ui.SetApartmentState(ApartmentState.STA);
+            _ui.Start();
+            shown.Wait(60000);
+        }
+
+        // The tray's Exit ends the window, and with it Program.Main's run.
+        public void Dispose()
+        {
+            var exit = typeof(TrayManager).GetMethod("TrayManager_MenuExit_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            PrinoRixMainForm.Instance?.BeginInvoke(new Action(() => exit.Invoke(TrayManager.Instance, new object[] { null, EventArgs.Empty })));
+            bool ended = _ui.Join(20000);
+            Service.Dispose();
+            File.Delete(_accounts);
+            if (!ended)
+                throw new TimeoutException("The tray's Exit did not end the window");
+        }
+    }
+
+    // Each test leaves the service and the window as it found them: alice selected, disconnected, Connect screen.
+    [Collection("VpnService")]
+    public partial class PrinoRixTests : IClassFixture<PrinoRixWindowRun>
+    {
+        readonly PrinoRixWindowRun _run;
+        readonly ServiceStandInHelper _service;
+
+        public PrinoRixTests(PrinoRixWindowRun run)
+        {
+            _run = run;
+            _service = run.Service;
+        }
+
+        [Fact]
+        public void StartGetsTheServiceStateAndItsAccounts()
+        {
+            Assert.Equal(AppState.WaitingForCredentials, _run.StartState);
+            Assert.True(AccountsManager.Instance.ReceivedCredentialsFromService);
+            Assert.Equal(new[] { "alice@acme", "bob@globex" },
+                         AccountsManager.Instance.UICredentialList.List.Select(a => a.Username + "@" + a.Account));
+            // Past the splash screen, the Connect screen shows the selected account.
+            Until(() => Ui(() => Form.Controls.Contains(Form._mainPart[MainParts.Screen_Connect])));
+            Assert.Equal("alice", Ui(() => Field<UserInfoBanner>(Form._mainPart[MainParts.Screen_Connect], "userInfoBanner").UserName));
+        }
+    }
+}
