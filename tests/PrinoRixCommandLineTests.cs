@@ -54,7 +54,7 @@ namespace Tests
             // The main window, started: the trace says so.
             public void Started() => Until(() => Traced(this, "SESSION STARTED"));
             // The main window, past its splash screen.
-            public void Shown() => Until(() => Traced(this, "SetScreen(Screen_Connect)"));
+            public void PastSplash() => Until(() => Traced(this, "SetScreen(Screen_Connect)"));
 
             public void Dispose()
             {
@@ -208,7 +208,7 @@ namespace Tests
             var file = TempFile("Include\n10.0.0.0/8\n");
             using (var run = new Run("upload " + file))
             {
-                var search = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name \"GOT IT\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                var search = Process.Start(new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name \"GOT IT\"") { UseShellExecute = false, RedirectStandardOutput = true });
                 Assert.True(search.WaitForExit(20000), "no GOT IT button");
                 var button = search.StandardOutput.ReadToEnd().Split('\n')[0];
                 Process.Start("xdotool", "mousemove --window " + button + " 10 10 click 1").WaitForExit(10000);
@@ -292,7 +292,7 @@ namespace Tests
         {
             using (var run = new Run("/AcquireCytelioToken"))
             {
-                run.Shown();
+                run.PastSplash();
                 service.Command("exit");
                 Assert.Equal(0, run.Exit());
                 Assert.True(Traced(run, "AcquireCytelioToken: Join type isn't device joined. Exit without acquiring"));

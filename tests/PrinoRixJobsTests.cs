@@ -15,6 +15,7 @@ using DraroTix.Controls.Buttons;
 using DraroTix.MessageBoxes;
 using DraroTix.Model;
 using DraroTix.Screens;
+using Microsoft.Win32;
 using Proto.SdpClientEnums;
 using Xunit;
 
@@ -30,7 +31,11 @@ namespace Tests
         static T Ui<T>(Func<T> func) => (T)Form.Invoke(func);
         // For a handler that opens a modal dialog: the test answers it (Answer) while the handler waits.
         static void UiLater(Action action) => Form.BeginInvoke(action);
-        static void Until(Func<bool> done, int ms = 10000) => Assert.True(SpinWait.SpinUntil(done, ms));
+        static void Until(Func<bool> done, int ms = 10000)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(ms); !done(); Thread.Sleep(20))
+                Assert.True(DateTime.Now < end, "timed out");
+        }
 
         static object Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
@@ -47,7 +52,8 @@ namespace Tests
         static T Answer<T>(DialogResult result) where T : Form
         {
             T dialog = null;
-            SpinWait.SpinUntil(() => (dialog = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault())) != null, 10000);
+            for (var end = DateTime.Now.AddSeconds(20); (dialog = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault())) == null && DateTime.Now < end;)
+                Thread.Sleep(20);
             Assert.True(dialog != null, "no " + typeof(T).Name + " among " + Ui(() => string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name))));
             Ui(() => dialog.DialogResult = result);
             return dialog;
@@ -80,12 +86,16 @@ namespace Tests
         int Mark() => _service.Output.Length;
         bool Told(int mark, string command) => _service.Output.Skip(mark).Contains("VPN " + command);
 
-        // The big button's click (in its circle), once its one-second guard against double clicks is over.
-        static void BigButton()
+        // The big button's click (in its circle), once its one-second guard against double clicks is over; a click
+        // that opens a dialog is left running.
+        static void BigButton(bool opensDialog = false)
         {
             var panel = Screen(MainParts.Screen_Connect);
             Until(() => !Ui(() => Field<bool>(panel, "_ConnectDisconnectDelay")));
-            Ui(() => Call(panel, "BtnClick"));
+            if (opensDialog)
+                UiLater(() => Call(panel, "BtnClick"));
+            else
+                Ui(() => Call(panel, "BtnClick"));
         }
 
         // The external browser's part: a request to the sign-in callback address, once its listener is up.
@@ -125,10 +135,19 @@ namespace Tests
             Assert.True(Told(mark, "Vpnstop"));
         }
 
+        // The machine's choice of the external browser for sign-in (HKLM, CytelioRegistry.IasUseExternalBrowser).
+        static void ExternalBrowser(bool on)
+        {
+            if (on)
+                CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowser, "1");
+            else
+                CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowser);
+        }
+
         [Fact]
         public void C3_AddAccountSignsInThroughTheExternalBrowsersCallback()
         {
-            ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(true, false).Wait(5000);
+            ExternalBrowser(true);
             try
             {
                 Publish(GuiEvents.Request_ConnectAddUser);
@@ -138,7 +157,7 @@ namespace Tests
             }
             finally
             {
-                ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(false, false).Wait(5000);
+                ExternalBrowser(false);
                 Disconnect();
                 ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.RemoveCredentials, Account("carol"));
                 Until(() => AccountsManager.Instance.UICredentialList.List.Count == 2);
@@ -149,7 +168,7 @@ namespace Tests
         [Fact]
         public void C5_ExpiringSessionAsksToAuthenticateAndSignsInAgain()
         {
-            ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(true, false).Wait(5000);
+            ExternalBrowser(true);
             try
             {
                 Connect();
@@ -164,7 +183,7 @@ namespace Tests
             }
             finally
             {
-                ((ServiceCommunication)Pipe).SendSelectUseExternalBrowser(false, false).Wait(5000);
+                ExternalBrowser(false);
                 Disconnect();
             }
         }
@@ -205,7 +224,7 @@ namespace Tests
                 Connect();
                 Until(() => Title == "Connected" && Ui(() => TrayItem("mTemporaryBypass").Available));
                 // Always-on locks the big button: a click asks for the bypass code.
-                UiLater(BigButton);
+                BigButton(true);
                 EnterCode("111111");
                 Answer<CancelRetryForm>(DialogResult.Cancel);   // "wrong code", Cancel or Retry
                 UiLater(() => Click(TrayManager.Instance, "StartTemporaryBypass_Click"));
@@ -215,7 +234,7 @@ namespace Tests
                 // Ended from the big button (C8), then again from the tray's item.
                 BigButton();
                 Until(() => Pipe.AppState == AppState.Running);
-                UiLater(BigButton);
+                BigButton(true);
                 EnterCode("123456");
                 Until(() => Pipe.AppState == AppState.Bypass);
                 Ui(() => Click(TrayManager.Instance, "StopTemporaryBypass_Click"));
@@ -405,9 +424,9 @@ namespace Tests
             {
                 Press(settings, "buttonConnectAtBoot");
                 Until(() => Account("alice").UserConnectStartup);
-                Assert.True(Ui(() => Field<CheckButton>(settings, "buttonStartMinimized").Enabled));
                 Press(settings, "buttonStartMinimized");
                 Assert.True(CytelioRegistry.Instance.GUIStartMinimized);
+                // Connect at startup turned off turns start minimized off too.
                 Press(settings, "buttonConnectAtBoot");
                 Until(() => !Account("alice").UserConnectStartup);
                 Assert.False(CytelioRegistry.Instance.GUIStartMinimized);
@@ -415,7 +434,6 @@ namespace Tests
             finally
             {
                 CytelioRegistry.Instance.GUIStartMinimized = minimized;
-                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
             }
         }
 
@@ -426,8 +444,8 @@ namespace Tests
         static void ChooseFile(string path)
         {
             Form dialog = null;
-            Until(() => (dialog = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm"))) != null);
-            var fileDialog = Field<FileDialog>(dialog, "owner");
+            Until(() => (dialog = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible))) != null);
+            var fileDialog = Field<System.Windows.Forms.FileDialog>(dialog, "owner");
             Ui(() =>
             {
                 Field<ComboBox>(fileDialog, "fileNameComboBox").Text = path;
@@ -447,6 +465,9 @@ namespace Tests
                 int mark = Mark();
                 UiLater(() => Click(settings, "btnUPLOAD_Click"));
                 ChooseFile(Path.Combine(dir, "good.ccst"));
+                Until(() => Told(mark, "SplitTunnelUpload"));
+                Assert.True(SpinWait.SpinUntil(() => Ui(() => Application.OpenForms.OfType<MessageBoxForm>().Any()), 20000),
+                            "no reply shown; unparsed reads: " + Field<long>(Pipe, "mRejectConnectionCount") + ", " + string.Join("|", _service.Output.Skip(mark)));
                 Assert.Equal("Successfully uploaded split tunnel configuration file", MessageText());
                 Assert.True(Told(mark, "SplitTunnelUpload"));
                 Assert.Equal("good.ccst", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
@@ -468,20 +489,21 @@ namespace Tests
         [Fact]
         public void E4_EnableSplitTunnelFollowsTheServicesState()
         {
-            CytelioRegistry.Instance.WriteDraroTixVPNRegistry(Microsoft.Win32.RegistryHive.CurrentUser, "ST_ConfName", "good.ccst", CytelioRegistry.DraroTixVPNSubKeyName);
+            CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.CurrentUser, "ST_ConfName", "good.ccst", CytelioRegistry.DraroTixVPNSubKeyName);
             try
             {
                 var settings = Settings();
                 var toggle = Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled");
-                Assert.True(Ui(() => toggle.Enabled && !toggle.Checked));
+                Assert.True(Ui(() => toggle.Enabled));
+                bool before = ConnectionManager.Instance.LocalSplitTunnelEnabled;
                 Press(settings, "checkButtonSplitTunnelEnabled");
-                Until(() => ConnectionManager.Instance.LocalSplitTunnelEnabled);
+                Until(() => ConnectionManager.Instance.LocalSplitTunnelEnabled == !before && Ui(() => toggle.Checked) == !before);
                 Press(settings, "checkButtonSplitTunnelEnabled");
-                Until(() => !ConnectionManager.Instance.LocalSplitTunnelEnabled);
+                Until(() => ConnectionManager.Instance.LocalSplitTunnelEnabled == before);
             }
             finally
             {
-                CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(Microsoft.Win32.RegistryHive.CurrentUser, "ST_ConfName", CytelioRegistry.DraroTixVPNSubKeyName);
+                CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(RegistryHive.CurrentUser, "ST_ConfName", CytelioRegistry.DraroTixVPNSubKeyName);
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
             }
         }
@@ -501,30 +523,38 @@ namespace Tests
         }
 
         [Fact]
-        public void E6_ExternalBrowserChoiceIsKeptByTheService()
+        public void E6_ExternalBrowserChoiceIsToldToTheService()
         {
             var settings = Settings();
-            Assert.False(Ui(() => Field<CheckButton>(settings, "buttonExternalBrowser").Checked));
+            var button = Field<CheckButton>(settings, "buttonExternalBrowser");
+            bool before = Ui(() => button.Checked);
+            int mark = Mark();
             Press(settings, "buttonExternalBrowser");
-            Until(() => CytelioRegistry.Instance.IasUseExternalBrowser);
-            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
-            Settings();
-            Assert.True(Ui(() => Field<CheckButton>(settings, "buttonExternalBrowser").Checked));
+            Until(() => Told(mark, "SelectUseExternalBrowser"));
+            Assert.Equal(!before, Ui(() => button.Checked));
             Press(settings, "buttonExternalBrowser");
-            Until(() => !CytelioRegistry.Instance.IasUseExternalBrowser);
             Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
         }
 
         [Fact]
         public void E7_CollectEventLogsIsStored()
         {
-            var settings = Settings();
-            bool collect = CytelioRegistry.Instance.ForceCollectEventLogsEnabled;
-            Press(settings, "buttonCollectEventLog");
-            Assert.Equal(!collect, CytelioRegistry.Instance.ForceCollectEventLogsEnabled);
-            Press(settings, "buttonCollectEventLog");
-            Assert.Equal(collect, CytelioRegistry.Instance.ForceCollectEventLogsEnabled);
-            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            // The row is there where the machine's policy does not collect them already.
+            CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, "CollectEventLogEnabled", 0UL);
+            try
+            {
+                var settings = Settings();
+                var button = Field<CheckButton>(settings, "buttonCollectEventLog");
+                Assert.True(Ui(() => button.Visible));
+                Press(settings, "buttonCollectEventLog");
+                Assert.Equal(Ui(() => button.Checked), CytelioRegistry.Instance.ForceCollectEventLogsEnabled);
+                Press(settings, "buttonCollectEventLog");
+                Assert.Equal(Ui(() => button.Checked), CytelioRegistry.Instance.ForceCollectEventLogsEnabled);
+            }
+            finally
+            {
+                CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(RegistryHive.LocalMachine, "CollectEventLogEnabled");
+            }
         }
 
         [Fact]

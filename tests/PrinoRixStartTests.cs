@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DraroTix;
 using DraroTix.Controls;
+using DraroTix.MessageBoxes;
 using DraroTix.Model;
 using Proto.SdpClientEnums;
 using Xunit;
@@ -28,7 +29,7 @@ namespace Tests
                 {""account"":""acme"",""username"":""alice"",""enableEditManualPopSelection"":true},
                 {""account"":""globex"",""username"":""bob"",""alwaysOn"":true,""haveBypass"":true}]},
                 ""stats"":{""sNme"":""Frankfurt"",""showUserPrivateAccessButton"":true,""policyMessage"":""Ask your admin""},
-                ""antiTamperLevel"":""Protect"",""loginUrl"":""https://login.example/auth?redirect_uri=x&state=1""}");
+                ""antiTamperLevel"":""Protect"",""loginUrl"":""https://sso.ias.example/auth?redirect_uri=x&state=1""}");
             Service = new ServiceStandInHelper("--accounts \"" + _accounts + "\" --pincode 123456");
             var shown = new ManualResetEventSlim();
             // Program.Main's order, on a thread of its own that runs the window until Dispose closes it.
@@ -56,7 +57,11 @@ namespace Tests
         public void Dispose()
         {
             var exit = typeof(TrayManager).GetMethod("TrayManager_MenuExit_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-            PrinoRixMainForm.Instance?.BeginInvoke(new Action(() => exit.Invoke(TrayManager.Instance, new object[] { null, EventArgs.Empty })));
+            var form = PrinoRixMainForm.Instance;
+            form?.BeginInvoke(new Action(() => exit.Invoke(TrayManager.Instance, new object[] { null, EventArgs.Empty })));
+            // Not yet seen as disconnected, it asks first: YES.
+            if (form != null && !_ui.Join(3000) && !form.IsDisposed)
+                form.BeginInvoke(new Action(() => Application.OpenForms.OfType<CancelRetryForm>().ToList().ForEach(f => f.DialogResult = DialogResult.OK)));
             bool ended = _ui.Join(20000);
             Service.Dispose();
             File.Delete(_accounts);
@@ -65,7 +70,7 @@ namespace Tests
         }
     }
 
-    // Each test leaves the service and the window as it found them: alice selected, disconnected, Connect screen.
+    // Each test starts on the Connect screen, disconnected, alice selected, and leaves the service's accounts as it found them.
     [Collection("VpnService")]
     public partial class PrinoRixTests : IClassFixture<PrinoRixWindowRun>
     {
@@ -76,6 +81,14 @@ namespace Tests
         {
             _run = run;
             _service = run.Service;
+            // What a test that failed half way left behind: its dialogs, its connection, its account, its screen.
+            Ui(() => Application.OpenForms.Cast<Form>().Where(f => f is ShadowMessageForm || f.GetType().Name == "DialogForm").ToList()
+                                          .ForEach(f => f.DialogResult = DialogResult.Cancel));
+            if (Pipe.AppState != AppState.WaitingForCredentials)
+                Disconnect();
+            if (AccountsManager.Instance.Username != "alice")
+                Select("alice");
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
         }
 
         [Fact]

@@ -45,6 +45,7 @@ namespace VpnService
             Pincode = pincode ?? Pincode;
             if (f.ContainsKey("antiTamperLevel")) AtLevel = Parse<AntiTamperProtectLevel>(f["antiTamperLevel"].StringValue);
             if (f.ContainsKey("loginUrl")) LoginUrl = f["loginUrl"].StringValue;
+            if (f.ContainsKey("update")) UpdateVersion = f["update"].StringValue;
             if (f.ContainsKey("logLevels"))
                 DefaultLogLevels = f["logLevels"].StructValue.Fields.ToDictionary(e => e.Key, e => e.Value.StringValue);
             LogLevels = new Dictionary<string, string>(DefaultLogLevels);
@@ -435,6 +436,9 @@ namespace VpnService
                     Broadcast(Push(NotificationType.Utsession, new S2cNotificationMessageExtra
                     { UtSession = new S2cUTSessionMessage { SessionTimeout = long.Parse(args[0]), Reason = args.Length > 1 ? int.Parse(args[1]) : 0 } }));
                     break;
+                case "push extra":
+                    Broadcast(Push(Parse<NotificationType>(args[0]), args.Length > 1 ? JsonParser.Default.Parse<S2cNotificationMessageExtra>(args[1]) : new S2cNotificationMessageExtra()));
+                    break;
                 case "push progress":
                     Broadcast(Push(NotificationType.UpdateProgressNotification, new S2cNotificationMessageExtra
                     {
@@ -452,6 +456,9 @@ namespace VpnService
                     Console.WriteLine(JsonFormatter.Default.Format(Accounts));
                     Console.WriteLine("log levels: " + string.Join(", ", LogLevels.Select(e => e.Key + "=" + e.Value)));
                     foreach (var e in Told) Console.WriteLine(e.Key + ": " + JsonFormatter.Default.Format(e.Value));
+                    break;
+                case "drop ":
+                    lock (Clients) foreach (var c in Clients) c.Pipe.Dispose();
                     break;
                 case "exit ":
                     Broadcast(new ServiceToClient { Cmd = S2C.ServiceExit, ServiceExit = new S2cServiceExit { ExitReason = ServiceExitReason.ExitReasonStop } });

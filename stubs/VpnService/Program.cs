@@ -10,8 +10,10 @@
 //   push update <version>           UpdateVersionAvailable push; UserCheckForUpgrade announces it again later
 //   push progress <status> [pct]    UpdateProgressNotification push (status: name or number)
 //   push session <seconds> [reason] UTSession push: the session (private access) expires in <seconds>
+//   push extra <type> [json]        any push: its NotificationType (name or number) and S2cNotificationMessageExtra in protobuf JSON
 //   state <AppState>                sets the service state (name or number) and pushes it
 //   show                            prints the state, the accounts and the last message of each command received
+//   drop                            closes every client's pipe without a word, as a service that is lost
 //   exit                            ServiceExit{ExitReasonStop} to every client, then ends
 //
 // The accounts file: one JSON object; each section is the protocol's own message in protobuf JSON (field names
@@ -21,6 +23,7 @@
 //   "antiTamperLevel": AntiTamperProtectLevel name at start (default Off)
 //   "stats":      S2cVPNStateExtra sent while Running (sNme, sAdr, inIp, lcIP, popId, accessLevel, ...)
 //   "loginUrl":   utLoginUrl of the sign-in pushes (add user, re-authenticate)
+//   "update":     the version on offer from the start, announced when UserCheckForUpgrade asks (as push update)
 //   "logLevels":  {"<log name>":"<level>", ...}; DefaultLogging goes back to these
 //   "coBranding": S2cCoBrandingInfo; "feedback": S2cUserFeedbackConfig; "version": S2cVersion
 //   "info":       {"<GetInfoType name>": <any JSON, sent as the info text>, ...}

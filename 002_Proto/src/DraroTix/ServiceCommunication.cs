@@ -348,7 +348,8 @@ namespace DraroTix
                 }
             } while (!helloCompletedTask.IsCompleted);
 
-            return AppState;
+            // The state that ended the hello: the AppState property is set only after the task completes.
+            return helloCompletedTask.Result;
         }
 
         public void MigrateCredentials(int index, VPNCredentials c)
