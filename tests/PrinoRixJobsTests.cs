@@ -125,7 +125,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C2_BigButtonWhenConnectedDisconnectsThroughClosing()
+        public void C2_BigButtonWhenConnectedDisconnects()
         {
             Connect();
             Until(() => Title == "Connected");
@@ -363,8 +363,8 @@ namespace Tests
             int mark = Mark();
             Ui(() => Click(Screen(MainParts.Screen_Users), "pbtnAddUser_Click"));
             Until(() => Told(mark, "VpnaddUserStart"));
-            Assert.True(Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Connect))) || Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Browser))));
-            // The sign-in page is left: the service goes back to waiting.
+            // The sign-in page opens in the window's browser, and is left: the service goes back to waiting.
+            Until(() => Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Browser))));
             Publish(GuiEvents.SignIn_UTCancel);
             Until(() => Pipe.AppState == AppState.WaitingForCredentials);
             Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
@@ -493,6 +493,7 @@ namespace Tests
             try
             {
                 var settings = Settings();
+                Publish(GuiEvents.SetGUI_SplitTunnel);
                 var toggle = Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled");
                 Assert.True(Ui(() => toggle.Enabled));
                 bool before = ConnectionManager.Instance.LocalSplitTunnelEnabled;

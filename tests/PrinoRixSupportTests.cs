@@ -240,7 +240,7 @@ namespace Tests
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Support);
                 UiLater(() => Click(Screen(MainParts.Screen_Support), "SendSdpLogs_Click"));
                 var form = Open<UploadLogsForm>();
-                if (TitleOf(form, "Device logs Ready", 40000) == "Error") Assert.Equal("", Ui(() => string.Join("|", Application.OpenForms.OfType<MessageBoxForm>().Select(f => Field<MultilineLabel>(f, "textBoxMessage").Text))));
+                Assert.Equal("Device logs Ready", TitleOf(form, "Device logs Ready", 40000));
                 string zip = CytelioRegistry.Instance.LastSupportZipFilePath, id = CytelioRegistry.Instance.LastUserSupportId;
                 Assert.Equal(Path.Combine(Path.GetTempPath(), "CytelioLogsZip"), Path.GetDirectoryName(zip));
                 Assert.Matches(@"^CytelioLogsTemp_\d{8}_\d{6}_\d{3}\.zip$", Path.GetFileName(zip));
@@ -571,11 +571,14 @@ namespace Tests
 
             static EppBanner Banner => Field<EppBanner>(Screen(MainParts.Screen_Connect), "protectionBanner");
 
+            // The protection service's pipe is connected a few seconds after the start.
+            static void Protected() => Until("protection state", () => Ui(() => Field<Label>(Banner, "statusLabel").Text) == Resources.epp_protection_status_protected_text);
+
             [Fact]
             public void C10_BannerShowsTheProtectionStateAndRunsAScan() => _r.Run((s, a) =>
             {
                 Assert.True(Ui(() => Form._mainPart[MainParts.SidePanel] is SidePanelEpp && Banner.Visible));
-                Until(() => Ui(() => Field<Label>(Banner, "statusLabel").Text) == Resources.epp_protection_status_protected_text);
+                Protected();
                 int mark = s.Mark();
                 Ui(() => Click(Screen(MainParts.Screen_Connect), "btnScanClick"));
                 Until(() => Ui(() => Field<Label>(Banner, "progressLabel").Visible));
@@ -588,6 +591,7 @@ namespace Tests
             [Fact]
             public void I_ProtectionScreenListsTheQuarantine() => _r.Run((s, a) =>
             {
+                Protected();
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Protection);
                 Until(() => Ui(() => Field<Label>(Screen(MainParts.Screen_Protection), "quarantineMsg").Text) == "Quarantined Files (2 Files)");
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
@@ -597,6 +601,7 @@ namespace Tests
             public void F4_SendEppLogsShowsTheServicesReferenceId() => _r.Run((s, a) =>
             {
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Support);
+                Protected();
                 int mark = s.Mark();
                 Ui(() => Click(Screen(MainParts.Screen_Support), "SendEppLogs_Click"));
                 Until("EPP upload", () => s.Told(mark, "EPP UploadLogs"));

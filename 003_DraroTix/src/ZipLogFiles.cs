@@ -64,7 +64,7 @@ namespace DraroTix
                 {
                     try
                     {
-                        new EventLogSession().ExportLog(logName, PathType.LogName, "*", Path.Combine(tempDir, logName + ".evtx"));
+                        ExportEventLog(logName, Path.Combine(tempDir, logName + ".evtx"));
                         ChangeProgress?.Invoke(this, EventArgs.Empty);
                     }
                     catch (Exception ex)
@@ -105,6 +105,14 @@ namespace DraroTix
             {
                 Log.WriteLineEx(_traceSwitch, TraceLevel.Warning, $"CollectAndZipLogs: no diagnostics report: {ex.Message}");
             }
+        }
+
+        // A method of its own: where the host has no event log reader (Mono), its type fails to load here, in the
+        // caller's try, and not when the whole collection is compiled.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ExportEventLog(string logName, string path)
+        {
+            new EventLogSession().ExportLog(logName, PathType.LogName, "*", path);
         }
 
         private static IEnumerable<string> LogFiles()
