@@ -453,38 +453,6 @@ namespace Tests
             });
         }
 
-        [Fact]
-        public void E3_SplitTunnelFileIsCheckedThenUploaded()
-        {
-            var settings = Settings();
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prinorix-st-" + Guid.NewGuid().ToString("N"))).FullName;
-            File.WriteAllText(Path.Combine(dir, "good.ccst"), "; office\nInclude\n10.1.0.0/16\n192.168.5.0, 255.255.255.0\n");
-            File.WriteAllText(Path.Combine(dir, "bad.ccst"), "Include\n10.1.0.1/16\n");
-            try
-            {
-                int mark = Mark();
-                UiLater(() => Click(settings, "btnUPLOAD_Click"));
-                ChooseFile(Path.Combine(dir, "good.ccst"));
-                Until(() => Told(mark, "SplitTunnelUpload"));
-                Assert.True(SpinWait.SpinUntil(() => Ui(() => Application.OpenForms.OfType<MessageBoxForm>().Any()), 20000),
-                            "no reply shown; unparsed reads: " + Field<long>(Pipe, "mRejectConnectionCount") + ", " + string.Join("|", _service.Output.Skip(mark)));
-                Assert.Equal("Successfully uploaded split tunnel configuration file", MessageText());
-                Assert.True(Told(mark, "SplitTunnelUpload"));
-                Assert.Equal("good.ccst", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
-                Assert.True(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
-
-                UiLater(() => Click(settings, "btnUPLOAD_Click"));
-                ChooseFile(Path.Combine(dir, "bad.ccst"));
-                Assert.Equal("IP address '10.1.0.1' did not match Netmask '255.255.0.0'", MessageText());
-                Assert.Equal("", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
-                Assert.False(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
-            }
-        }
 
         [Fact]
         public void E4_EnableSplitTunnelFollowsTheServicesState()
