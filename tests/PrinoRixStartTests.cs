@@ -39,6 +39,8 @@ namespace Tests
                 CytelioRegistry.Create();
                 if (ConnectionManager.Create())
                 {
+                    // What CheckConnectCommand leaves for a start with no connect command.
+                    Program.mConnectCommandParameters = new ConnectCommandParameters();
                     StartState = ConnectionManager.Instance.ServiceCommunication.AppState;
                     AccountsManager.Create();
                     var form = new PrinoRixMainForm();
