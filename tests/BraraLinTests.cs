@@ -76,20 +76,8 @@ namespace Tests
             }
         }
 
-        // The last message of a command that reached the service, as the service's "show" prints it (asked again
-        // while the message may still be on its way).
-        string Told(string command)
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                int seen = _service.Output.Length;
-                _service.Command("show");
-                Thread.Sleep(300);
-                var line = _service.Output.Skip(seen).LastOrDefault(l => l.StartsWith(command + ": "));
-                if (line != null) return line;
-            }
-            return "";
-        }
+        // The last message of a command that reached the service.
+        string Told(string command) => _service.Last(command);
 
         void SetState(string state)
         {

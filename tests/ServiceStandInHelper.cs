@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -63,6 +64,21 @@ namespace Tests
         public string[] Output
         {
             get { lock (_output) return _output.ToArray(); }
+        }
+
+        // The last message of a command that reached the service, as "show" prints it (its protobuf JSON), asked again
+        // while the message may still be on its way.
+        public string Last(string command)
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                int seen = Output.Length;
+                Command("show");
+                Thread.Sleep(300);
+                var line = Output.Skip(seen).LastOrDefault(l => l.StartsWith(command + ": "));
+                if (line != null) return line;
+            }
+            return "";
         }
 
         public void Dispose()

@@ -248,14 +248,16 @@ namespace VpnService
                     Send(c, new ServiceToClient { Cmd = S2C.UserFeedbackConfig, UserFeedbackConfig = Section<S2cUserFeedbackConfig>("feedback") });
                     break;
                 case C2S.RunDiagnostics:
+                    // A run that succeeds is reported as a push (the client completes its wait for a log report only
+                    // on that); the DiagnosticsResult reply is the client's path for a failed run.
                     bool running = State == AppState.Running;
-                    Send(c, new ServiceToClient { Cmd = S2C.DiagnosticsResult, DiagnosticsResult = new S2cDiagnosticsResult
+                    Send(c, Push(NotificationType.DiagnosticsResult, new S2cNotificationMessageExtra { DiagnosticsResult = new S2cDiagnosticsResult
                     {
                         Success = true,
                         OverallStatus = running ? "ready" : "degraded",
                         ResultsJson = "[{\"status\":\"" + (running ? "pass" : "warn") + "\",\"title\":\"VPN state\",\"summary\":\"" + State + "\",\"show_in_ui\":true}]",
                         ReportText = JsonFormatter.Default.Format(StateMsg().VpnState)
-                    } });
+                    } }));
                     break;
                 default:
                     if (Acks.TryGetValue(m.Cmd, out var ack)) Send(c, Reply(ack));

@@ -301,6 +301,14 @@ namespace DraroTix.MessageBoxes
             Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(_zipFilePath) + "\"");
         }
 
+        // A closed dialog stays subscribed otherwise, and its result handler, reached first, breaks off the event
+        // before the next dialog hears it.
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            EventManager.Instance.UnSubscribe(GuiEvents.ContactSupport_FinishedUploading, ContactSupport_FinishedUploading);
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
