@@ -311,6 +311,34 @@ namespace Tests
             Until(() => Title == "Disconnected" && !Ui(() => banner.Visible));
         }
 
+        // A weak Wi-Fi signal, averaged over the service's reports, shows its warning while connected; the site
+        // blacklist error shows the red banner until the state moves on.
+        [Fact]
+        public void C11_PoorWifiAndBlacklistBannersFollowTheService()
+        {
+            var panel = Screen(MainParts.Screen_Connect);
+            var wifi = Field<Control>(panel, "wifiWarningBanner");
+            Connect();
+            try
+            {
+                _service.Command("network {\"interfaceType\":\"Wifi\",\"wifiSignalStrength\":-85}");
+                Until(() => Ui(() => wifi.Visible));
+                _service.Command("network {\"interfaceType\":\"Wifi\",\"wifiSignalStrength\":-50}");
+                Until(() => !Ui(() => wifi.Visible), 15000);
+            }
+            finally
+            {
+                _service.Command("network {}");
+                Disconnect();
+            }
+            var error = Field<ErrorBanner>(panel, "errorBanner");
+            _service.Command("push error SiteInBlacklist");
+            Until(() => Ui(() => error.Visible && Field<Label>(error, "errorLabel").Text == DraroTix.Properties.Resources.site_blacklist_reconnect));
+            _service.Command("state ConnectingCaptivePortal");
+            _service.Command("state WaitingForCredentials");
+            Until(() => !Ui(() => error.Visible));
+        }
+
         // The Users screen's rows, as it builds them when shown.
         static List<User> UsersRows()
         {
@@ -438,7 +466,11 @@ namespace Tests
         }
 
         // The message box that the window shows over itself (Show_ErrorMessage, Show_SuccessMessage): its text, once closed.
-        static string MessageText() => Ui(() => Field<Control>(Answer<MessageBoxForm>(DialogResult.OK), "textBoxMessage").Text);
+        static string MessageText()
+        {
+            var box = Answer<MessageBoxForm>(DialogResult.OK);
+            return Ui(() => Field<Control>(box, "textBoxMessage").Text);
+        }
 
         // The file dialog's part: the file name typed, then Open.
         static void ChooseFile(string path)
@@ -453,6 +485,35 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void E3_SplitTunnelFileIsCheckedThenUploaded()
+        {
+            var settings = Settings();
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prinorix-st-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(dir, "good.ccst"), "; office\nInclude\n10.1.0.0/16\n192.168.5.0, 255.255.255.0\n");
+            File.WriteAllText(Path.Combine(dir, "bad.ccst"), "Include\n10.1.0.1/16\n");
+            try
+            {
+                int mark = Mark();
+                UiLater(() => Click(settings, "btnUPLOAD_Click"));
+                ChooseFile(Path.Combine(dir, "good.ccst"));
+                Assert.Equal("Successfully uploaded split tunnel configuration file", MessageText());
+                Assert.True(Told(mark, "SplitTunnelUpload"));
+                Assert.Equal("good.ccst", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
+                Assert.True(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
+
+                UiLater(() => Click(settings, "btnUPLOAD_Click"));
+                ChooseFile(Path.Combine(dir, "bad.ccst"));
+                Assert.Equal("IP address '10.1.0.1' did not match Netmask '255.255.0.0'", MessageText());
+                Assert.Equal("", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
+                Assert.False(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
 
         [Fact]
         public void E4_EnableSplitTunnelFollowsTheServicesState()

@@ -34,6 +34,7 @@ namespace VpnService
         static string LoginUrl = "", UpdateVersion = "", PendingLogin = "";
         static Dictionary<string, string> DefaultLogLevels = new Dictionary<string, string>();
         static Dictionary<string, string> LogLevels;
+        static S2cNetworkStateInfo Network;
         static readonly SortedDictionary<string, IMessage> Told = new SortedDictionary<string, IMessage>();
 
         static void Init(uint? pincode)
@@ -41,6 +42,7 @@ namespace VpnService
             Accounts = Section<CredentialsListForUI>("accounts");
             Stats = Section<S2cVPNStateExtra>("stats");
             var f = Settings.Fields;
+            if (f.ContainsKey("network")) Network = Section<S2cNetworkStateInfo>("network");
             if (f.ContainsKey("pincode")) Pincode = (uint)f["pincode"].NumberValue;
             Pincode = pincode ?? Pincode;
             if (f.ContainsKey("antiTamperLevel")) AtLevel = Parse<AntiTamperProtectLevel>(f["antiTamperLevel"].StringValue);
@@ -334,6 +336,7 @@ namespace VpnService
                 State = State,
                 EffectiveAlwaysOn = sel != null && sel.AlwaysOn,
                 IsLocalSplitTunnelEnabled = LocalSplitTunnel,
+                NetworkInfo = Network,
                 SupportAssistStatus = new S2cVPNStateSupportAssistStatus { IsActive = SupportAssistEnd != 0, Timeout = SupportAssistEnd == 0 ? 0 : (SupportAssistEnd - now) / 1000 },
                 AntiTamperStatus = new S2cVPNStateAntiTamperStatus
                 {
@@ -452,6 +455,10 @@ namespace VpnService
                 case "state ":
                     if (kind == "Running") StartTime = Now() / 1000;
                     SetState(Parse<AppState>(kind));
+                    break;
+                case "network ":
+                    Network = JsonParser.Default.Parse<S2cNetworkStateInfo>(kind + " " + rest);
+                    Broadcast(StateMsg());
                     break;
                 case "show ":
                     Console.WriteLine(JsonFormatter.Default.Format(StateMsg().VpnState));

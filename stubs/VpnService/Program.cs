@@ -12,6 +12,7 @@
 //   push session <seconds> [reason] UTSession push: the session (private access) expires in <seconds>
 //   push extra <type> [json]        any push: its NotificationType (name or number) and S2cNotificationMessageExtra in protobuf JSON
 //   state <AppState>                sets the service state (name or number) and pushes it
+//   network <json>                  the network the state reports (S2cNetworkStateInfo), e.g. Wi-Fi and its signal
 //   show                            prints the state, the accounts and the last message of each command received
 //   drop                            closes every client's pipe without a word, as a service that is lost
 //   exit                            ServiceExit{ExitReasonStop} to every client, then ends
@@ -27,6 +28,7 @@
 //   "logLevels":  {"<log name>":"<level>", ...}; DefaultLogging goes back to these
 //   "coBranding": S2cCoBrandingInfo; "feedback": S2cUserFeedbackConfig; "version": S2cVersion
 //   "info":       {"<GetInfoType name>": <any JSON, sent as the info text>, ...}
+//   "network":    S2cNetworkStateInfo, the network each state reports
 //   "epp":        Proto.Ipc.S2cEppState (default state EppProtected); "quarantine": Proto.Ipc.S2cQuarantineFileList
 //
 // Framing: Mono's named pipes are Unix sockets in byte mode, so each message goes out alone in one Write+Flush and
