@@ -329,8 +329,12 @@ namespace Tests
             public void G1_FeedbackRatingAndTextReachTheService() => _r.Run((s, a) =>
             {
                 Tidy();
-                Publish(GuiEvents.SetScreen, MainParts.Screen_UserFeedback);
+                // The side button that the service's config shows, on the window's thread.
+                var side = Screen(MainParts.Side_UserFeedback);
+                Until(() => Ui(() => side.Visible && !side.InvokeRequired));
+                Ui(() => Call(side.Parent.Parent, "sbtn_Click", side, EventArgs.Empty));
                 var screen = Screen(MainParts.Screen_UserFeedback);
+                Until(() => Ui(() => Form.Controls.Contains(screen)));
                 Ui(() =>
                 {
                     Call(screen, "star_Click", Field<PictureBox>(screen, "star4"), EventArgs.Empty);
