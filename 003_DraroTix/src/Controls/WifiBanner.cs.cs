@@ -13,6 +13,13 @@ namespace DraroTix.Controls
             InitializeComponent();
         }
 
+        // The same banner carries other warnings (the captive portal's) with their own texts.
+        public void SetMessage(string title, string detail)
+        {
+            infoLabel.Text = title;
+            infoDetail.Text = detail;
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

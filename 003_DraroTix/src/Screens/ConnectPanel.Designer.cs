@@ -48,8 +48,8 @@ namespace DraroTix.Screens
             this.vdiSessionsInfoBanner = new DraroTix.Controls.UserInfoBanner();
             this.sessionExpiresBanner = new DraroTix.Controls.SessionExpiresBanner();
             this.errorBanner = new DraroTix.Controls.ErrorBanner();
-            this.wifiWarningBanner = new DraroTix.Controls.ConnectionInfoBanner();
-            this.captivePortalBanner = new DraroTix.Controls.ConnectionInfoBanner();
+            this.wifiWarningBanner = new DraroTix.Controls.WifiBanner();
+            this.captivePortalBanner = new DraroTix.Controls.WifiBanner();
             this.privateAccessBanner = new DraroTix.Controls.ToggleBanner();
             this.internetAccessBanner = new DraroTix.Controls.ToggleBanner();
             this.userInfoSlimBanner = new DraroTix.Controls.GeneralPurposeBanner();
@@ -506,8 +506,8 @@ namespace DraroTix.Screens
         private DraroTix.Controls.UserInfoBanner vdiSessionsInfoBanner;
         private DraroTix.Controls.SessionExpiresBanner sessionExpiresBanner;
         private DraroTix.Controls.ErrorBanner errorBanner;
-        private DraroTix.Controls.ConnectionInfoBanner wifiWarningBanner;
-        private DraroTix.Controls.ConnectionInfoBanner captivePortalBanner;
+        private DraroTix.Controls.WifiBanner wifiWarningBanner;
+        private DraroTix.Controls.WifiBanner captivePortalBanner;
         private DraroTix.Controls.ToggleBanner privateAccessBanner;
         private DraroTix.Controls.ToggleBanner internetAccessBanner;
         private DraroTix.Controls.RedBanner redAccessBanner;
