@@ -66,9 +66,9 @@ public partial class SidePanel : UserControl
 		// Other message types are ignored.
 		if( msg is S2cUserFeedbackConfig cfg )
 		{
-			// The config may arrive off the UI thread, so the change is marshalled to the panel's
-			// thread (the hidden button may have no window yet to tell where it belongs).
-			WinFormsUtils.InvokeIfRequired( this, () =>
+			// The config may arrive off the UI thread, so the change is marshalled to the button's
+			// thread.
+			WinFormsUtils.InvokeIfRequired( sbtnUserFeedback, () =>
 			{
 				sbtnUserFeedback.Visible = cfg.IsUserFeedbackEnabled;
 			} );

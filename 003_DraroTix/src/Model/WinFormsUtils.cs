@@ -11,6 +11,10 @@ static class WinFormsUtils
     /// </summary>
     public static void InvokeIfRequired(this Control c, MethodInvoker action)
     {
+        // A control with no window yet (a hidden one) tells its thread through its parents on Windows, not
+        // under Mono: there the main window tells it.
+        if (!c.IsHandleCreated && PrinoRixMainForm.Instance != null)
+            c = PrinoRixMainForm.Instance;
         if (c.InvokeRequired) {
             c.Invoke(action);
         } else {
