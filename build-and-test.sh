@@ -16,4 +16,9 @@ fi
 export MONO_IOMAP=all
 export LD_LIBRARY_PATH="$PWD/stubs/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 dotnet build VpnClient.slnx -nologo -v q
-xvfb-run -a dotnet test tests/Tests.csproj --no-build -nologo "$@"
+# The tests run with a home, temporary folder and Mono registry of their own, so that nothing an earlier run left
+# (registry values, Mono's file dialog settings, pipes) reaches them.
+run=$(mktemp -d)
+mkdir -p "$run/home" "$run/tmp" "$run/registry"
+trap 'rm -rf "$run"' EXIT
+HOME="$run/home" TMPDIR="$run/tmp" MONO_REGISTRY_PATH="$run/registry" xvfb-run -a dotnet test tests/Tests.csproj --no-build -nologo "$@"

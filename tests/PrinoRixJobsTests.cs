@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using DraroTix;
@@ -27,8 +28,17 @@ namespace Tests
         static IServiceCommunication Pipe => ConnectionManager.Instance.ServiceCommunication;
         static Control Screen(MainParts part) => Form._mainPart[part];
 
-        static void Ui(Action action) => Form.Invoke(action);
-        static T Ui<T>(Func<T> func) => (T)Form.Invoke(func);
+        static void Ui(Action action) => Ui<object>(() => { action(); return null; });
+        // As Control.Invoke, but a call that the window's thread does not end (a modal box it opened waits) fails the test.
+        static T Ui<T>(Func<T> func)
+        {
+            T result = default(T);
+            Exception error = null;
+            var call = Form.BeginInvoke(new Action(() => { try { result = func(); } catch (Exception e) { error = e; } }));
+            Assert.True(call.AsyncWaitHandle.WaitOne(60000), "the window's thread did not answer");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return result;
+        }
         // For a handler that opens a modal dialog: the test answers it (Answer) while the handler waits.
         static void UiLater(Action action) => Form.BeginInvoke(action);
         static void Until(Func<bool> done, int ms = 10000)

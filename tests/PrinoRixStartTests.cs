@@ -55,20 +55,28 @@ namespace Tests
             shown.Wait(60000);
         }
 
-        // The tray's Exit ends the window, and with it Program.Main's run.
         public void Dispose()
         {
-            var exit = typeof(TrayManager).GetMethod("TrayManager_MenuExit_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-            var form = PrinoRixMainForm.Instance;
-            form?.BeginInvoke(new Action(() => exit.Invoke(TrayManager.Instance, new object[] { null, EventArgs.Empty })));
-            // Not yet seen as disconnected, it asks first: YES.
-            if (form != null && !_ui.Join(3000) && !form.IsDisposed)
-                form.BeginInvoke(new Action(() => Application.OpenForms.OfType<CancelRetryForm>().ToList().ForEach(f => f.DialogResult = DialogResult.OK)));
-            bool ended = _ui.Join(20000);
+            bool ended = Exit(_ui);
             Service.Dispose();
             File.Delete(_accounts);
             if (!ended)
                 throw new TimeoutException("The tray's Exit did not end the window");
+        }
+
+        // The tray's Exit ends the window run on the thread ui, and with it Program.Main's run, while the service still answers.
+        internal static bool Exit(Thread ui)
+        {
+            var exit = typeof(TrayManager).GetMethod("TrayManager_MenuExit_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            var form = PrinoRixMainForm.Instance;
+            if (form != null && ui.IsAlive)
+            {
+                form.BeginInvoke(new Action(() => exit.Invoke(TrayManager.Instance, new object[] { null, EventArgs.Empty })));
+                // Not yet seen as disconnected, it asks first: YES.
+                if (!ui.Join(3000) && !form.IsDisposed)
+                    form.BeginInvoke(new Action(() => Application.OpenForms.OfType<CancelRetryForm>().ToList().ForEach(f => f.DialogResult = DialogResult.OK)));
+            }
+            return ui.Join(20000);
         }
     }
 

@@ -61,12 +61,15 @@ namespace Tests
                 if (value == null) k.DeleteValue(name, false); else k.SetValue(name, value);
         }
 
+        // The program ends by the tray's Exit, as PrinoRixWindowRun's does, before its service: nothing of its run goes on.
         public void Dispose()
         {
+            bool ended = _app.Stop();
             Service.Dispose();
-            _app.Stop();
             File.Delete(_accounts);
             foreach (var r in _registry) SetRegistry(r.Key, r.Name, null);
+            if (!ended)
+                throw new TimeoutException("The tray's Exit did not end the window");
         }
 
         // The program's side: Program.Main's order on a thread of its own that runs the window; what the program traces
@@ -107,11 +110,12 @@ namespace Tests
             public bool Ended(int ms) => _ui.Join(ms);
 
             // The domain stays loaded (unloading it under Mono hangs); its log file is closed, for the next run's.
-            public void Stop()
+            public bool Stop()
             {
-                _ui.Join(10000);
+                bool ended = PrinoRixWindowRun.Exit(_ui);
                 foreach (var log in Trace.Listeners.OfType<CytelioRollingTextWriterTraceListener>().ToList())
                     log.Close();
+                return ended;
             }
 
             public void Run(Action<ServiceLink, object[]> body, ServiceLink service, object[] args)
