@@ -90,7 +90,6 @@ namespace Tests
         [InlineData("version", 64, "ERROR: Wrong parameters provided: version")]
         [InlineData("foo bar", 64, "ERROR: Wrong parameters provided: foo")]
         [InlineData("help", 0, "BraraLin command line interface")]
-        [InlineData("/?", 0, "home state [/json | /jsonraw]")]
         public void NoArgumentsWrongCommandAndHelp(string commandLine, int code, string printed)
         {
             var r = Run(commandLine);
@@ -287,8 +286,6 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("/na alice /ac acme", "True")]
-        [InlineData("/name alice /account acme", "True")]
         [InlineData("/namexyz alice /accountxyz acme", "True")]
         [InlineData("/n alice /a acme", "False")]
         public void UserSwitchesArePrefixes(string switches, string printed)

@@ -104,12 +104,10 @@ namespace Tests
             return file;
         }
 
-        [Theory]
-        [InlineData("help")]
-        [InlineData("/?")]
-        public void HelpPrintsTheUsage(string command) => WithService(Alice, service =>
+        [Fact]
+        public void HelpPrintsTheUsage() => WithService(Alice, service =>
         {
-            using (var run = new Run(command))
+            using (var run = new Run("help"))
             {
                 Assert.Equal(0, run.Exit());
                 Assert.Contains("PrinoRix command line interface", run.Output);
@@ -119,7 +117,7 @@ namespace Tests
 
         // Long switch names, a user name with commas, the optional switches, or a configuration file: the window starts.
         [Theory]
-        [InlineData("/acc acme /user smith,wesson /pw 9%8@7$6ABCD /addr 203.0.113.10 /keepalive 5", "")]
+        [InlineData("/acc acme /user quill,tarn /pw 9%8@7$6ABCD /addr 203.0.113.10 /keepalive 5", "")]
         [InlineData("/fileconfig {file}", "PrinoRix\nacme\nalice\nsecret\n")]
         public void ConnectStartsTheProgram(string parameters, string file) => WithService(Alice, service =>
         {

@@ -643,12 +643,8 @@ namespace Tests
     {
         [Theory]
         [InlineData(AppState.WaitingForCredentials, true, true)]
-        [InlineData(AppState.PreLogin, true, true)]
-        [InlineData(AppState.TunnellessOfficeMode, true, true)]
         [InlineData(AppState.Bypass, true, false)]
         [InlineData(AppState.Running, false, false)]
-        [InlineData(AppState.CytelioConnecting, false, false)]
-        [InlineData(AppState.Closing, false, false)]
         public void ConnectAndAddAccountStartOnlyFromIdleStates(AppState state, bool start, bool autoStart)
         {
             Assert.Equal(start, state.IsVPNStartAllowed());

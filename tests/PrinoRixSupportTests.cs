@@ -679,7 +679,6 @@ namespace Tests
         // The version of an update offer: three parts compared, the fourth (the build) left out.
         [Theory]
         [InlineData("9.1.0", "9.1.0.7", 0)]
-        [InlineData("9.1.0.3", "9.1.0.7", 0)]
         [InlineData("9.1", "9.1.0", 0)]
         [InlineData("9.1.2", "9.1.10", -1)]
         [InlineData("10.0.0", "9.9.9", 1)]

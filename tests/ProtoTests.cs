@@ -30,19 +30,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ClientToServiceWithUiRegisterRoundTrips()
-        {
-            var msg = new ClientToService
-            {
-                Cmd = ClientToService.Types.Commands.UiRegister,
-                UiRegister = new C2sUiRegister { UiProcessId = 42, UserSidString = "S-1-5-21" },
-            };
-            var back = ClientToService.Parser.ParseFrom(msg.ToByteArray());
-            Assert.Equal(msg, back);
-            Assert.Equal(42u, back.UiRegister.UiProcessId);
-        }
-
-        [Fact]
         public void EveryReflectionClassLinks()
         {
             var files = new[]

@@ -1,8 +1,7 @@
-// Stand-in for Microsoft.Toolkit.Uwp.Notifications' ToastContentBuilder, ToastContent and
-// ToastButton: they build the toast XML (texts, attribution, buttons and their arguments) that
-// the Windows.UI.Notifications stand-in writes to the trace when the toast is shown.
+// Stand-in for Microsoft.Toolkit.Uwp.Notifications' ToastContentBuilder and ToastContent: they
+// build the toast XML (texts, attribution and arguments) that the Windows.UI.Notifications
+// stand-in writes to the trace when the toast is shown.
 using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.Toolkit.Uwp.Notifications
@@ -11,7 +10,6 @@ namespace Microsoft.Toolkit.Uwp.Notifications
     {
         private readonly ToastArguments _arguments = new ToastArguments();
         private readonly List<XElement> _texts = new List<XElement>();
-        private readonly List<ToastButton> _buttons = new List<ToastButton>();
         private XElement _attribution;
 
         public ToastContentBuilder AddArgument(string key, string value)
@@ -32,20 +30,10 @@ namespace Microsoft.Toolkit.Uwp.Notifications
             return this;
         }
 
-        public ToastContentBuilder AddButton(ToastButton button)
-        {
-            _buttons.Add(button);
-            return this;
-        }
-
         public ToastContent GetToastContent()
         {
             var toast = new XElement("toast", new XAttribute("launch", _arguments.ToString()),
                 new XElement("visual", new XElement("binding", new XAttribute("template", "ToastGeneric"), _texts, _attribution)));
-            if (_buttons.Count > 0)
-            {
-                toast.Add(new XElement("actions", _buttons.Select(b => b.ToXml())));
-            }
             return new ToastContent(toast);
         }
     }
@@ -64,41 +52,6 @@ namespace Microsoft.Toolkit.Uwp.Notifications
             var xml = new Windows.Data.Xml.Dom.XmlDocument();
             xml.LoadXml(_toast.ToString(SaveOptions.DisableFormatting));
             return xml;
-        }
-    }
-
-    public class ToastButton
-    {
-        private readonly ToastArguments _arguments = new ToastArguments();
-        private string _content;
-        private bool _backgroundActivation;
-
-        public ToastButton SetContent(string content)
-        {
-            _content = content;
-            return this;
-        }
-
-        public ToastButton AddArgument(string key, string value)
-        {
-            _arguments.Add(key, value);
-            return this;
-        }
-
-        public ToastButton SetBackgroundActivation()
-        {
-            _backgroundActivation = true;
-            return this;
-        }
-
-        internal XElement ToXml()
-        {
-            var action = new XElement("action", new XAttribute("content", _content ?? string.Empty), new XAttribute("arguments", _arguments.ToString()));
-            if (_backgroundActivation)
-            {
-                action.Add(new XAttribute("activationType", "background"));
-            }
-            return action;
         }
     }
 }

@@ -44,9 +44,6 @@ namespace Windows.UI.Notifications
 
     public enum ToastDismissalReason
     {
-        UserCanceled,
-        ApplicationHidden,
-        TimedOut
     }
 
     public class ToastFailedEventArgs

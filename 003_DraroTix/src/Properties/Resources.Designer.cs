@@ -1394,15 +1394,6 @@ namespace DraroTix.Properties {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
-        internal static string user_feedback_notification_title {
-            get {
-                return ResourceManager.GetString("user_feedback_notification_title", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string.
-        /// </summary>
         internal static string user_feedback_screen_title {
             get {
                 return ResourceManager.GetString("user_feedback_screen_title", resourceCulture);
