@@ -148,6 +148,19 @@ namespace Tests
             File.Delete(config);
         });
 
+        // The account given is selected at the service (one of its list, or one it adds), then started.
+        [Theory]
+        [InlineData("globex", "bob", 1)]
+        [InlineData("initech", "carol", 2)]
+        public void ConnectSelectsTheAccountAndStarts(string account, string user, int selected) =>
+            WithService(Alice + @",{""account"":""globex"",""username"":""bob""}", service =>
+        {
+            using (var run = new Run("connect /ac " + account + " /us " + user + " /pw x"))
+                Until(() => Shown(service, "{ \"state\"").Contains("AppStateRunning"));
+            Assert.Contains("\"selected\": " + selected, Shown(service, "{ \"selected\""));
+            Assert.Contains("VPN Vpnstart", service.Output);
+        });
+
         // "/st on|off" sets the selected account's connect on startup at the service; another value leaves it.
         [Fact]
         public void ConnectStartupSwitchSetsConnectOnStartup() => WithService(Alice, service =>

@@ -429,9 +429,14 @@ namespace Tests
         [Fact]
         public void D5_VdiSessionListReplyFillsTheList()
         {
+            // The service holds the sessions it pushed: the window's list, emptied, is filled again by the request's reply.
+            _service.Command("push extra VdisessionListNotification {\"VDISessionList\":{\"list\":[{\"username\":\"carol\",\"sessionKey\":7}]}}");
+            Until(() => AccountsManager.Instance.VDISessionList.List.Count == 1);
+            AccountsManager.Instance.VDISessionList = new VDISessionList();
             int mark = Mark();
             ((ServiceCommunication)Pipe).SendRequestVdisessionList();
-            Until(() => Told(mark, "VdisessionList") && AccountsManager.Instance.VDISessionList.Account == "acme");
+            Until(() => Told(mark, "VdisessionList") && AccountsManager.Instance.VDISessionList.Account == "acme"
+                        && AccountsManager.Instance.VDISessionList.List.Any(s => s.Username == "carol"));
         }
 
         // A click on one of the screen's check buttons: it toggles, then runs the screen's handler.

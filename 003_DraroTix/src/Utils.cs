@@ -17,12 +17,12 @@ namespace DraroTix
         private static readonly Random _random = new Random();
 
         /// <summary>
-        /// The forms are laid out in pixels at 96 DPI; dimensions scaled to the current DPI keep
-        /// that layout unscaled.
+        /// The screens and dialogs that use it were designed at 8x16 at 96 DPI; the size follows
+        /// the current DPI.
         /// </summary>
         public static SizeF GetAutoScaleDimensions(Graphics graphics)
         {
-            return new SizeF(6F * graphics.DpiX / 96F, 13F * graphics.DpiY / 96F);
+            return new SizeF(8F * graphics.DpiX / 96F, 16F * graphics.DpiY / 96F);
         }
 
         /// <summary>

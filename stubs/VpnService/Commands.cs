@@ -35,12 +35,14 @@ namespace VpnService
         static Dictionary<string, string> DefaultLogLevels = new Dictionary<string, string>();
         static Dictionary<string, string> LogLevels;
         static S2cNetworkStateInfo Network;
+        static VDISessionList VdiSessions;           // the accounts file's, then the last one pushed
         static readonly SortedDictionary<string, IMessage> Told = new SortedDictionary<string, IMessage>();
 
         static void Init(uint? pincode)
         {
             Accounts = Section<CredentialsListForUI>("accounts");
             Stats = Section<S2cVPNStateExtra>("stats");
+            VdiSessions = Section<VDISessionList>("vdiSessions");
             var f = Settings.Fields;
             if (f.ContainsKey("network")) Network = Section<S2cNetworkStateInfo>("network");
             if (f.ContainsKey("pincode")) Pincode = (uint)f["pincode"].NumberValue;
@@ -83,7 +85,9 @@ namespace VpnService
                     Send(c, ListMsg());
                     break;
                 case C2S.VdisessionList:
-                    Send(c, new ServiceToClient { Cmd = S2C.VdisessionList, VdiSessionList = new S2cVDISessionList { List = new VDISessionList { Account = sel?.Account ?? "" } } });
+                    var vdi = VdiSessions.Clone();
+                    if (vdi.Account == "") vdi.Account = sel?.Account ?? "";
+                    Send(c, new ServiceToClient { Cmd = S2C.VdisessionList, VdiSessionList = new S2cVDISessionList { List = vdi } });
                     break;
                 case C2S.SetCredentials:
                 case C2S.SetSelectedCredentials:
@@ -442,7 +446,9 @@ namespace VpnService
                     { UtSession = new S2cUTSessionMessage { SessionTimeout = long.Parse(args[0]), Reason = args.Length > 1 ? int.Parse(args[1]) : 0 } }));
                     break;
                 case "push extra":
-                    Broadcast(Push(Parse<NotificationType>(args[0]), args.Length > 1 ? JsonParser.Default.Parse<S2cNotificationMessageExtra>(args[1]) : new S2cNotificationMessageExtra()));
+                    var extra = args.Length > 1 ? JsonParser.Default.Parse<S2cNotificationMessageExtra>(args[1]) : new S2cNotificationMessageExtra();
+                    if (extra.VDISessionList != null) VdiSessions = extra.VDISessionList;
+                    Broadcast(Push(Parse<NotificationType>(args[0]), extra));
                     break;
                 case "push progress":
                     Broadcast(Push(NotificationType.UpdateProgressNotification, new S2cNotificationMessageExtra

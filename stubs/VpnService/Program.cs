@@ -10,7 +10,8 @@
 //   push update <version>           UpdateVersionAvailable push; UserCheckForUpgrade announces it again later
 //   push progress <status> [pct]    UpdateProgressNotification push (status: name or number)
 //   push session <seconds> [reason] UTSession push: the session (private access) expires in <seconds>
-//   push extra <type> [json]        any push: its NotificationType (name or number) and S2cNotificationMessageExtra in protobuf JSON
+//   push extra <type> [json]        any push: its NotificationType (name or number) and S2cNotificationMessageExtra in protobuf JSON;
+//                                   a VDISessionList in it is the one the VDISessionList request is answered with from then on
 //   state <AppState>                sets the service state (name or number) and pushes it
 //   network <json>                  the network the state reports (S2cNetworkStateInfo), e.g. Wi-Fi and its signal
 //   show                            prints the state, the accounts and the last message of each command received
@@ -29,6 +30,7 @@
 //   "coBranding": S2cCoBrandingInfo; "feedback": S2cUserFeedbackConfig; "version": S2cVersion
 //   "info":       {"<GetInfoType name>": <any JSON, sent as the info text>, ...}
 //   "network":    S2cNetworkStateInfo, the network each state reports
+//   "vdiSessions": VDISessionList, the answer to the VDISessionList request (its account, if empty: the selected one's)
 //   "epp":        Proto.Ipc.S2cEppState (default state EppProtected); "quarantine": Proto.Ipc.S2cQuarantineFileList
 //
 // Framing: Mono's named pipes are Unix sockets in byte mode, so each message goes out alone in one Write+Flush and

@@ -64,6 +64,7 @@ namespace DraroTix.Model
         private string _addUserSaveUpn = string.Empty;
         private AzureADHelper _azureAdHelper = null;
         private bool _hybridCredentialsNeedsUpdate = false;
+        private bool _connectCommandDone = false;
         private AppState _lastAppState = AppState.Unknown;
         private S2cUTSessionMessage _earlyReauthSavedSessionMsg = null;
         private DateTimeOffset _earlyReauthSavedTimestamp;
@@ -653,6 +654,24 @@ namespace DraroTix.Model
             if (!AccountsManager.Instance.CurrentUserCoBranding && mServiceCommunication.AppState != AppState.PreLogin)
             {
                 removeCoBranding();
+            }
+
+            // "connect /ac /us /pw": its account is selected as the Users screen does, or added, then started as the
+            // Connect button does once the service's list has it selected
+            var command = Program.mConnectCommandParameters;
+            if (command == null || !command.IsConnectCommand || !command.IsValid || _connectCommandDone)
+                return;
+            var list = AccountsManager.Instance.UICredentialList.List;
+            int i = list.ToList().FindIndex(c => string.Equals(c.Account, command.Account, StringComparison.OrdinalIgnoreCase)
+                                              && string.Equals(c.Username, command.User, StringComparison.OrdinalIgnoreCase));
+            if (i < 0)
+                mServiceCommunication.MigrateCredentials(-1, new VPNCredentials { Account = command.Account, Username = command.User, Password = command.Password, ManualPop = command.Address });
+            else if (i != AccountsManager.Instance.UICredentialList.Selected)
+                EventManager.Instance.publish(GuiEvents.Request_SelectUser, list[i]);
+            else
+            {
+                _connectCommandDone = true;
+                EventManager.Instance.publish(GuiEvents.Request_Connect, this, "connect command");
             }
         }
 
