@@ -513,7 +513,7 @@ namespace Tests
                 UiLater(() => Click(settings, "btnUPLOAD_Click"));
                 ChooseFile(Path.Combine(dir, "good.ccst"));
                 Assert.Equal("Successfully uploaded split tunnel configuration file", MessageText());
-                Assert.True(Told(mark, "SplitTunnelUpload"));
+                Until(() => Told(mark, "SplitTunnelUpload"));
                 Assert.Equal("good.ccst", Ui(() => Field<Label>(settings, "uploadedFileNameLabel").Text));
                 Assert.True(Ui(() => Field<CheckButton>(settings, "checkButtonSplitTunnelEnabled").Enabled));
 
