@@ -88,6 +88,7 @@ namespace Tests
         [Theory]
         [InlineData("", 64, "ERROR: Use help parameter to get command line parameters list")]
         [InlineData("version", 64, "ERROR: Wrong parameters provided: version")]
+        [InlineData("log", 64, "ERROR: Wrong parameters provided: log")]
         [InlineData("foo bar", 64, "ERROR: Wrong parameters provided: foo")]
         [InlineData("help", 0, "BraraLin command line interface")]
         [InlineData("/?", 0, "home state [/json | /jsonraw]")]
@@ -161,6 +162,15 @@ namespace Tests
             }
         }
 
+        // The selected account's flag reaches the service, and nothing else: the state stays WAITING_FOR_CREDENTIALS (2).
+        [Fact]
+        public void SettingsConnectOnStart()
+        {
+            Assert.Equal(0, Run("settings connect_on_start enable").Code);
+            Assert.Contains("\"username\": \"alice\", \"userConnectStartup\": true", Told("UpdateCredentialsGuiConnectOnBoot"));
+            Assert.Equal(2, Run("home state").Code);
+        }
+
         // Commands whose job is one message to the service.
         [Theory]
         [InlineData("settings split_tunnel_mode enable", "LocalSplitTunnelEnable", "\"enableLocalSt\": { \"enabled\": true }")]
@@ -203,6 +213,7 @@ namespace Tests
         [InlineData("Running", "home cancel", 66, "Wrong initial state Running")]
         [InlineData("CytelioConnecting", "home cancel", 0, "")]
         [InlineData("Bypass", "home state", 9, "Status      : BYPASS 9")]
+        [InlineData("ServiceNotResponding", "home state", 13, "SERVICE_NOT_RESPONDING 13")]
         [InlineData("Running", "home perf", 0, "Utilization tun 7%")]
         [InlineData("WaitingForCredentials", "home uistate", 64, "Is UI App (PrinoRix.exe) running ?")]
         [InlineData("WaitingForCredentials", "home dpa", 64, "must be (one of) on or off")]

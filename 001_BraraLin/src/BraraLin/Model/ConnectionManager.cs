@@ -188,9 +188,8 @@ namespace BraraLin.Model
                 }
             }
 
-            // Every command except log needs a subcommand, so a single argument is a usage error.
-            // log with one argument would still index args[1] later.
-            if (args.Length == 1 && args[0].ToLower() != "log")
+            // Every command needs a subcommand, so a single argument is a usage error.
+            if (args.Length == 1)
             {
                 ShowError($"Wrong parameters provided: {args[0]}");
                 return (int)ExitCodes.ERROR_USAGE;
@@ -706,13 +705,21 @@ namespace BraraLin.Model
                         return (int)ExitCodes.ERROR_USAGE;
                     }
 
-                    // The setting is stored only when a user is selected. Without one, the command
-                    // does nothing and still returns success.
+                    // The setting is stored only when a user is selected, so the accounts are loaded first.
+                    mServiceCommunication.SendHello();
+                    if (!waitForCredentials(2000))
+                    {
+                        ShowError("Timeout waiting to receive credentials from the service");
+                        return (int)ExitCodes.ERROR_SERVICE_NOT_RESPONDING;
+                    }
                     if (AccountsManager.Instance.HaveSelectedUser)
                     {
                         if (AccountsManager.Instance.GUIConnectOnBoot != connect)
                         {
-                            AccountsManager.Instance.GUIConnectOnBoot = connect;
+                            // The setter sends through the window's ConnectionManager, which this process does not run.
+                            var l0 = AccountsManager.Instance.UICredentialList;
+                            l0.List[(int)l0.Selected].UserConnectStartup = connect;
+                            SendCredentials(ClientToService.Types.Commands.UpdateCredentialsGuiConnectOnBoot);
                         }
 
                         // HWND_BROADCAST (0xFFFF) posts the message to every top-level window. Any
@@ -1157,7 +1164,7 @@ namespace BraraLin.Model
                     return 6;
                 case Proto.SdpClientEnums.AppState.ServiceNotResponding:
                     Console.WriteLine("Status      : SERVICE_NOT_RESPONDING 13");
-                    return 7;
+                    return 13;
                 case Proto.SdpClientEnums.AppState.Bypass:
                     Console.WriteLine("Status      : BYPASS 9");
                     return 9;
