@@ -3,6 +3,7 @@
 // against the stand-in service; then the rules these jobs rest on.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -165,6 +166,31 @@ namespace Tests
             }
         }
 
+        // In the custom-scheme mode the sign-in page is given the scheme's redirect address, encoded once.
+        [Fact]
+        public void C4_AddAccountInTheCustomSchemeModeSendsItsRedirect()
+        {
+            ExternalBrowser(true);
+            CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode, 1UL);
+            ((TraceSwitch)typeof(ConnectionManager).GetField("m_TraceSwitchConnectionManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Level = TraceLevel.Info;
+            var trace = new StringWriter();
+            var listener = new TextWriterTraceListener(trace);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                Publish(GuiEvents.Request_ConnectAddUser);
+                Until(() => { listener.Flush(); return trace.ToString().Contains("redirect_uri=catoias%3a%2f%2fresult"); });
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+                CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode);
+                ExternalBrowser(false);
+                Publish(GuiEvents.SignIn_UTCancel);
+                Until(() => Pipe.AppState == AppState.WaitingForCredentials);
+            }
+        }
+
         [Fact]
         public void C5_ExpiringSessionAsksToAuthenticateAndSignsInAgain()
         {
@@ -198,6 +224,11 @@ namespace Tests
             Until(() => Pipe.AppStateExtra.UserPrivateAccessButtonDisabledState && !Ui(() => banner.ToggleButtonChecked));
             Ui(() => Call(Screen(MainParts.Screen_Connect), "PrivateAccessBanner_ToggleButtonStateChanged", true));
             Until(() => !Pipe.AppStateExtra.UserPrivateAccessButtonDisabledState);
+            // Internet-only access with the button: the private access banner with the expired icon.
+            var extra = Pipe.AppStateExtra.Clone();
+            extra.AccessLevel = SdpAccessLevel.InternetOnly;
+            Publish(GuiEvents.Statistic_Update, AppState.Running, extra);
+            Assert.True(Ui(() => banner.Visible && banner.UseExpiredIcon));
             Disconnect();
         }
 

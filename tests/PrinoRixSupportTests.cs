@@ -198,7 +198,7 @@ namespace Tests
                     ""update"":""9.1.0""}",
                     (Machine, "AllowUserCheckForUpgrade", 1), (Machine, "DeviceCodeQrEnabled", 1),
                     (Uninstall, "DisplayName", "PrinoRix"), (Uninstall, "DisplayVersion", "7.3.1.100"),
-                    (Uninstall, "InstallDate", "20240101"), (Uninstall, "InstallLocation", "/opt/prinorix"));
+                    (Uninstall, "InstallDate", DateTime.Today.ToString("yyyyMMdd")), (Uninstall, "InstallLocation", "/opt/prinorix"));
                 public void Dispose() => R.Dispose();
             }
 
@@ -352,6 +352,7 @@ namespace Tests
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
             });
 
+            // On the install day too: the configured install delay is 0.
             [Fact]
             public void G2_FeedbackPromptAfterAConnectionOpensTheFeedbackScreen() => _r.Run((s, a) =>
             {
@@ -454,18 +455,23 @@ namespace Tests
                 Assert.Contains("\"failure\": true", s.Last("UnauthTunnelUiLoginResult"));
             });
 
-            // The service asks for the logs; the zip's folder and name follow the asking source.
+            // The service asks for the logs; the zip's folder and name follow the asking source, and a support request's
+            // zip holds the service's dumps from the log folder.
             [Theory]
             [InlineData("RemoteAction", "CytelioLogs", "CytelioLogsTemp")]
             [InlineData("UpgradeManagerSource", "CytelioInstallerFailureLogs", "InstallerFailureLogsTemp")]
+            [InlineData("ContactSupportBtnSource", "CytelioLogs", "CytelioLogsTemp")]
             public void L7_ServiceRequestedLogsAreZippedAndUploaded(string source, string folder, string name) => _r.Run((s, a) =>
             {
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "VpnService.dmp"), "");
+                int mark = s.Mark();
                 s.Command("push extra CollectAndUploadLogs {\"logMsg\":{\"logSource\":\"" + a[0] + "\"}}");
-                Until(() => s.Last("UploadLogs").Contains(a[0].ToString()), 40000);
+                Until(() => s.Told(mark, "VPN UploadLogs"), 40000);
                 var told = s.Last("UploadLogs");
                 var zip = Path.Combine(Path.GetTempPath(), (string)a[1], a[2] + "_");
                 Assert.Contains("\"filename\": \"" + zip, told);
-                Assert.True(File.Exists(told.Split('"').First(t => t.StartsWith(zip))));
+                using (var z = ZipFile.OpenRead(told.Split('"').First(t => t.StartsWith(zip))))
+                    Assert.Equal((string)a[0] == "ContactSupportBtnSource", z.GetEntry("VpnService.dmp") != null);
             }, source, folder, name);
 
             [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for CefSharp.WinForms.ChromiumWebBrowser and the types it takes or raises: a plain
 // Windows Forms control that renders nothing. It reports itself initialised once its handle exists
-// and raises the loading events for each address it is given.
+// and raises the loading events for each address it is given; a load that the next one cuts short is
+// reported as aborted, as CEF reports it.
 using System;
 using System.Windows.Forms;
 
@@ -27,7 +28,8 @@ namespace CefSharp
 
     public enum CefErrorCode
     {
-        None
+        None,
+        Aborted = -3
     }
 
     public class LoadingStateChangedEventArgs : EventArgs
@@ -42,6 +44,13 @@ namespace CefSharp
 
     public class LoadErrorEventArgs : EventArgs
     {
+        public LoadErrorEventArgs(string failedUrl, string errorText, CefErrorCode errorCode)
+        {
+            FailedUrl = failedUrl;
+            ErrorText = errorText;
+            ErrorCode = errorCode;
+        }
+
         public string FailedUrl { get; }
         public string ErrorText { get; }
         public CefErrorCode ErrorCode { get; }
@@ -79,7 +88,7 @@ namespace CefSharp.WinForms
             BeginInvoke(new Action(() => Navigate(url)));
         }
 
-        /// <summary>A load ends as soon as it starts, so there is never one to stop.</summary>
+        /// <summary>Stops nothing: a load ends once the messages queued before its end are handled.</summary>
         public void Stop()
         {
         }
@@ -105,13 +114,23 @@ namespace CefSharp.WinForms
             }));
         }
 
+        private int _loads;
+
         private void Navigate(string url)
         {
+            if (IsLoading)
+                LoadError?.Invoke(this, new LoadErrorEventArgs(Address, "ERR_ABORTED", CefErrorCode.Aborted));
+            int load = ++_loads;
             Address = url;
             IsLoading = true;
             LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(true));
-            IsLoading = false;
-            LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(false));
+            BeginInvoke(new Action(() =>
+            {
+                if (load != _loads)
+                    return;
+                IsLoading = false;
+                LoadingStateChanged?.Invoke(this, new LoadingStateChangedEventArgs(false));
+            }));
         }
 
         private class Frame : IFrame

@@ -2288,6 +2288,7 @@ namespace DraroTix.Model
                 bool alsoUseServiceLogs =
                     (logCollectionSource == UploadLogsSource.TunnelWebConsoleCommand && collectDmp == true) ||
                     (logCollectionSource == UploadLogsSource.RemoteAction && collectDmp == true) ||
+                    (logCollectionSource == UploadLogsSource.ContactSupportBtnSource) ||
                     (logCollectionSource == UploadLogsSource.IgnoreSource);
 
                 ZipLogFilesClient zipLogsClient = new ZipLogFilesClient();
@@ -2602,9 +2603,7 @@ namespace DraroTix.Model
             }
             else
             {
-                // Already percent-encoded, and updateUrl encodes it again, so the value sent is
-                // double-encoded.
-                var catoiasRedirectUrl = "catoias%3A%2F%2Fresult";
+                var catoiasRedirectUrl = CytelioApiConst.RedirUriScheme + "://result";
                 url = updateUrl(url, catoiasRedirectUrl);
             }
             _utProxyHandler.updateProxyBypassList(_saveLastAuthServerIp);

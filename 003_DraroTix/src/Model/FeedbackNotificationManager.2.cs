@@ -192,9 +192,8 @@ namespace DraroTix.Model
         }
 
         /// <summary>
-        /// Requires _feedbackConfig to be set, as CheckFeedbackNotification ensures. The install
-        /// delay is strict: with a delay of 10, day 10 is still blocked and day 11 passes. An
-        /// unparseable install date does not block.
+        /// Requires _feedbackConfig to be set, as CheckFeedbackNotification ensures. With an install
+        /// delay of 10, day 10 passes; with 0, the install day. An unparseable install date does not block.
         /// </summary>
         public bool IsFeedbackNotificationDelayExpired()
         {
@@ -202,7 +201,7 @@ namespace DraroTix.Model
             if (DateTime.TryParseExact(InstalledVersion.InstallDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime install))
             {
                 var passedFromInstallDays = (today - install).Days;
-                if (passedFromInstallDays <= _feedbackConfig.DelayNotificationAfterInstallDays)
+                if (passedFromInstallDays < _feedbackConfig.DelayNotificationAfterInstallDays)
                 {
                     Log.WriteLineEx(_traceSwitchFeedbackNotificationManager, TraceLevel.Info, $"{MethodBase.GetCurrentMethod().Name}: too few days since last install: {passedFromInstallDays}, delay: {_feedbackConfig.DelayNotificationAfterInstallDays}");
                     return false;

@@ -846,8 +846,7 @@ namespace DraroTix.Screens
         {
             var accessLevel = mStateExtra.AccessLevel;
             // Internet access with the private access button shown is drawn as Full with the
-            // expired icon. The Full branch below then clears UseExpiredIcon, so that setting does
-            // not last.
+            // expired icon; the Full branch keeps that icon only for this case.
             if (mStateExtra.AccessLevel == SdpAccessLevel.InternetOnly && mStateExtra.ShowUserPrivateAccessButton)
             {
                 accessLevel = SdpAccessLevel.Full;
@@ -866,7 +865,7 @@ namespace DraroTix.Screens
                     privateAccessBanner.ToggleButtonChecked = !mStateExtra.UserPrivateAccessButtonDisabledState;
                     privateAccessBanner.ToggleButtonVisible = mStateExtra.ShowUserPrivateAccessButton;
                     internetAccessBanner.ToggleButtonVisible = privateAccessBanner.ToggleButtonVisible;
-                    privateAccessBanner.UseExpiredIcon = false;
+                    privateAccessBanner.UseExpiredIcon = accessLevel != mStateExtra.AccessLevel;
                     privateAccessBanner.UseDisabledIcon = privateAccessBanner.ToggleButtonVisible && !privateAccessBanner.ToggleButtonChecked;
                     privateAccessBanner.Visible = true;
                     redAccessBanner.Visible = false;

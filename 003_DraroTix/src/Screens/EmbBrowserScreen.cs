@@ -718,9 +718,9 @@ namespace DraroTix.Screens
             {
                 if (AuthBrowserLoadErrorPolicy.ShouldAbort(isMainFrameError, CytelioRegistry.Instance.BrowserSubFrameErrorAbort()))
                 {
-                    // CefErrorCode.None means no real error, for example an aborted navigation
+                    // An aborted navigation (BrowserNavigate aborts its own about:blank load) is
                     // reported as an error. It must not end the sign-in.
-                    _browserLoadError = e.ErrorCode != CefErrorCode.None;
+                    _browserLoadError = e.ErrorCode != CefErrorCode.Aborted;
                 }
                 else
                 {
