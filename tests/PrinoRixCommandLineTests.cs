@@ -285,6 +285,43 @@ namespace Tests
             }
         });
 
+        // xdotool on the display: "search" a visible window by name (Mono gives each control an X window with its text).
+        static string Xdotool(string args)
+        {
+            var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.True(p.WaitForExit(20000), "xdotool " + args);
+            return p.StandardOutput.ReadToEnd().Split('\n')[0];
+        }
+
+        // The service answers Running to the always-on start while the window loads: the window opens, connected.
+        [Fact]
+        public void AlwaysOnStartOpensTheWindowConnected() => WithService(@"{""account"":""acme"",""username"":""alice"",""alwaysOn"":true}", service =>
+        {
+            using (var run = new Run(""))
+                Until(() => Xdotool("search --onlyvisible --name ^Connected$") != "");
+        });
+
+        // Connected, the tray's Exit (a tray host, trayer, shows the icon) and YES: VPNStop reaches the service, the process ends.
+        [Fact]
+        public void TrayExitWhileConnectedEndsTheProcess() => WithService(Alice, service =>
+        {
+            var tray = Process.Start("trayer", "--edge top --widthtype request");
+            try
+            {
+                service.Command("state Running");
+                using (var run = new Run(""))
+                {
+                    Until(() => Xdotool("search --onlyvisible --name ^Connected$") != "");
+                    // The menu's last item is Exit; the dialog's second button is YES.
+                    Xdotool("mousemove --window " + Xdotool("search --sync --name ^panel$") + " 12 12 click 3 sleep 1 key Up Return");
+                    Xdotool("mousemove --window " + Xdotool("search --sync --onlyvisible --name ^ApproveDeleteUser$") + " 426 152 click 1");
+                    run.Exit();
+                    Assert.Contains("VPN Vpnstop", service.Output);
+                }
+            }
+            finally { tray.Kill(); }
+        });
+
         // Here (no Windows 10, no Azure AD join) the token request ends at the join check; Main waits for it when the
         // window closes, which the service's exit makes it do.
         [Fact]

@@ -332,19 +332,23 @@ namespace DraroTix
             // Handle the case where the service missed the first register message.
             // Send hello several times until we get a response.
             Task<SdpClientEnums.AppState> helloCompletedTask = _helloCompletedTcs.Task;
+            bool pump = false;
             do
             {
                 sendUiRegisterCommand();
                 // A send that reconnects runs a hello of its own, with a new task: the wait follows that one.
                 helloCompletedTask = _helloCompletedTcs.Task;
-                // The task is completed by ReadCallback on a pool thread. If SendHello runs on the
-                // UI thread, events raised from that callback can still be delivered while this
-                // wait blocks.
-                Task.WaitAny(new Task[] { helloCompletedTask, Task.Delay(2000) });
+                // The task is completed by ReadCallback on a pool thread, whose event handlers may wait in
+                // Control.Invoke for the UI thread; a blocked wait does not run them (Mono). Once a wait on
+                // the UI thread went unanswered, the next ones run the window's messages meanwhile.
+                Task delay = Task.Delay(2000);
+                while (Task.WaitAny(new Task[] { helloCompletedTask, delay }, pump ? 50 : -1) < 0)
+                    Application.DoEvents();
                 if (!helloCompletedTask.IsCompleted)
                 {
                     Log.WriteLineEx(m_TraceSwitchServiceCommunication, TraceLevel.Warning,
                         "Still no answer to Hello, will try sending UI Register again");
+                    pump = SynchronizationContext.Current is WindowsFormsSynchronizationContext;
                 }
             } while (!helloCompletedTask.IsCompleted);
 

@@ -26,6 +26,9 @@ namespace DraroTix.Screens
 
         private void UpdateState(object obj, object data)
         {
+            if (!IsVisible)
+                return;
+
             if (this.InvokeRequired) // not on main thread
             {
                 try

@@ -168,7 +168,7 @@ namespace DraroTix.Screens
             {
                 try
                 {
-                    Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                    BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate
                     {
                         StateUpdate(obj, data);
                     }));
