@@ -7,6 +7,7 @@ command -v mono >/dev/null || need+=(mono-complete)
 command -v xvfb-run >/dev/null || need+=(xvfb)
 command -v xauth >/dev/null || need+=(xauth)
 command -v xdotool >/dev/null || need+=(xdotool)
+command -v trayer >/dev/null || need+=(trayer)
 [ -d /usr/share/fonts/truetype/roboto/unhinted/RobotoTTF ] || need+=(fonts-roboto-unhinted)
 command -v gcc >/dev/null && command -v make >/dev/null || need+=(gcc make)
 if [ ${#need[@]} -gt 0 ]; then
