@@ -323,9 +323,9 @@ namespace Tests
                 using (var run = new Run(""))
                 {
                     Until(() => Xdotool("search --onlyvisible --name ^Connected$") != "");
-                    // The menu's last item is Exit; the dialog's second button is YES.
+                    // The menu's last item is Exit; the dialog's second button, YES, is 140x44 at 267,106.
                     Xdotool("mousemove --window " + Xdotool("search --sync --name ^panel$") + " 12 12 click 3 sleep 1 key Up Return");
-                    Xdotool("mousemove --window " + Xdotool("search --sync --onlyvisible --name ^ApproveDeleteUser$") + " 426 152 click 1");
+                    Xdotool("mousemove --window " + Xdotool("search --sync --onlyvisible --name ^ApproveDeleteUser$") + " 337 128 click 1");
                     run.Exit();
                     Assert.Contains("VPN Vpnstop", service.Output);
                 }
