@@ -28,6 +28,9 @@ namespace DraroTix
             _owner.SizeChanged += (sender, e) => RefreshShadow(false);
             _owner.VisibleChanged += (sender, e) => RefreshShadow(false);
             _owner.FormClosed += (sender, e) => Close();
+            // A shadow shown while its owner loads stays behind the owner once the owner is on screen,
+            // even where the owner's Load ran the window's messages (a hello that waited).
+            _owner.Shown += (sender, e) => _owner.BringToFront();
         }
 
         protected override bool ShowWithoutActivation => true;
@@ -47,8 +50,7 @@ namespace DraroTix
             if (show && !Visible)
             {
                 Show();
-                // The shadow is shown last, so the owner is brought back in front of it, once the owner
-                // itself is on screen (during its Load it is not yet).
+                // The shadow is shown last, so the owner is brought back in front of it.
                 _owner.BeginInvoke(new Action(_owner.BringToFront));
             }
             else if (!show && Visible)
