@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.ServiceProcess;
 using System.Threading;
 using Xunit;
 
@@ -47,9 +46,7 @@ namespace Tests
             };
             _process.Start();
             _process.BeginOutputReadLine();
-            // It says ready as its pipes' threads start; the program's service manager (the stand-in of
-            // System.ServiceProcess) sees it Running once its pipe takes a connect.
-            if (!_ready.Wait(20000) || !SpinWait.SpinUntil(() => new ServiceController("DraroTixVPNService").Status == ServiceControllerStatus.Running, 20000))
+            if (!_ready.Wait(20000))
             {
                 Dispose();
                 throw new InvalidOperationException("The stand-in service did not start: " + exe);

@@ -77,8 +77,11 @@ namespace VpnService
             }
             Init(pincode);
 
-            new Thread(() => Listen("cytelio-VPN", false)) { IsBackground = true }.Start();
-            new Thread(() => Listen("cytelio-EPP", true)) { IsBackground = true }.Start();
+            // Both pipes take connects once their first server instance exists, before the service says it is ready.
+            var vpn = Server("cytelio-VPN");
+            var epp = Server("cytelio-EPP");
+            new Thread(() => Listen(vpn, "cytelio-VPN", false)) { IsBackground = true }.Start();
+            new Thread(() => Listen(epp, "cytelio-EPP", true)) { IsBackground = true }.Start();
             Console.WriteLine("VpnService: ready");
 
             string line;
@@ -94,11 +97,10 @@ namespace VpnService
         }
 
         // A new server instance listens as soon as a client has connected to the previous one.
-        static void Listen(string name, bool epp)
+        static void Listen(NamedPipeServerStream pipe, string name, bool epp)
         {
-            while (true)
+            for (; ; pipe = Server(name))
             {
-                var pipe = new NamedPipeServerStream(name, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
                 pipe.WaitForConnection();
                 var c = new Client { Pipe = pipe, Epp = epp };
                 lock (Clients) Clients.Add(c);
@@ -106,6 +108,9 @@ namespace VpnService
                 new Thread(() => Write(c)) { IsBackground = true }.Start();
             }
         }
+
+        static NamedPipeServerStream Server(string name) =>
+            new NamedPipeServerStream(name, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
 
         static void Serve(Client c)
         {
