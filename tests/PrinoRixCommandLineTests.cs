@@ -212,17 +212,14 @@ namespace Tests
             Assert.Equal(set, Shown(service, "{ \"list\"").Contains("\"userConnectStartup\": true"));
         });
 
-        // The dialog is answered with its GOT IT button (xdotool; Mono gives each control an X window with its text).
+        // The dialog is answered with its GOT IT button.
         [Fact]
         public void UploadAsksAndSendsTheFile() => WithService(Alice, service =>
         {
             var file = TempFile("Include\n10.0.0.0/8\n");
             using (var run = new Run("upload " + file))
             {
-                var search = Process.Start(new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name \"GOT IT\"") { UseShellExecute = false, RedirectStandardOutput = true });
-                Assert.True(search.WaitForExit(20000), "no GOT IT button");
-                var button = search.StandardOutput.ReadToEnd().Split('\n')[0];
-                Process.Start("xdotool", "mousemove --window " + button + " 10 10 click 1").WaitForExit(10000);
+                Xdotool("mousemove --window " + Xdotool("search --sync --onlyvisible --name \"GOT IT\"") + " 10 10 click 1");
                 Assert.Equal(0, run.Exit());
             }
             Assert.Contains("\"uploadStFile\": { \"enabled\": true, \"filepath\": \"" + file + "\" }", Shown(service, "SplitTunnelUpload: "));
