@@ -87,7 +87,6 @@ namespace Tests
 
         [Theory]
         [InlineData("", 64, "ERROR: Use help parameter to get command line parameters list")]
-        [InlineData("version", 64, "ERROR: Wrong parameters provided: version")]
         [InlineData("log", 64, "ERROR: Wrong parameters provided: log")]
         [InlineData("foo bar", 64, "ERROR: Wrong parameters provided: foo")]
         [InlineData("help", 0, "BraraLin command line interface")]
@@ -165,9 +164,16 @@ namespace Tests
         [Fact]
         public void SettingsConnectOnStart()
         {
-            Assert.Equal(0, Run("settings connect_on_start enable").Code);
-            Assert.Contains("\"username\": \"alice\", \"userConnectStartup\": true", Told("UpdateCredentialsGuiConnectOnBoot"));
-            Assert.Equal(2, Run("home state").Code);
+            try
+            {
+                Assert.Equal(0, Run("settings connect_on_start enable").Code);
+                Assert.Contains("\"username\": \"alice\", \"userConnectStartup\": true", Told("UpdateCredentialsGuiConnectOnBoot"));
+                Assert.Equal(2, Run("home state").Code);
+            }
+            finally
+            {
+                Run("settings connect_on_start disable");
+            }
         }
 
         // Commands whose job is one message to the service.

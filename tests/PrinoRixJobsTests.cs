@@ -182,18 +182,21 @@ namespace Tests
         {
             ExternalBrowser(true);
             CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode, 1UL);
-            ((TraceSwitch)typeof(ConnectionManager).GetField("m_TraceSwitchConnectionManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Level = TraceLevel.Info;
+            var traceSwitch = (TraceSwitch)typeof(ConnectionManager).GetField("m_TraceSwitchConnectionManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var level = traceSwitch.Level;
+            traceSwitch.Level = TraceLevel.Info;
             var trace = new StringWriter();
             var listener = new TextWriterTraceListener(trace);
             Trace.Listeners.Add(listener);
             try
             {
                 Publish(GuiEvents.Request_ConnectAddUser);
-                Until(() => { listener.Flush(); return trace.ToString().Contains("redirect_uri=catoias%3a%2f%2fresult"); });
+                Until(() => { listener.Flush(); return trace.ToString().IndexOf("redirect_uri=" + WebUtility.UrlEncode(CytelioApiConst.RedirUriScheme + "://result"), StringComparison.OrdinalIgnoreCase) >= 0; });
             }
             finally
             {
                 Trace.Listeners.Remove(listener);
+                traceSwitch.Level = level;
                 CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode);
                 ExternalBrowser(false);
                 Publish(GuiEvents.SignIn_UTCancel);

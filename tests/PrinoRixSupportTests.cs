@@ -467,15 +467,23 @@ namespace Tests
             [InlineData("ContactSupportBtnSource", "CytelioLogs", "CytelioLogsTemp")]
             public void L7_ServiceRequestedLogsAreZippedAndUploaded(string source, string folder, string name) => _r.Run((s, a) =>
             {
-                File.WriteAllText(Path.Combine(Path.GetTempPath(), "VpnService.dmp"), "");
-                int mark = s.Mark();
-                s.Command("push extra CollectAndUploadLogs {\"logMsg\":{\"logSource\":\"" + a[0] + "\"}}");
-                Until(() => s.Told(mark, "VPN UploadLogs"), 40000);
-                var told = s.Last("UploadLogs");
-                var zip = Path.Combine(Path.GetTempPath(), (string)a[1], a[2] + "_");
-                Assert.Contains("\"filename\": \"" + zip, told);
-                using (var z = ZipFile.OpenRead(told.Split('"').First(t => t.StartsWith(zip))))
-                    Assert.Equal((string)a[0] == "ContactSupportBtnSource", z.GetEntry("VpnService.dmp") != null);
+                var dump = Path.Combine(Path.GetTempPath(), "VpnService.dmp");
+                File.WriteAllText(dump, "");
+                try
+                {
+                    int mark = s.Mark();
+                    s.Command("push extra CollectAndUploadLogs {\"logMsg\":{\"logSource\":\"" + a[0] + "\"}}");
+                    Until(() => s.Told(mark, "VPN UploadLogs"), 40000);
+                    var told = s.Last("UploadLogs");
+                    var zip = Path.Combine(Path.GetTempPath(), (string)a[1], a[2] + "_");
+                    Assert.Contains("\"filename\": \"" + zip, told);
+                    using (var z = ZipFile.OpenRead(told.Split('"').First(t => t.StartsWith(zip))))
+                        Assert.Equal((string)a[0] == "ContactSupportBtnSource", z.GetEntry("VpnService.dmp") != null);
+                }
+                finally
+                {
+                    File.Delete(dump);
+                }
             }, source, folder, name);
 
             [Fact]

@@ -659,11 +659,10 @@ namespace DraroTix.Model
             // "connect /ac /us /pw": its account is selected as the Users screen does, or added, then started as the
             // Connect button does once the service's list has it selected
             var command = Program.mConnectCommandParameters;
-            if (command == null || !command.IsConnectCommand || !command.IsValid || _connectCommandDone)
+            if (!command.IsConnectCommand || !command.IsValid || _connectCommandDone)
                 return;
             var list = AccountsManager.Instance.UICredentialList.List;
-            int i = list.ToList().FindIndex(c => string.Equals(c.Account, command.Account, StringComparison.OrdinalIgnoreCase)
-                                              && string.Equals(c.Username, command.User, StringComparison.OrdinalIgnoreCase));
+            int i = list.ToList().FindIndex(c => c.Account == command.Account && c.Username == command.User);
             if (i < 0)
                 mServiceCommunication.MigrateCredentials(-1, new VPNCredentials { Account = command.Account, Username = command.User, Password = command.Password, ManualPop = command.Address });
             else if (i != AccountsManager.Instance.UICredentialList.Selected)
