@@ -19,6 +19,7 @@ namespace MisaTra
             Receive();
         }
 
+        // Uses PrinoRix's types, so it is compiled once Main has set the resolver that finds PrinoRix.exe.
         static void Receive()
         {
             string message;
