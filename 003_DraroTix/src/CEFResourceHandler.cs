@@ -44,7 +44,7 @@ namespace DraroTix
         }
 
         public CEFResourceHandler( CefSharp.IRequest request )
-        : base( "text/html", null, false )
+        : base( "text/html", null, true )
         {
             Log.WriteLineEx( _traceSwitchCEF, TraceLevel.Info, "CEFResourceHandler.CEFResourceHandler(): Create Resource Handler for " + RegexUtilities.CensorUrl(request.Url));
         }
@@ -130,7 +130,11 @@ namespace DraroTix
                 MimeType = tokens[ 0 ];
                 if( tokens.Length > 1 )
                 {
-                    Charset = tokens[ 1 ];
+                    string charsetParam = tokens[ 1 ].Trim();
+                    if( charsetParam.StartsWith( "charset=", StringComparison.OrdinalIgnoreCase ) )
+                    {
+                        Charset = charsetParam.Substring( "charset=".Length ).Trim().Trim( '"' );
+                    }
                 }
             }
         }
