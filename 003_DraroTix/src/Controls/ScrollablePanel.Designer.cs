@@ -137,8 +137,7 @@ namespace DraroTix.Controls
 
         private void ScrollContainter_MouseUp(object sender, MouseEventArgs e)
         {
-			ScrollAt.Location = new Point(ScrollContainter.Location.X, e.Y);
-			CalculateScrollPanel();
+			MouseScroll(e.Y);
 		}
 
         private void HandleMouseWheelEvent(object sender, MouseEventArgs e)
