@@ -583,6 +583,7 @@ namespace Tests
                 public readonly PrinoRixDomainRun R = new PrinoRixDomainRun(@"{
                     ""accounts"":{""selected"":0,""list"":[{""account"":""acme"",""username"":""alice""}]},
                     ""epp"":{""state"":""AppStateEppProtected"",""onboardingStatus"":""CERTIFIED""},
+                    ""feedback"":{""isUserFeedbackEnabled"":true},
                     ""quarantine"":{""files"":[{""filePath"":""C:\\Users\\alice\\eicar.com"",""id"":""q1"",""quarantinedDate"":""1700000000""},
                                                {""filePath"":""C:\\Temp\\dropper.exe"",""id"":""q2"",""quarantinedDate"":""1700000100""}]}}",
                     (Machine, "UnifiedUiMode", "EppOnly"));
@@ -601,6 +602,11 @@ namespace Tests
             public void C10_BannerShowsTheProtectionStateAndRunsAScan() => _r.Run((s, a) =>
             {
                 Assert.True(Ui(() => Form._mainPart[MainParts.SidePanel] is SidePanelEpp && Banner.Visible));
+                // The Feedback button that the service's config shows leaves About to be clicked.
+                var feedback = Screen(MainParts.Side_UserFeedback);
+                Until(() => Ui(() => feedback.Visible));
+                var about = Screen(MainParts.Side_About);
+                Assert.Same(about, Ui(() => about.Parent.GetChildAtPoint(new System.Drawing.Point(about.Left + about.Width / 2, about.Top + about.Height / 2))));
                 Protected();
                 int mark = s.Mark();
                 Ui(() => Click(Screen(MainParts.Screen_Connect), "btnScanClick"));

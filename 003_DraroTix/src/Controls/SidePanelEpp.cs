@@ -210,7 +210,7 @@ namespace DraroTix.Controls
             this.sbtnUserFeedback.ImageRest = ((System.Drawing.Image)(resources.GetObject("sbtnUserFeedback.ImageRest")));
             this.sbtnUserFeedback.ImageSelected = ((System.Drawing.Image)(resources.GetObject("sbtnUserFeedback.ImageSelected")));
             this.sbtnUserFeedback.LabelText = "Feedback";
-            this.sbtnUserFeedback.Location = new System.Drawing.Point(2, 936);
+            this.sbtnUserFeedback.Location = new System.Drawing.Point(2, 1082);
             this.sbtnUserFeedback.Margin = new System.Windows.Forms.Padding(12);
             this.sbtnUserFeedback.Name = "sbtnUserFeedback";
             this.sbtnUserFeedback.Selected = false;
