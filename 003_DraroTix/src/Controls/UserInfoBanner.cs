@@ -41,7 +41,7 @@ namespace DraroTix.Controls
         /// </summary>
         private void SetUsernameLabelText(string userName)
         {
-            if (_lastUpdatedUsername.Equals(userName))
+            if (string.Equals(_lastUpdatedUsername, userName))
                 return;
 
             _lastUpdatedUsername = userName;
