@@ -101,7 +101,7 @@ namespace DraroTix.Controls
             ShowIcon = false;
             ShowInTaskbar = false;
             SizeGripStyle = SizeGripStyle.Hide;
-            StartPosition = FormStartPosition.WindowsDefaultBounds;
+            StartPosition = FormStartPosition.WindowsDefaultLocation;
             BackColor = System.Drawing.Color.White;
             ControlBox = false;
             FormBorderStyle = FormBorderStyle.FixedDialog;
