@@ -4,6 +4,7 @@ namespace DraroTix.Controls
     using DraroTix.Model;
     using System;
     using System.Diagnostics;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -105,22 +106,21 @@ namespace DraroTix.Controls
             bool userChecked = userToDelete.Checked;
             EditablePanel.Controls.Remove( userToDelete );
             --mNumUsers;
-            // This loop casts every child to User. If a VdiUser or a label is present, user is
-            // null and the loop throws.
+            // This loop moves every child, but only User rows can take the checked state.
             foreach ( object obj in EditablePanel.Controls )
             {
-                User user = obj as User;
+                Control row = (Control)obj;
                 // If the deleted row was the active one, the first remaining row in collection
                 // order becomes checked, and only that one.
-                if ( userChecked )
+                if ( userChecked && row is User user )
                 {
                     user.Checked = true;
                     userChecked = false;
                 }
                 // Rows below the gap move up by one row height to close it.
-                if ( user.Location.Y > userY )
+                if ( row.Location.Y > userY )
                 {
-                    user.Location = new Point( 0, user.Location.Y - userToDelete.Height );
+                    row.Location = new Point( 0, row.Location.Y - userToDelete.Height );
                 }
             }
             CredentialsForUI credentials = userToDelete.Credentials;
@@ -143,9 +143,9 @@ namespace DraroTix.Controls
                 foreach ( object obj in EditablePanel.Controls )
                 {
                     Control userControl = (Control)obj;
-                    if ( user != userControl )
+                    if ( user != userControl && userControl is User otherUser )
                     {
-                        (userControl as User).Checked = false;
+                        otherUser.Checked = false;
                     }
                 }
                 CredentialsForUI credentials = user.Credentials;
@@ -162,7 +162,7 @@ namespace DraroTix.Controls
         public void ClearUsers()
         {
             mNumUsers = 0;
-            foreach ( object obj in EditablePanel.Controls )
+            foreach ( object obj in EditablePanel.Controls.Cast<object>().ToArray() )
             {
                 if ( !(obj is User user) )
                 {
