@@ -177,11 +177,11 @@ namespace DraroTix
           try // reconstruct writer
           {
             // Configure destination Writer
-            this.Writer = new StreamWriter(_CurrentFileName);
+            this.Writer = new StreamWriter(_CurrentFileName, true);
             this.CleanOldLog();
             // WriteLine re-enters the lock on this thread and runs the size check again. It sees
-            // the new file still empty, so it does not roll again while maximumFileSize is
-            // positive.
+            // the file still below maximumFileSize (a new file is empty), so it does not roll
+            // again while maximumFileSize is positive.
             this.WriteLine($"{DateTime.UtcNow:HH:mm:ss.fff} [{Thread.CurrentThread.ManagedThreadId:000}] Today {DateTime.UtcNow:yyyy-MM-dd} ({DateTime.Now.ToShortTimeString()} local)");
           }
           catch { }
