@@ -529,6 +529,17 @@ namespace Tests
                 Assert.False(ThemeManager.Instance.IsSystemDarkMode);
             });
 
+            // A mandatory upgrade closed with Esc is no snooze.
+            [Fact]
+            public void MandatoryUpgradeClosedWithEscIsNotSnoozed() => _r.Run((s, a) =>
+            {
+                Tidy();
+                s.Command("push extra UpdateVersionAvailable {\"updateVersionAvailable\":{\"version\":\"9.7.0\",\"snoozePolicyEnabled\":true,\"mandatory\":true}}");
+                var dialog = Open<NewVersionAvailableForm>();
+                Ui(() => Click(dialog, "buttonESC_Click"));
+                Assert.Equal(NewVersionAvailableForm.UpgradeAction.NoResponse, dialog.UpgradeDialogAction);
+            });
+
             // An approved version is confirmed again without asking; a declined one is not asked again within five
             // minutes, unless the service counts down to it.
             [Fact]

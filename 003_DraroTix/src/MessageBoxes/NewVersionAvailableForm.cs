@@ -428,7 +428,7 @@ namespace DraroTix.MessageBoxes
         {
             StopScheduleAutoCloseTimer();
             StopCountdownTimer();
-            if (_request != null && _request.IsCountdown)
+            if (_request != null && (_request.IsCountdown || _request.Mandatory))
             {
                 DismissCountdownWithoutApproval();
             }
@@ -452,7 +452,7 @@ namespace DraroTix.MessageBoxes
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (_request != null && _request.IsCountdown &&
+            if (_request != null && (_request.IsCountdown || _request.Mandatory) &&
                 DialogResult != DialogResult.OK && DialogResult != DialogResult.Ignore)
             {
                 DismissCountdownWithoutApproval();
