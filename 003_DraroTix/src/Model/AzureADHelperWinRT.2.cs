@@ -21,6 +21,7 @@ namespace DraroTix.Model
         [DllImport("wrhlpr.dll", CallingConvention = CallingConvention.StdCall)]
         static extern void setLoggerCallback(Int32 level, 
             [MarshalAs(UnmanagedType.FunctionPtr)] LoggerCallbackDelegate loggerCallback);
+        private static readonly LoggerCallbackDelegate loggerCallbackDelegate = loggerCallback;
 
         /// <see cref="AzureADHelper.getAzureADToken"/>
         public override bool getAzureADToken(IntPtr allowUIwindowHandle, out AzureADTokenInfo res)
@@ -84,7 +85,7 @@ namespace DraroTix.Model
             {
                 // Registered before the interactive call, so messages from the native helper reach
                 // this log.
-                setLoggerCallback(2, loggerCallback);
+                setLoggerCallback(2, loggerCallbackDelegate);
                 wtrResult = await requestTokenAsyncHelper(allowUIwindowHandle, wtr);
             }
             else

@@ -21,6 +21,7 @@ namespace DraroTix.Model
 
         [DllImport("wrhlpr.dll", CallingConvention = CallingConvention.StdCall)]
         static private extern void setLoggerCallback(Int32 level, [MarshalAs(UnmanagedType.FunctionPtr)] LoggerCallbackDelegate loggerCallback);
+        static private readonly LoggerCallbackDelegate loggerCallbackDelegate = loggerCallback;
 
         /// <summary>
         /// Blocks until a result exists and returns true only for OK. res stays null when an
@@ -81,7 +82,7 @@ namespace DraroTix.Model
             {
                 // Routes the native helper's log output into this client's log before the
                 // interactive call.
-                setLoggerCallback(2, loggerCallback);
+                setLoggerCallback(2, loggerCallbackDelegate);
                 webTokenRequestResult = await requestTokenAsyncHelper(allowUIwindowHandle, webTokenRequest);
             }
             else
