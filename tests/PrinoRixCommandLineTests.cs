@@ -330,6 +330,18 @@ namespace Tests
             finally { tray.Kill(); }
         });
 
+        // The service asks for the logs without saying what for: they are zipped and uploaded, and the program goes on.
+        [Fact]
+        public void LogsAskedForWithoutTheirMessageAreUploaded() => WithService(Alice, service =>
+        {
+            using (var run = new Run(""))
+            {
+                run.PastSplash();
+                service.Command("push extra CollectAndUploadLogs {}");
+                Until(() => service.Output.Contains("VPN UploadLogs"));
+            }
+        });
+
         // Here (no Windows 10, no Azure AD join) the token request ends at the join check; Main waits for it when the
         // window closes, which the service's exit makes it do.
         [Fact]

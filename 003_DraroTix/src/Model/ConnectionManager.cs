@@ -1914,9 +1914,10 @@ namespace DraroTix.Model
                     if (!logUploadActive)
                     {
                         Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Info, $"{MethodBase.GetCurrentMethod().Name}: Start thread to collect and upload logs {logSourceName}.");
-                        // extra.LogMsg is read when the thread starts; without a LogMsg payload
-                        // this throws there instead of here.
-                        _collectAndUploadLogsThread = new Thread(() => CollectAndUploadLogsThread(logSource, extra.LogMsg.CollectDmpFiles));
+                        // The dump flag is read before the thread starts; without a LogMsg payload
+                        // no dump files are collected.
+                        bool collectDmpFiles = extra?.LogMsg?.CollectDmpFiles ?? false;
+                        _collectAndUploadLogsThread = new Thread(() => CollectAndUploadLogsThread(logSource, collectDmpFiles));
                         _collectAndUploadLogsThread.Start();
                     }
                     break;
