@@ -434,7 +434,7 @@ namespace DraroTix.Model
 			{
 				string browserType = b_ExtBrowser ? "Ext." : "Emb.";
 				Log.WriteLineEx(m_TraceSwitchCytelioHttpListener, TraceLevel.Info,
-					$"{MethodBase.GetCurrentMethod().Name}: Redirect URL from Ext. browser to " + browserType + " browser. URL: " + redirectUrl);
+					$"{MethodBase.GetCurrentMethod().Name}: Redirect URL from Ext. browser to " + browserType + " browser. URL: " + RegexUtilities.CensorUrl(redirectUrl));
 				EventManager.Instance.publish(GuiEvents.BrowserRedirect, redirectUrl, b_ExtBrowser);
 			}
 			else

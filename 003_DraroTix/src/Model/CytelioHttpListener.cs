@@ -410,7 +410,7 @@ namespace DraroTix.Model
                 {
                     var browserType = openExtBrowser ? "Ext." : "Emb.";
                     Log.WriteLineEx(m_TraceSwitchCytelioHttpListener, TraceLevel.Info,
-                        "httpListenerCallback: Redirect URL from Ext. browser to " + browserType + " browser. URL: " + redirectUrl);
+                        "httpListenerCallback: Redirect URL from Ext. browser to " + browserType + " browser. URL: " + RegexUtilities.CensorUrl(redirectUrl));
 
                     EventManager.Instance.publish(GuiEvents.BrowserRedirect, redirectUrl, openExtBrowser);
                 }
