@@ -281,7 +281,12 @@ namespace Tests
                 BigButton(true);
                 EnterCode("123456");
                 Until(() => Pipe.AppState == AppState.Bypass);
-                Ui(() => Click(TrayManager.Instance, "StopTemporaryBypass_Click"));
+                // The tray leaves its bypass state as it asks for the stop.
+                Assert.Equal("Disconnected", Ui(() =>
+                {
+                    Click(TrayManager.Instance, "StopTemporaryBypass_Click");
+                    return Field<object>(TrayManager.Instance, "_ConnectState").ToString();
+                }));
                 Until(() => Pipe.AppState == AppState.Running && Title == "Connected");
             }
             finally

@@ -974,6 +974,10 @@ namespace DraroTix
 
             mMenuConnect.Visible = !alwaysOn;
             mMenuDisconnect.Visible = !alwaysOn;
+            if (_ConnectState == ConnectState.Bypass)
+            {
+                _ConnectState = ConnectState.Disconnected;
+            }
             var icon = ThemeManager.Instance.GetIcon(TrayIconType.Disconnected);
             PrinoRixMainForm.Instance.NotifyIcon.Icon = icon;
             PrinoRixMainForm.Instance.Icon = icon;
