@@ -254,12 +254,12 @@ namespace LogLevelSetup
 
         /// <summary>
         /// After release the pointer is still over the button, so the hover image is restored, not
-        /// the normal one.
+        /// the normal one, unless the button is checked and shows its SelectedImage.
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs mevent)
         {
             base.OnMouseUp(mevent);
-            if (this.mSelected == false)
+            if (this.mSelected == false && !(this.mChecked && this.SelectedImage != null))
             {
                 if (this.ImageHover != null)
                 {
