@@ -21,8 +21,14 @@ namespace LogLevelSetup
             {
                 var proc = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName);
                 proc.Verb = "runas";
-                // If the user refuses elevation, Process.Start throws and nothing handles it here.
-                Process.Start(proc);
+                // If the user refuses elevation, Process.Start throws and the program simply exits.
+                try
+                {
+                    Process.Start(proc);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                }
                 return;
             }
 
