@@ -217,6 +217,13 @@ namespace VelleTec
 		{
 			lock (_syncLock)
 			{
+				if (_namedPipe.IsConnected && _isReconnecting)
+				{
+					// The pipe is still connected and its read chain is running, so only the state is restored.
+					_isReconnecting = false;
+					eppIpcConnection?.Invoke(true);
+					return true;
+				}
 				if (!_namedPipe.IsConnected || _isReconnecting)
 				{
 					try
@@ -493,8 +500,20 @@ namespace VelleTec
 			// task ended cancelled.
 			_cancellationTokenSource.Cancel();
 
-			_queryEppStateTask?.Wait();
-			_reconnectTask?.Wait();
+			try
+			{
+				_queryEppStateTask?.Wait();
+			}
+			catch (AggregateException)
+			{
+			}
+			try
+			{
+				_reconnectTask?.Wait();
+			}
+			catch (AggregateException)
+			{
+			}
 
 			_namedPipe?.Dispose();
 			_cancellationTokenSource.Dispose();
