@@ -1,4 +1,4 @@
-// Tests of the BraraLin command line (issue 9): each command group through BraraLin.Model.ConnectionManager's
+// Tests of the BraraLin command line: each command group through BraraLin.Model.ConnectionManager's
 // ExecuteCommand, joined as BraraLin's Main joins it, against the stand-in service; then its argument rules.
 using System;
 using System.Diagnostics;

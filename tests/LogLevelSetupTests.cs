@@ -1,4 +1,4 @@
-// Tests of LogLevelSetup (issue 10): its Form1 as LogLevelSetup's Main starts it (visible, handle created,
+// Tests of LogLevelSetup: its Form1 as LogLevelSetup's Main starts it (visible, handle created,
 // InitializeLogLevels), and its buttons' handlers through PerformClick, against the stand-in service.
 using System;
 using System.IO;

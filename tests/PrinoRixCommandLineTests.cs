@@ -1,4 +1,4 @@
-// Tests of PrinoRix's command line (issue 8): Program's handlers read the process's own command line, so each command
+// Tests of PrinoRix's command line: Program's handlers read the process's own command line, so each command
 // runs in the built PrinoRix.exe from its start, against the stand-in service; then ConnectCommandParameters' rules.
 using System;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Tests of the jobs of PrinoRix's Connect, Users and Settings screens and of its tray menu (issue 6): each through
+// Tests of the jobs of PrinoRix's Connect, Users and Settings screens and of its tray menu: each through
 // the handler its click runs, on the window that PrinoRixWindowRun (PrinoRixStartTests.cs) runs as Program.Main runs it,
 // against the stand-in service; then the rules these jobs rest on.
 using System;
@@ -124,7 +124,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_BigButtonConnectsTheSelectedAccount()
+        public void BigButtonConnectsTheSelectedAccount()
         {
             int mark = Mark();
             BigButton();
@@ -136,7 +136,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C2_BigButtonWhenConnectedDisconnects()
+        public void BigButtonWhenConnectedDisconnects()
         {
             Connect();
             Until(() => Title == "Connected");
@@ -156,7 +156,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C3_AddAccountSignsInThroughTheExternalBrowsersCallback()
+        public void AddAccountSignsInThroughTheExternalBrowsersCallback()
         {
             ExternalBrowser(true);
             try
@@ -178,7 +178,7 @@ namespace Tests
 
         // In the custom-scheme mode the sign-in page is given the scheme's redirect address, encoded once.
         [Fact]
-        public void C4_AddAccountInTheCustomSchemeModeSendsItsRedirect()
+        public void AddAccountInTheCustomSchemeModeSendsItsRedirect()
         {
             ExternalBrowser(true);
             CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode, 1UL);
@@ -205,7 +205,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C5_ExpiringSessionAsksToAuthenticateAndSignsInAgain()
+        public void ExpiringSessionAsksToAuthenticateAndSignsInAgain()
         {
             ExternalBrowser(true);
             try
@@ -228,7 +228,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C6_PrivateAccessToggleTellsTheServiceAndFollowsItsReply()
+        public void PrivateAccessToggleTellsTheServiceAndFollowsItsReply()
         {
             Connect();
             var banner = Field<ToggleBanner>(Screen(MainParts.Screen_Connect), "privateAccessBanner");
@@ -260,7 +260,7 @@ namespace Tests
         static ToolStripMenuItem TrayItem(string name) => Field<ToolStripMenuItem>(TrayManager.Instance, name);
 
         [Fact]
-        public void C7_C8_K_TemporaryBypassRefusesAWrongCodeThenRunsAndEnds()
+        public void TemporaryBypassRefusesAWrongCodeThenRunsAndEnds()
         {
             Select("bob");
             try
@@ -275,7 +275,7 @@ namespace Tests
                 EnterCode("123456");
                 Until(() => Pipe.AppState == AppState.Bypass && Title == "Temporarily Disconnected");
                 Until(() => Ui(() => TrayItem("mStopBypass").Available && TrayItem("mStopBypass").Enabled));
-                // Ended from the big button (C8), then again from the tray's item.
+                // Ended from the big button, then again from the tray's item.
                 BigButton();
                 Until(() => Pipe.AppState == AppState.Running);
                 BigButton(true);
@@ -297,7 +297,7 @@ namespace Tests
         }
 
         [Fact]
-        public void K_TrayMenuFollowsTheStateAndRunsItsJobs()
+        public void TrayMenuFollowsTheStateAndRunsItsJobs()
         {
             var tray = TrayManager.Instance;
             Until(() => Ui(() => TrayItem("mMenuConnect").Enabled && !TrayItem("mMenuDisconnect").Enabled));
@@ -340,7 +340,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C9_RedBannerDetailsShowThePolicyMessage()
+        public void RedBannerDetailsShowThePolicyMessage()
         {
             Connect();
             Until(() => Ui(() => Field<S2cVPNStateExtra>(Screen(MainParts.Screen_Connect), "mStateExtra")) != null);
@@ -351,7 +351,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C11_CaptivePortalStateShowsItsBanner()
+        public void CaptivePortalStateShowsItsBanner()
         {
             var banner = Field<Control>(Screen(MainParts.Screen_Connect), "captivePortalBanner");
             _service.Command("state ConnectingCaptivePortal");
@@ -363,7 +363,7 @@ namespace Tests
         // A weak Wi-Fi signal, averaged over the service's reports, shows its warning while connected; the site
         // blacklist error shows the red banner until the state moves on.
         [Fact]
-        public void C11_PoorWifiAndBlacklistBannersFollowTheService()
+        public void PoorWifiAndBlacklistBannersFollowTheService()
         {
             var panel = Screen(MainParts.Screen_Connect);
             var wifi = Field<Control>(panel, "wifiWarningBanner");
@@ -396,7 +396,7 @@ namespace Tests
         }
 
         [Fact]
-        public void D1_ClickingARowSelectsItsAccount()
+        public void ClickingARowSelectsItsAccount()
         {
             try
             {
@@ -412,7 +412,7 @@ namespace Tests
         }
 
         [Fact]
-        public void D2_DeleteRemovesTheAccountOnlyOnceConfirmed()
+        public void DeleteRemovesTheAccountOnlyOnceConfirmed()
         {
             ConnectionManager.Instance.SendCredentials(ClientToService.Types.Commands.SetCredentials, new CredentialsForUI { Account = "umbrella", Username = "dave" });
             Until(() => AccountsManager.Instance.UICredentialList.List.Count == 3);
@@ -434,7 +434,7 @@ namespace Tests
         }
 
         [Fact]
-        public void D3_AddGoesToTheConnectScreenAndStartsTheSignIn()
+        public void AddGoesToTheConnectScreenAndStartsTheSignIn()
         {
             UsersRows();
             int mark = Mark();
@@ -448,7 +448,7 @@ namespace Tests
         }
 
         [Fact]
-        public void D4_ManualPopSaveAndReconnectOnlyWhenValid()
+        public void ManualPopSaveAndReconnectOnlyWhenValid()
         {
             Connect();
             try
@@ -476,7 +476,7 @@ namespace Tests
         }
 
         [Fact]
-        public void D5_VdiSessionListReplyFillsTheList()
+        public void VdiSessionListReplyFillsTheList()
         {
             // The service holds the sessions it pushed: the window's list, emptied, is filled again by the request's reply.
             _service.Command("push extra VdisessionListNotification {\"VDISessionList\":{\"list\":[{\"username\":\"carol\",\"sessionKey\":7}]}}");
@@ -498,7 +498,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E1_E2_ConnectAtStartupIsKeptByTheServiceStartMinimizedLocally()
+        public void ConnectAtStartupIsKeptByTheServiceStartMinimizedLocally()
         {
             var settings = Settings();
             bool minimized = CytelioRegistry.Instance.GUIStartMinimized;
@@ -540,7 +540,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E3_SplitTunnelFileIsCheckedThenUploaded()
+        public void SplitTunnelFileIsCheckedThenUploaded()
         {
             var settings = Settings();
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "prinorix-st-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -570,7 +570,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E4_EnableSplitTunnelFollowsTheServicesState()
+        public void EnableSplitTunnelFollowsTheServicesState()
         {
             CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.CurrentUser, "ST_ConfName", "good.ccst", CytelioRegistry.DraroTixVPNSubKeyName);
             try
@@ -593,7 +593,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E5_OfficeModeIsStoredAndToldToTheService()
+        public void OfficeModeIsStoredAndToldToTheService()
         {
             var settings = Settings();
             bool office = CytelioRegistry.Instance.OfficeMode;
@@ -607,7 +607,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E6_ExternalBrowserChoiceIsToldToTheService()
+        public void ExternalBrowserChoiceIsToldToTheService()
         {
             var settings = Settings();
             var button = Field<CheckButton>(settings, "buttonExternalBrowser");
@@ -621,7 +621,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E7_CollectEventLogsIsStored()
+        public void CollectEventLogsIsStored()
         {
             // The row is there where the machine's policy does not collect them already.
             CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, "CollectEventLogEnabled", 0UL);
@@ -642,7 +642,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E8_AntiTamperBypassCodeIsRefusedWhenWrongAndAcceptedWhenRight()
+        public void AntiTamperBypassCodeIsRefusedWhenWrongAndAcceptedWhenRight()
         {
             var settings = Settings();
             var box = Field<TextBox>(settings, "textboxAtPin");

@@ -1,6 +1,6 @@
-// Tests of PrinoRix's start (issue 5): ConnectionManager created and the main window run as Program.Main does,
+// Tests of PrinoRix's start: ConnectionManager created and the main window run as Program.Main does,
 // against the stand-in service. The process holds one ConnectionManager and the stand-in's exit ends it, so the
-// tests of the jobs on its screens (issue 6, PrinoRixJobsTests.cs) are the rest of the same class, on the same run.
+// tests of the jobs on its screens (PrinoRixJobsTests.cs) are the rest of the same class, on the same run.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Tests of PrinoRix's Support, Feedback, About and update, Protection, Stats and service-driven jobs (issue 7): each job
+// Tests of PrinoRix's Support, Feedback, About and update, Protection, Stats and service-driven jobs: each job
 // through the handler that its click (or the service's push) runs, on the window run as Program.Main runs it, against
 // the stand-in service; then the rules these jobs rest on. The window runs in an application domain of its own
 // (PrinoRixDomainRun), because these jobs need settings that the program reads once at its start (EPP mode, the
@@ -210,7 +210,7 @@ namespace Tests
             public Support(Run run) { _r = run.R; }
 
             [Fact]
-            public void F2_RecordIssueStartsAndStopsTheServicesSupportAssist() => _r.Run((s, a) =>
+            public void RecordIssueStartsAndStopsTheServicesSupportAssist() => _r.Run((s, a) =>
             {
                 Tidy();
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Support);
@@ -232,7 +232,7 @@ namespace Tests
             });
 
             [Fact]
-            public void F3_SendLogsZipsTheProgramsLogsAndUploadsThem() => _r.Run((s, a) =>
+            public void SendLogsZipsTheProgramsLogsAndUploadsThem() => _r.Run((s, a) =>
             {
                 Tidy();
                 // A second time too: the first dialog, closed, leaves the upload's result to the second.
@@ -266,7 +266,7 @@ namespace Tests
             });
 
             [Fact]
-            public void F5_ClearCacheClearsTheBrowsersCookies() => _r.Run((s, a) =>
+            public void ClearCacheClearsTheBrowsersCookies() => _r.Run((s, a) =>
             {
                 Tidy();
                 PrinoRixDomainRun.Driver.Watch(GuiEvents.BrowserClearCookies);
@@ -277,7 +277,7 @@ namespace Tests
             });
 
             [Fact]
-            public void F7_H1_H4_CheckForUpdateShowsTheOfferAndTheChoiceReachesTheService() => _r.Run((s, a) =>
+            public void CheckForUpdateShowsTheOfferAndTheChoiceReachesTheService() => _r.Run((s, a) =>
             {
                 Tidy();
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Support);
@@ -300,7 +300,7 @@ namespace Tests
             });
 
             [Fact]
-            public void H2_DownloadNowApprovesTheUpgrade() => _r.Run((s, a) =>
+            public void DownloadNowApprovesTheUpgrade() => _r.Run((s, a) =>
             {
                 Tidy();
                 s.Command("push update 9.4.0");
@@ -315,7 +315,7 @@ namespace Tests
             });
 
             [Fact]
-            public void F8_DiagnosticsShowTheServicesResult() => _r.Run((s, a) =>
+            public void DiagnosticsShowTheServicesResult() => _r.Run((s, a) =>
             {
                 Tidy();
                 UiLater(() => PrinoRixMainForm.Instance.ShowDiagnosticsWindow());
@@ -330,7 +330,7 @@ namespace Tests
             });
 
             [Fact]
-            public void G1_FeedbackRatingAndTextReachTheService() => _r.Run((s, a) =>
+            public void FeedbackRatingAndTextReachTheService() => _r.Run((s, a) =>
             {
                 Tidy();
                 // The side button that the service's config shows, on the window's thread.
@@ -358,7 +358,7 @@ namespace Tests
 
             // On the install day too: the configured install delay is 0.
             [Fact]
-            public void G2_FeedbackPromptAfterAConnectionOpensTheFeedbackScreen() => _r.Run((s, a) =>
+            public void FeedbackPromptAfterAConnectionOpensTheFeedbackScreen() => _r.Run((s, a) =>
             {
                 Tidy();
                 Connect();
@@ -372,7 +372,7 @@ namespace Tests
             });
 
             [Fact]
-            public void J_StatsShowTheConnectionDetails() => _r.Run((s, a) =>
+            public void StatsShowTheConnectionDetails() => _r.Run((s, a) =>
             {
                 Tidy();
                 Connect();
@@ -385,7 +385,7 @@ namespace Tests
             });
 
             [Fact]
-            public void L1_StateUpdatePushDrivesTheWindow() => _r.Run((s, a) =>
+            public void StateUpdatePushDrivesTheWindow() => _r.Run((s, a) =>
             {
                 Tidy();
                 PrinoRixDomainRun.Driver.Watch(GuiEvents.State_Connected);
@@ -405,7 +405,7 @@ namespace Tests
             [InlineData("HeadlessSignInExpired", "", "Sign-in expired", "This sign-in code has expired. Please try again.", null)]
             [InlineData("PopNotAllowedForAccount", "", "Invalid PoP", "The selected PoP is not valid. Please choose a different PoP IP or disable manual PoP selection.", null)]
             [InlineData("ErrUnknown", "", "Access Denied", "", null)]
-            public void L2_ErrorPushShowsItsText(string code, string info, string caption, string text, string details) => _r.Run((s, a) =>
+            public void ErrorPushShowsItsText(string code, string info, string caption, string text, string details) => _r.Run((s, a) =>
             {
                 Tidy();
                 s.Command(("push error " + a[0] + " " + a[1]).Trim());
@@ -415,7 +415,7 @@ namespace Tests
             }, code, info, caption, text, details);
 
             [Fact]
-            public void L3_ConfigurationChangeUpdatesTheAccountAndItsPacFile() => _r.Run((s, a) =>
+            public void ConfigurationChangeUpdatesTheAccountAndItsPacFile() => _r.Run((s, a) =>
             {
                 Tidy();
                 s.Command("push extra ConfigurationChanged {\"configurationUpdate\":{\"updatedCredentials\":{\"account\":\"acme\",\"username\":\"alice\",\"supportType\":3,"
@@ -428,7 +428,7 @@ namespace Tests
             });
 
             [Fact]
-            public void L4_CaptivePortalPushOpensItsPageInTheBrowser() => _r.Run((s, a) =>
+            public void CaptivePortalPushOpensItsPageInTheBrowser() => _r.Run((s, a) =>
             {
                 Tidy();
                 PrinoRixDomainRun.Driver.Watch(GuiEvents.CaptivePortal_Message);
@@ -438,14 +438,14 @@ namespace Tests
             });
 
             [Fact]
-            public void L5_UserNotificationBecomesAToast() => _r.Run((s, a) =>
+            public void UserNotificationBecomesAToast() => _r.Run((s, a) =>
             {
                 s.Command("push notification Maintenance at noon");
                 Until(() => Traced.Contains("Toast Notification: Title:  Body: Maintenance at noon"));
             });
 
             [Fact]
-            public void L6_DeviceCodeSignInShowsItsCodeAndQrAndCancelsOnClose() => _r.Run((s, a) =>
+            public void DeviceCodeSignInShowsItsCodeAndQrAndCancelsOnClose() => _r.Run((s, a) =>
             {
                 Tidy();
                 int mark = s.Mark();
@@ -465,7 +465,7 @@ namespace Tests
             [InlineData("RemoteAction", "CytelioLogs", "CytelioLogsTemp")]
             [InlineData("UpgradeManagerSource", "CytelioInstallerFailureLogs", "InstallerFailureLogsTemp")]
             [InlineData("ContactSupportBtnSource", "CytelioLogs", "CytelioLogsTemp")]
-            public void L7_ServiceRequestedLogsAreZippedAndUploaded(string source, string folder, string name) => _r.Run((s, a) =>
+            public void ServiceRequestedLogsAreZippedAndUploaded(string source, string folder, string name) => _r.Run((s, a) =>
             {
                 var dump = Path.Combine(Path.GetTempPath(), "VpnService.dmp");
                 File.WriteAllText(dump, "");
@@ -487,14 +487,14 @@ namespace Tests
             }, source, folder, name);
 
             [Fact]
-            public void L8_VdiPushUpdatesTheSessionList() => _r.Run((s, a) =>
+            public void VdiPushUpdatesTheSessionList() => _r.Run((s, a) =>
             {
                 s.Command("push extra VdisessionListNotification {\"VDISessionList\":{\"account\":\"acme\",\"list\":[{\"username\":\"carol\",\"sessionKey\":7}]}}");
                 Until(() => AccountsManager.Instance.VDISessionList?.List.FirstOrDefault()?.Username == "carol");
             });
 
             [Fact]
-            public void L11_SessionUnlockReconnectsWhatTheLockFoundConnected() => _r.Run((s, a) =>
+            public void SessionUnlockReconnectsWhatTheLockFoundConnected() => _r.Run((s, a) =>
             {
                 Tidy();
                 Connect();
@@ -510,7 +510,7 @@ namespace Tests
             });
 
             [Fact]
-            public void L12_ThemeChangeSwitchesTheTrayIcons() => _r.Run((s, a) =>
+            public void ThemeChangeSwitchesTheTrayIcons() => _r.Run((s, a) =>
             {
                 const string personalize = @"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Themes\Personalize";
                 var icon = Ui(() => Form.NotifyIcon.Icon);
@@ -610,7 +610,7 @@ namespace Tests
             static void Protected() => Until("protection state", () => Ui(() => Field<Label>(Banner, "statusLabel").Text) == Resources.epp_protection_status_protected_text);
 
             [Fact]
-            public void C10_BannerShowsTheProtectionStateAndRunsAScan() => _r.Run((s, a) =>
+            public void BannerShowsTheProtectionStateAndRunsAScan() => _r.Run((s, a) =>
             {
                 Assert.True(Ui(() => Form._mainPart[MainParts.SidePanel] is SidePanelEpp && Banner.Visible));
                 // The Feedback button that the service's config shows leaves About to be clicked.
@@ -629,7 +629,7 @@ namespace Tests
             });
 
             [Fact]
-            public void I_ProtectionScreenListsTheQuarantine() => _r.Run((s, a) =>
+            public void ProtectionScreenListsTheQuarantine() => _r.Run((s, a) =>
             {
                 Protected();
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Protection);
@@ -638,7 +638,7 @@ namespace Tests
             });
 
             [Fact]
-            public void F4_SendEppLogsShowsTheServicesReferenceId() => _r.Run((s, a) =>
+            public void SendEppLogsShowsTheServicesReferenceId() => _r.Run((s, a) =>
             {
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Support);
                 Protected();
@@ -655,7 +655,7 @@ namespace Tests
         public class ServiceEnds
         {
             [Fact]
-            public void L10_ServiceLostShowsTheErrorAndEndsTheProgram()
+            public void ServiceLostShowsTheErrorAndEndsTheProgram()
             {
                 using (var run = new PrinoRixDomainRun(@"{""accounts"":{""selected"":0,""list"":[{""account"":""acme"",""username"":""alice""}]}}"))
                 {
@@ -673,7 +673,7 @@ namespace Tests
             // PrinoRix.exe itself, where the build put it beside MisaTra.exe: the service's download starts the helper,
             // which logs the progress it is sent; the service's exit ends the program.
             [Fact]
-            public void H3_L9_UpgradeProgressReachesTheHelperAndTheServicesExitEndsTheProgram()
+            public void UpgradeProgressReachesTheHelperAndTheServicesExitEndsTheProgram()
             {
                 var dir = Path.GetDirectoryName(new Uri(typeof(ServiceEnds).Assembly.CodeBase).LocalPath);
                 var exe = Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "..", "003_DraroTix", "bin", Path.GetFileName(Path.GetDirectoryName(dir)), "net48", "PrinoRix.exe"));

@@ -1,4 +1,4 @@
-// Tests of RenriTor (issue 10): its jobs through BraraLin.Model.ConnectionManager.ExecuteCommand(args, true), joined as
+// Tests of RenriTor: its jobs through BraraLin.Model.ConnectionManager.ExecuteCommand(args, true), joined as
 // RenriTor's Main joins it, against the stand-in service; then the rules of the anti-tamper mode. The anti-tamper
 // argument parsing and the refused pincode are tested through BraraLin in BraraLinTests.
 using System;
