@@ -19,9 +19,8 @@ namespace RenriTor
       Trace.WriteLine("RenriTor Main");
       CytelioRegistry.Create();
       AccountsManager.Create();          
-      ConnectionManager cliManager = ConnectionManager.Instance;
       // The returned code becomes the process exit status.
-      Environment.ExitCode = cliManager.ExecuteCommand(args, true);
+      Environment.ExitCode = ConnectionManager.Instance.ExecuteCommand(args, true);
       Trace.WriteLine($"ExitCode {Environment.ExitCode} -----------------------------------------------------");
       ConnectionManager.Instance.Dispose();
       Trace.Flush();

@@ -71,9 +71,9 @@ namespace BraraLin.Model
         /// The registry value is read once, when the instance is created. Convert.ToInt32 throws if
         /// the value is not numeric.
         /// </summary>
-        private int MaxUserAccountNameLength = Convert.ToInt32(CytelioRegistry.Instance.ReadDraroTixVPNRegistry(Microsoft.Win32.RegistryHive.LocalMachine, "MaxUserAccountNameLength", "113", "SOFTWARE\\DraroTixVPN"));
+        private int MaxUserAccountNameLength = Convert.ToInt32(CytelioRegistry.Instance.ReadDraroTixVPNRegistry(Microsoft.Win32.RegistryHive.LocalMachine, "MaxUserAccountNameLength", ((int)Constants.MaxUserAccountNameLength).ToString(), "SOFTWARE\\DraroTixVPN"));
 
-        private System.Threading.EventWaitHandle HtmlListenrFinished = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset);
+        private System.Threading.EventWaitHandle HtmlListenerFinished = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset);
 
         private NotificationMessageError mNotificationMessageError;
 
@@ -151,7 +151,7 @@ namespace BraraLin.Model
         /// Entry point for one command line. Returns the process exit code: ExitCodes values,
         /// ERROR_AT_CMD_USER plus a step number for anti-tamper, or state numbers for "home state".
         /// </summary>
-        public int ExecuteCommand(string[] args, in bool at= false)
+        public int ExecuteCommand(string[] args, in bool antiTamperMode = false)
         {
             // Masking is done before anything is logged, so pincodes and passwords never reach the
             // trace output.
@@ -169,13 +169,13 @@ namespace BraraLin.Model
 
             if (args[0].ToLower().StartsWith("/?") || args[0].ToLower().StartsWith("help"))
             {
-                ShowHelp(at);
+                ShowHelp(antiTamperMode);
                 return (int)ExitCodes.ERROR_SUCCESS;
             }
 
             // In anti-tamper mode only the antitamper command is accepted. Every other command is
             // refused before the common switches are read.
-            if(at)
+            if(antiTamperMode)
             {
                 if (args[0].ToLower() == CMD_ANTITAMPER)
                 {
@@ -341,7 +341,7 @@ namespace BraraLin.Model
             bool isEnable;
             uint bypassCode = 0;
             // The timeout is in seconds, and 900 equals the 15 minutes stated in the help text.
-            uint requestTimeout = 900; // default timeout in seconds
+            uint requestTimeout = (uint)Constants.DefaultBypassTimeout; // default timeout in seconds
             var bypassSource = AntiTamperBypassSource.Manual;
             var protectionLevel = Proto.SdpClientEnums.AntiTamperProtectLevel.Protect;
 
@@ -717,14 +717,14 @@ namespace BraraLin.Model
                         if (AccountsManager.Instance.GUIConnectOnBoot != connect)
                         {
                             // The setter sends through the window's ConnectionManager, which this process does not run.
-                            var l0 = AccountsManager.Instance.UICredentialList;
-                            l0.List[(int)l0.Selected].UserConnectStartup = connect;
+                            var credentialList = AccountsManager.Instance.UICredentialList;
+                            credentialList.List[(int)credentialList.Selected].UserConnectStartup = connect;
                             SendCredentials(ClientToService.Types.Commands.UpdateCredentialsGuiConnectOnBoot);
                         }
 
                         // HWND_BROADCAST (0xFFFF) posts the message to every top-level window. Any
                         // running GUI can then reload the setting, and the call does not wait.
-                        NativeMethods.PostMessage((IntPtr)65535, ConnectionManager.WM_CONNECTONATBOOT, System.IntPtr.Zero, System.IntPtr.Zero);
+                        NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, ConnectionManager.WM_CONNECTONATBOOT, System.IntPtr.Zero, System.IntPtr.Zero);
                     }
                     break;
                 case "start_minimized":
@@ -742,7 +742,7 @@ namespace BraraLin.Model
                     CytelioRegistry.Instance.GUIStartMinimized = minimized;
                     // start_minimized posts the same connect-at-boot message, so the GUI rereads
                     // both settings from one notification.
-                    NativeMethods.PostMessage((IntPtr)65535, ConnectionManager.WM_CONNECTONATBOOT, System.IntPtr.Zero, System.IntPtr.Zero);
+                    NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, ConnectionManager.WM_CONNECTONATBOOT, System.IntPtr.Zero, System.IntPtr.Zero);
                     break;
                 case "split_tunnel_file":
                     if (args.Length == 2)
@@ -775,7 +775,7 @@ namespace BraraLin.Model
                     // valid.
                     CytelioRegistry.Instance.DeleteLegacySplitTunnelInfo();
 
-                    NativeMethods.PostMessage((IntPtr)65535, WM_SPLIT_TUNNEL_CONFIG, System.IntPtr.Zero, System.IntPtr.Zero);
+                    NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, WM_SPLIT_TUNNEL_CONFIG, System.IntPtr.Zero, System.IntPtr.Zero);
 
                     break;
                 case "split_tunnel_mode":
@@ -791,7 +791,7 @@ namespace BraraLin.Model
                     }
 
                     mServiceCommunication.SendEnableLocalSplitTunnel(splitTunnelModeEnabled);
-                    NativeMethods.PostMessage((IntPtr)65535, WM_SPLIT_TUNNEL_CONFIG, (IntPtr)0, System.IntPtr.Zero);
+                    NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, WM_SPLIT_TUNNEL_CONFIG, System.IntPtr.Zero, System.IntPtr.Zero);
                     break;
                 default:
                     ShowError($"Wrong parameters provided: settings {args[1]}");
@@ -911,8 +911,8 @@ namespace BraraLin.Model
                             while ((st = mServiceCommunication.RowAppState) == Proto.SdpClientEnums.AppState.Unknown)
                             {
                                 // Well, we need to break somehow
-                                TimeSpan ts = DateTime.Now - dtStart;
-                                if (ts.TotalMilliseconds > 5000)
+                                TimeSpan elapsed = DateTime.Now - dtStart;
+                                if (elapsed.TotalMilliseconds > 5000)
                                 {
                                     break;
                                 }
@@ -969,7 +969,7 @@ namespace BraraLin.Model
                         bool received = false;
                         // The optional argument is a run time in seconds. 0 means print one
                         // sample, or wait up to 5 s for it. int.Parse throws on a non-number.
-                        int sleep = args.Length > 2 ? int.Parse(args[2]) : 0;
+                        int durationSeconds = args.Length > 2 ? int.Parse(args[2]) : 0;
 
                         // This handler is added for this command only and is never removed.
                         // received is shared with the loop below.
@@ -992,38 +992,38 @@ namespace BraraLin.Model
                         mServiceCommunication.SendQueryVPNState();
                         DateTime start = DateTime.Now;
                         DateTime last = start;
-                        bool fromconnected = false;
+                        bool sampleReceived = false;
                         mServiceCommunication.SendEnableThreadPerfStats(true);
                         while (true)
                         {
                             DateTime dt = DateTime.Now;
                             if (received)
                             {
-                                fromconnected = true;
-                                if (sleep == 0)
+                                sampleReceived = true;
+                                if (durationSeconds == 0)
                                     break;
                                 last = dt;
                                 received = false;
                             }
                             // After the first sample, a new query is sent once more than 1 s has
                             // passed since the last one.
-                            if (fromconnected)
+                            if (sampleReceived)
                             {
-                                TimeSpan ts1 = dt - last;
-                                if (ts1.TotalMilliseconds > 1 * 1000)
+                                TimeSpan sinceLastSample = dt - last;
+                                if (sinceLastSample.TotalMilliseconds > 1 * 1000)
                                 {
                                     mServiceCommunication.SendQueryVPNState();
                                 }
                             }
-                            TimeSpan ts = dt - start;
+                            TimeSpan elapsed = dt - start;
                             // Example: "perf 10" runs for about 10 s. With no argument the loop
                             // ends at the first sample or after 5 s.
-                            if (ts.TotalMilliseconds > (sleep == 0 ? 5 : sleep) * 1000)
+                            if (elapsed.TotalMilliseconds > (durationSeconds == 0 ? 5 : durationSeconds) * 1000)
                                 break;
 
                             System.Threading.Thread.Sleep(100);
                         }
-                        if (!fromconnected)
+                        if (!sampleReceived)
                         {
                             Console.WriteLine("Timeout, not connected");
                         }
@@ -1238,7 +1238,6 @@ namespace BraraLin.Model
                 Console.WriteLine("Internal IP      : " + extra.InIp);
                 Console.WriteLine("Local IP         : " + extra.LcIP);
                 Console.WriteLine("Connection Type  : " + ((extra.TcpMode) ? "TCP" : "UDP"));
-                DateTime now = DateTime.Now;
                 // Connection time is computed from the service's own NowTime and StartTime, in
                 // seconds, so the local clock plays no part.
                 Console.WriteLine(string.Format("Connection Time  : {0}", TimeSpan.FromSeconds(extra.NowTime - extra.StartTime)));
@@ -1485,10 +1484,9 @@ namespace BraraLin.Model
         }
 
         private TaskCompletionSource<S2cMigrateCredentials> migrateResult;
-        private void MigrateResponse(object o)
+        private void MigrateResponse(object response)
         {
-            S2cMigrateCredentials m = (S2cMigrateCredentials)o;
-            migrateResult.SetResult(m);
+            migrateResult.SetResult((S2cMigrateCredentials)response);
         }
 
         /// <summary>
@@ -1562,19 +1560,19 @@ namespace BraraLin.Model
                 case "list":
                     if (AccountsManager.Instance.Count > 0)
                     {
-                        CredentialsListForUI l0 = AccountsManager.Instance.UICredentialList;
+                        CredentialsListForUI credentialList = AccountsManager.Instance.UICredentialList;
                         // The selected account is printed first, and the loop below skips it, so
                         // the first line is always the selected one.
-                        string selectedInfo = credentialsInfo(l0.List[(int)l0.Selected]);
+                        string selectedInfo = credentialsInfo(credentialList.List[(int)credentialList.Selected]);
                         Console.WriteLine(selectedInfo);
                         Trace.WriteLine(selectedInfo);
-                        for (int i = 0; i < l0.List.Count; i++)
+                        for (int i = 0; i < credentialList.List.Count; i++)
                         {
-                            if (i != l0.Selected)
+                            if (i != credentialList.Selected)
                             {
-                                string s0 = credentialsInfo(l0.List[i]);
-                                Console.WriteLine(s0);
-                                Trace.WriteLine(s0);
+                                string credentialInfo = credentialsInfo(credentialList.List[i]);
+                                Console.WriteLine(credentialInfo);
+                                Trace.WriteLine(credentialInfo);
                             }
                         }
                     }
@@ -1586,11 +1584,11 @@ namespace BraraLin.Model
                             // Remove all
                             if (AccountsManager.Instance.Count > 0)
                             {
-                                CredentialsListForUI l = AccountsManager.Instance.UICredentialList;
+                                CredentialsListForUI credentialList = AccountsManager.Instance.UICredentialList;
                                 // Each removal request is sent without waiting for the service.
-                                for (int i = 0; i < l.List.Count; i++)
+                                for (int i = 0; i < credentialList.List.Count; i++)
                                 {
-                                    SendCredentials(ClientToService.Types.Commands.RemoveCredentials, l.List[i]);
+                                    SendCredentials(ClientToService.Types.Commands.RemoveCredentials, credentialList.List[i]);
                                 }
                                 Console.WriteLine("All users deleted");
                             }
@@ -1605,15 +1603,15 @@ namespace BraraLin.Model
                             bool exists = false;
                             if (AccountsManager.Instance.Count > 0)
                             {
-                                CredentialsListForUI l0 = AccountsManager.Instance.UICredentialList;
-                                for (int i = 0; i < l0.List.Count; i++)
+                                CredentialsListForUI credentialList = AccountsManager.Instance.UICredentialList;
+                                for (int i = 0; i < credentialList.List.Count; i++)
                                 {
                                     // Account and user must both match exactly, with case
                                     // sensitivity. The first match is used.
-                                    if (l0.List[i].Account == Account && l0.List[i].Username == User)
+                                    if (credentialList.List[i].Account == Account && credentialList.List[i].Username == User)
                                     {
                                         exists = true;
-                                        SendCredentials(ClientToService.Types.Commands.RemoveCredentials, l0.List[i]);
+                                        SendCredentials(ClientToService.Types.Commands.RemoveCredentials, credentialList.List[i]);
                                         break;
                                     }
                                 }
@@ -1631,10 +1629,10 @@ namespace BraraLin.Model
                         bool exists = false;
                         if (AccountsManager.Instance.Count > 0)
                         {
-                            CredentialsListForUI l0 = AccountsManager.Instance.UICredentialList;
-                            for (int i = 0; i < l0.List.Count; i++)
+                            CredentialsListForUI credentialList = AccountsManager.Instance.UICredentialList;
+                            for (int i = 0; i < credentialList.List.Count; i++)
                             {
-                                if (l0.List[i].Account == Account && l0.List[i].Username == User)
+                                if (credentialList.List[i].Account == Account && credentialList.List[i].Username == User)
                                 {
                                     exists = true;
                                     break;
@@ -1659,8 +1657,6 @@ namespace BraraLin.Model
                             ShowError(String.Format("User/Account length exceed {0} chars", MaxUserAccountNameLength));
                             return (int)ExitCodes.ERROR_NO_VALID_USER;
                         }
-                        string acc = Account;
-                        string pass = Password;
                         string pop = Pop;
                         // "automatic" in any case is stored as an empty PoP, which means automatic
                         // selection.
@@ -1669,7 +1665,7 @@ namespace BraraLin.Model
                             pop = string.Empty;
                         }
 
-                        VPNCredentials vpncred = new VPNCredentials() { Account = acc, Username = User, Password = pass, ManualPop = pop, AlwaysOn = false, AdminConnectAtBoot = false, UserConnectStartup = false, AllowBypass = false };
+                        VPNCredentials vpncred = new VPNCredentials() { Account = Account, Username = User, Password = Password, ManualPop = pop, AlwaysOn = false, AdminConnectAtBoot = false, UserConnectStartup = false, AllowBypass = false };
                         int rc = migrateInternal(vpncred);
                         if (rc != (int)ExitCodes.ERROR_SUCCESS)
                         {
@@ -1696,22 +1692,22 @@ namespace BraraLin.Model
                         return (int)ExitCodes.ERROR_NO_VALID_USER;
                     }
 
-                    bool exists1 = false;
+                    bool found = false;
                     if (AccountsManager.Instance.Count > 0)
                     {
-                        CredentialsListForUI l0 = AccountsManager.Instance.UICredentialList;
-                        for (int i = 0; i < l0.List.Count; i++)
+                        CredentialsListForUI credentialList = AccountsManager.Instance.UICredentialList;
+                        for (int i = 0; i < credentialList.List.Count; i++)
                         {
-                            if (l0.List[i].Account == Account && l0.List[i].Username == User)
+                            if (credentialList.List[i].Account == Account && credentialList.List[i].Username == User)
                             {
-                                exists1 = true;
-                                l0.List[i].ManualPop = (Pop.ToLower() != "automatic") ? Pop : string.Empty;
-                                SendCredentials(ClientToService.Types.Commands.UpdateCredentialsManualPop, l0.List[i]);
+                                found = true;
+                                credentialList.List[i].ManualPop = (Pop.ToLower() != "automatic") ? Pop : string.Empty;
+                                SendCredentials(ClientToService.Types.Commands.UpdateCredentialsManualPop, credentialList.List[i]);
                                 break;
                             }
                         }
                     }
-                    if(!exists1)
+                    if(!found)
                     {
                         ShowError("No user available: Account:" + Account + ",\tUser:" + User);
                         return (int)ExitCodes.ERROR_NO_VALID_USER;
@@ -1733,17 +1729,17 @@ namespace BraraLin.Model
                         bool selected = false;
                         if (AccountsManager.Instance.Count > 0)
                         {
-                            CredentialsListForUI l0 = AccountsManager.Instance.UICredentialList;
-                            for (int i = 0; i < l0.List.Count; i++)
+                            CredentialsListForUI credentialList = AccountsManager.Instance.UICredentialList;
+                            for (int i = 0; i < credentialList.List.Count; i++)
                             {
-                                if (l0.List[i].Account == Account && l0.List[i].Username == User)
+                                if (credentialList.List[i].Account == Account && credentialList.List[i].Username == User)
                                 {
                                     selected = true;
                                     // The request is sent only when the account is not already
                                     // selected.
-                                    if (i != l0.Selected)
+                                    if (i != credentialList.Selected)
                                     {
-                                        SendCredentials(ClientToService.Types.Commands.SetSelectedCredentials, l0.List[i]);
+                                        SendCredentials(ClientToService.Types.Commands.SetSelectedCredentials, credentialList.List[i]);
                                     }
 
                                     break;
@@ -1763,7 +1759,7 @@ namespace BraraLin.Model
             }
 
             // After any change, the GUI is told by broadcast to reload its account list.
-            NativeMethods.PostMessage((IntPtr)65535, ConnectionManager.WM_USER_UPDATE, System.IntPtr.Zero, System.IntPtr.Zero);
+            NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, ConnectionManager.WM_USER_UPDATE, System.IntPtr.Zero, System.IntPtr.Zero);
 
             return (int)ExitCodes.ERROR_SUCCESS;
         }
@@ -1842,11 +1838,11 @@ namespace BraraLin.Model
         {
             VerifyNotificationMessageExtraContentType(extra, S2cNotificationMessageExtra.ContentOneofCase.ConfigurationUpdate);
 
-            S2cConfigurationNotificationMessage notfy = extra.ConfigurationUpdate;
+            S2cConfigurationNotificationMessage configurationUpdate = extra.ConfigurationUpdate;
 
-            if (notfy.UpdatedCredentials != null)    // report N/A credentials intentionally - no-op
+            if (configurationUpdate.UpdatedCredentials != null)    // report N/A credentials intentionally - no-op
             {
-                AccountsManager.Instance.processCredentialsUpdate(notfy.UpdatedCredentials);
+                AccountsManager.Instance.processCredentialsUpdate(configurationUpdate.UpdatedCredentials);
             }
         }
 
@@ -2251,7 +2247,7 @@ namespace BraraLin.Model
             }
         }
 
-        private void ShowHelp(in bool at)
+        private void ShowHelp(in bool antiTamperMode)
         {
             Console.WriteLine();
             Console.WriteLine("BraraLin command line interface");
@@ -2263,7 +2259,7 @@ namespace BraraLin.Model
             Console.WriteLine("help                                            : Show this help");
             Console.WriteLine("/?                                              : Show this help");
             Console.WriteLine();
-            if(!at)
+            if(!antiTamperMode)
             {
                 Console.WriteLine("user: Account management commands");
                 Console.WriteLine("    user list                                   : List all accounts. The first one - selected");
@@ -2348,7 +2344,7 @@ namespace BraraLin.Model
                 Console.WriteLine("  antitamper status                               : Get the current anti-tamper status");
                 Console.WriteLine();
             }
-            if(!at)
+            if(!antiTamperMode)
             {
                 Console.WriteLine("Common switches");
                 Console.WriteLine("    /console                                    : Output log messages to console");
@@ -2370,8 +2366,7 @@ namespace BraraLin.Model
             if (args.Where(s => s.ToLower() == "/console").FirstOrDefault() != null)
             {
                 // A new console listener is added each time this runs with /console.
-                var textListen = new ConsoleTraceListener();
-                Trace.Listeners.Add(textListen);
+                Trace.Listeners.Add(new ConsoleTraceListener());
             }
 
             if (args.Where(s => s.ToLower() == "/verbose").FirstOrDefault() != null)
