@@ -16,7 +16,7 @@ namespace DraroTix
     {
         public static bool ConsoleOutput { get; set; }
         private static object _syncObj = new object();
-        private const int desclen = 10;
+        private const int DescriptionWidth = 10;
         /// <summary>
         /// Captured once when the class is first used, so every line from this process carries the
         /// same id.
@@ -46,16 +46,16 @@ namespace DraroTix
         /// </summary>
         private static void WriteLineImpl(char lvl, string desc, string message)
         {
-            // Clamps the switch description to exactly desclen characters so the bracketed columns
+            // Clamps the switch description to exactly DescriptionWidth characters so the bracketed columns
             // line up: "Network" becomes "Network   " and a longer name is cut after ten
             // characters.
-            if (desc.Length > desclen)
+            if (desc.Length > DescriptionWidth)
             {
-                desc = desc.Substring(0, desclen);
+                desc = desc.Substring(0, DescriptionWidth);
             }
-            if (desc.Length < desclen)
+            if (desc.Length < DescriptionWidth)
             {
-                desc = desc.PadRight(desclen);
+                desc = desc.PadRight(DescriptionWidth);
             }
             // Timestamp is UTC with a two-digit year; the thread id is padded to at least three
             // digits, so thread 7 prints as 007.
@@ -65,7 +65,7 @@ namespace DraroTix
                 System.Console.WriteLine(s);
         }
 
-        private static bool condition(System.Diagnostics.TraceSwitch sw, System.Diagnostics.TraceLevel lvl)
+        private static bool IsLevelEnabled(System.Diagnostics.TraceSwitch sw, System.Diagnostics.TraceLevel lvl)
         {
             switch (lvl)
             {
@@ -88,7 +88,7 @@ namespace DraroTix
         {
             try
             {
-                if (condition(sw, lvl))
+                if (IsLevelEnabled(sw, lvl))
                 {
                     WriteLineImpl(lvlChar(lvl), sw.Description, message);
                 }

@@ -27,8 +27,8 @@ namespace DraroTix
         private const uint ERROR_PIPE_NOT_CONNECTED = 0x800700E9; // No process is on the other end of the pipe
         
         protected System.IO.Pipes.NamedPipeClientStream _namedPipe = null;
-        protected byte[] namedPipeBuffer = new byte[16384];
-        protected const int maxMessageSize = 16384;
+        protected byte[] namedPipeBuffer = new byte[maxMessageSize];
+        protected const int maxMessageSize = (int)Constants.MaxIpcMessageSize;
         protected static System.Diagnostics.TraceSwitch m_TraceSwitchServiceCommunication = new System.Diagnostics.TraceSwitch("ServiceCommunication", "ServiceCommunication:");
 
         public event AppStateChangedDelegate AppStateChanged;
@@ -139,11 +139,11 @@ namespace DraroTix
 
         public bool SendVPNStartDone { get; private set; }
 
-        private int MAX_RETRYS = Convert.ToInt32(Utils.ReadSetting("serviceAliveCounter", "300"));
+        private int maxRetries = Convert.ToInt32(Utils.ReadSetting("serviceAliveCounter", "300"));
 
         private SdpClientEnums.AppState mAppState;
 
-        private long mRetrysCount;
+        private long mRetryCount;
         private long mRejectConnectionCount;
 
         private S2cVPNStateExtra mAppStateExtra = new S2cVPNStateExtra();
@@ -157,7 +157,7 @@ namespace DraroTix
         EventWaitHandle Updated = new EventWaitHandle(false, EventResetMode.ManualReset);
 
         private System.Windows.Forms.Timer mConnectionTimer = new System.Windows.Forms.Timer();
-        const int PolingInterval1000 = 1000;
+        const int PollingIntervalMs = 1000;
         object mSyncObj = new object();
         private System.Timers.Timer SendVPNStartDone_Timer = new System.Timers.Timer(5000);  //5sec
         
@@ -233,7 +233,7 @@ namespace DraroTix
             }
 
             mConnectionTimer.Tick += new EventHandler(MConnectionTimer_Tick);
-            mConnectionTimer.Interval = ServiceCommunication.PolingInterval1000;
+            mConnectionTimer.Interval = ServiceCommunication.PollingIntervalMs;
             mConnectionTimer.Start();
 
             SendVPNStartDone_Timer.Elapsed += new System.Timers.ElapsedEventHandler(this.SendVPNStartDone_Timer_Elapsed);
@@ -356,12 +356,12 @@ namespace DraroTix
             return helloCompletedTask.Result;
         }
 
-        public void MigrateCredentials(int index, VPNCredentials c)
+        public void MigrateCredentials(int refNumber, VPNCredentials credentials)
         {
             var req = CreateBasicMessage(ClientToService.Types.Commands.MigrateCredentials);
 
             req.MigrateCredentials = new C2sMigrateVPNCredentials
-            { RefNumber = index, Credentials = c };
+            { RefNumber = refNumber, Credentials = credentials };
 
             SendCommand(req);
         }
@@ -465,7 +465,7 @@ namespace DraroTix
 
             // Any message ends one wait (the hello's reply may still be on its way): wait up to 1 s for this reply.
             for (int i = 0; i < 10 && ServiceVersion == null; i++)
-                mNetworkWaitEvent.WaitOne(ServiceCommunication.PolingInterval1000 / 10);
+                mNetworkWaitEvent.WaitOne(ServiceCommunication.PollingIntervalMs / 10);
         }
 
         public void SendConfirmationPasswordClear()
@@ -491,7 +491,7 @@ namespace DraroTix
             }
             else
             {
-                mNetworkWaitEvent.WaitOne(ServiceCommunication.PolingInterval1000);
+                mNetworkWaitEvent.WaitOne(ServiceCommunication.PollingIntervalMs);
             }
         }
 
@@ -843,9 +843,9 @@ namespace DraroTix
                 this.AppState = Proto.SdpClientEnums.AppState.ServiceNotResponding;
             }
 
-            if (mRetrysCount > MAX_RETRYS)
+            if (mRetryCount > maxRetries)
             {
-                ConnectionTimerRetryError?.Invoke(mRetrysCount);
+                ConnectionTimerRetryError?.Invoke(mRetryCount);
             }
         }
 
@@ -874,7 +874,7 @@ namespace DraroTix
                     ServiceToClient msg = ServiceToClient.Parser.ParseFrom(namedPipeBuffer, frame.Offset, frame.Count);
                     // Any successfully parsed message clears both failure counters.
                     mRejectConnectionCount = 0;
-                    lock (mSyncObj) { mRetrysCount = 0; }
+                    lock (mSyncObj) { mRetryCount = 0; }
 
                     string toStr = ServiceMessageToStringCensored(msg);
                     TraceLevel traceLevel = TraceLevel.Info;
@@ -1010,7 +1010,7 @@ namespace DraroTix
                 {
                     // This count is reset by every received message. The connection timer reports
                     // a retry error once it exceeds serviceAliveCounter, which defaults to 300.
-                    mRetrysCount++;
+                    mRetryCount++;
                 }
             } while (tryReconnectPipe());
 
@@ -1079,8 +1079,8 @@ namespace DraroTix
                     break;
                 case ClientToService.BodyOneofCase.UiLogin:
                     {
-                        var censored1 = RegexUtilities.JSONStringValueHashWeak(copy.UiLogin.Json, "token");
-                        copy.UiLogin.Json = RegexUtilities.JSONStringValueHashWeak(censored1, "ep_token");
+                        var tokenCensored = RegexUtilities.JSONStringValueHashWeak(copy.UiLogin.Json, "token");
+                        copy.UiLogin.Json = RegexUtilities.JSONStringValueHashWeak(tokenCensored, "ep_token");
                     }
                     break;
             }

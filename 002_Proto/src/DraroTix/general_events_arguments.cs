@@ -66,7 +66,7 @@ namespace DraroTix
 
         bool SendVPNStartCommand(VpnStartCmdType startCmdType);
 
-        void MigrateCredentials(int index, VPNCredentials c);
+        void MigrateCredentials(int refNumber, VPNCredentials credentials);
 
         void SendRequestCredentialsList();
 
