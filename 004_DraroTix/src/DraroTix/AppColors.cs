@@ -34,6 +34,6 @@ namespace DraroTix
         public static Color SideBarSelected = Color.FromArgb(135, 188, 36);
         public static Color SideBarPressed = Color.FromArgb(194, 194, 194);
         public static Color SideBarHover = Color.FromArgb(218, 218, 218);
-        public static Color TextLihtGreen = Color.FromArgb(213, 229, 190);
+        public static Color TextLightGreen = Color.FromArgb(213, 229, 190);
     }
 }

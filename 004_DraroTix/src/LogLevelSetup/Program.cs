@@ -19,12 +19,12 @@ namespace LogLevelSetup
             // verb, which asks for elevation, and then exits without showing a window.
             if (!Utils.IsAdministrator())
             {
-                var proc = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName);
-                proc.Verb = "runas";
+                var startInfo = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName);
+                startInfo.Verb = "runas";
                 // If the user refuses elevation, Process.Start throws and the program simply exits.
                 try
                 {
-                    Process.Start(proc);
+                    Process.Start(startInfo);
                 }
                 catch (System.ComponentModel.Win32Exception)
                 {
@@ -34,10 +34,10 @@ namespace LogLevelSetup
 
 			// The form is made visible and its handle created before InitializeLogLevels runs, so
 			// that step can rely on existing controls.
-			Form1 aMain = new Form1() { Visible = true };
-			aMain.CreateControl();
-            aMain.InitializeLogLevels();
-			Application.Run(aMain);
+			Form1 mainForm = new Form1() { Visible = true };
+			mainForm.CreateControl();
+            mainForm.InitializeLogLevels();
+			Application.Run(mainForm);
 		}
 
 	}

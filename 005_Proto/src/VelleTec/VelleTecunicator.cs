@@ -70,7 +70,7 @@ namespace VelleTec
 		/// </summary>
 		public static void Create()
 		{
-			var instance = VelleTecunicator.Instance;
+			_ = VelleTecunicator.Instance;
 		}
 
 		#region Constructors
@@ -174,13 +174,13 @@ namespace VelleTec
 				// parsed without framing.
 				var parsedMessageFromService = Proto.Ipc.ServiceToClient.Parser.ParseFrom(_namedPipeBuffer, 0, bytesRead);
 
-				TraceLevel tl = TraceLevel.Info;
+				TraceLevel traceLevel = TraceLevel.Info;
 				if (parsedMessageFromService.Cmd == Proto.Ipc.ServiceToClient.Types.Commands.VpnstateAndStats ||
 					parsedMessageFromService.Cmd == Proto.Ipc.ServiceToClient.Types.Commands.Vpnstate)
 				{
-					tl = TraceLevel.Verbose;
+					traceLevel = TraceLevel.Verbose;
 				}
-				DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, tl, $"EPP Comm Receive {parsedMessageFromService}");
+				DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, traceLevel, $"EPP Comm Receive {parsedMessageFromService}");
 				HandleServiceData(parsedMessageFromService);
 			}
 			catch (Exception ex)
@@ -340,13 +340,13 @@ namespace VelleTec
 		public bool SendCommand(Proto.Ipc.ClientToService protobufMsg)
 		{
 			var logMsg = protobufMsg.ToString();
-			TraceLevel tl = TraceLevel.Info;
+			TraceLevel traceLevel = TraceLevel.Info;
 			if (protobufMsg.Cmd == Proto.Ipc.ClientToService.Types.Commands.QueryEppState)
 			{
-				tl = TraceLevel.Verbose;
+				traceLevel = TraceLevel.Verbose;
 			}
 
-			DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, tl, $"EPP Comm Sending {logMsg}");
+			DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, traceLevel, $"EPP Comm Sending {logMsg}");
 
 			return SendCommand(protobufMsg.ToByteArray());
 		}
