@@ -22,7 +22,7 @@ namespace DraroTix.MessageBoxes
         const int maxChars = 120;
         private BypassType _bypassType;
         private System.ComponentModel.IContainer components = null;
-        public uint PinCode { get; set; } = 1000000; // Value impossible for a pin-code
+        public uint PinCode { get; set; } = (uint)Constants.NoMfaPinCode; // Value impossible for a pin-code
         public string UserReasonText { get; set; } = string.Empty;
 
         public string Message
@@ -206,7 +206,7 @@ namespace DraroTix.MessageBoxes
         private void btnCANCEL_Click(object sender, EventArgs e)
         {
             // Resets to the out-of-range value, so a cancelled dialog never hands back a PIN.
-            PinCode = 1000000;
+            PinCode = (uint)Constants.NoMfaPinCode;
             this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
