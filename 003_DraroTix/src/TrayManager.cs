@@ -797,10 +797,10 @@ namespace DraroTix
             mMenuExit = new ToolStripMenuItem();
 
             //fill context menu items
-            var bAlwaysOff = ConnectionManager.Instance.BehindTrustedNetwork || !AccountsManager.Instance.AlwaysOnMode;
-            // Despite its name, this is true when Always-On is off at both levels. It controls
-            // Exit and its separator, as in SetGUIAlwaysOnLock.
-            var bAlwaysOn = !AccountsManager.Instance.AlwaysOnMode && !ConnectionManager.Instance.EffectiveAlwaysOn;
+            var connectMenuVisible = ConnectionManager.Instance.BehindTrustedNetwork || !AccountsManager.Instance.AlwaysOnMode;
+            // True when Always-On is off at both levels. It controls Exit and its separator, as in
+            // SetGUIAlwaysOnLock.
+            var exitMenuVisible = !AccountsManager.Instance.AlwaysOnMode && !ConnectionManager.Instance.EffectiveAlwaysOn;
 
             mMenuHeader.Text = "PrinoRix";
             mMenuHeader.Enabled = true;
@@ -846,12 +846,12 @@ namespace DraroTix
             mMenuConnect.Text = "Connect";
             mMenuConnect.Click += TrayManager_mMenuConnect_Click;
             mMenuConnect.Enabled = false;
-            mMenuConnect.Visible = bAlwaysOff;
+            mMenuConnect.Visible = connectMenuVisible;
 
             mMenuDisconnect.Text = "Disconnect";
             mMenuDisconnect.Click += TrayManager_mMenuDisconnect_Click;
             mMenuDisconnect.Enabled = false;
-            mMenuDisconnect.Visible = bAlwaysOff;
+            mMenuDisconnect.Visible = connectMenuVisible;
 
             mMenuAuthenticate.Text = "Authenticate";
             mMenuAuthenticate.Click += TrayManager_mMenuAuthenticate_Click;
@@ -861,11 +861,11 @@ namespace DraroTix
             mMenuOpen.Text = "Open PrinoRix";
             mMenuOpen.Click += TrayManager_MenuOpen_Click;
 
-            mMenuSeparatorExit.Visible = bAlwaysOn;
+            mMenuSeparatorExit.Visible = exitMenuVisible;
 
             mMenuExit.Text = "Exit";
             mMenuExit.Click += TrayManager_MenuExit_Click;
-            mMenuExit.Visible = bAlwaysOn;
+            mMenuExit.Visible = exitMenuVisible;
 
             mSystemTrayContextMenu.Items.AddRange(new ToolStripItem[]
             {
@@ -1012,8 +1012,7 @@ namespace DraroTix
                 Caption = Resources.bypass_caption_wrong_code,
                 Location = new Point(PrinoRixMainForm.Instance.Location.X + 40, PrinoRixMainForm.Instance.Location.Y + 128)
             };
-            var result = msgform;
-            PrinoRixMainForm.Instance.ShowShadowDialogBox(result);
+            PrinoRixMainForm.Instance.ShowShadowDialogBox(msgform);
             // The dialog is modal, so the bypass item stays hidden until the user answers.
             mTemporaryBypass.Visible = ConnectionManager.Instance.bypassRequestAllowed();
 
@@ -1023,7 +1022,7 @@ namespace DraroTix
             }
 
             // The second button (retry) returns OK and reopens the code entry form.
-            if (result.DialogResult == DialogResult.OK)
+            if (msgform.DialogResult == DialogResult.OK)
             {
                 //show bypass form:
                 ShowBypassVerificationCodeForm();
@@ -1139,10 +1138,9 @@ namespace DraroTix
                     Location = new Point(PrinoRixMainForm.Instance.Location.X + 40, PrinoRixMainForm.Instance.Location.Y + 128)
                 };
 
-                var result = msgform;
-                PrinoRixMainForm.Instance.ShowShadowDialogBox(result);
+                PrinoRixMainForm.Instance.ShowShadowDialogBox(msgform);
                 // start Close procedure
-                if (result.DialogResult != DialogResult.OK)
+                if (msgform.DialogResult != DialogResult.OK)
                 {
                     // return to tray if user does not want to close
                     if (wasHidden)
@@ -1153,7 +1151,7 @@ namespace DraroTix
                 }
 
                 //if we are here then user selected YES
-                if (result.DialogResult == DialogResult.OK)
+                if (msgform.DialogResult == DialogResult.OK)
                 {
                     // Disconnect is requested before the form closes, so the tunnel is torn down
                     // on the way out.
@@ -1806,19 +1804,18 @@ namespace DraroTix
             msgform.BypassType = bypassType;
             msgform.Message = bypassType == BypassType.RequiresUserReason ? Resources.bypass_text_reason : Resources.bypass_text_pincode;
             msgform.Location = new Point(PrinoRixMainForm.Instance.Location.X + 40, PrinoRixMainForm.Instance.Location.Y + 128);
-            var result = msgform;
 
-            PrinoRixMainForm.Instance.ShowShadowDialogBox(result);
-            if (result.DialogResult == DialogResult.OK)
+            PrinoRixMainForm.Instance.ShowShadowDialogBox(msgform);
+            if (msgform.DialogResult == DialogResult.OK)
             {
                 // Both fields are passed through as given. The form fills whichever one the bypass
                 // type asks for.
-                var request = new BypassRequest { PinCode = result.PinCode, UserReasonText = result.UserReasonText };
+                var request = new BypassRequest { PinCode = msgform.PinCode, UserReasonText = msgform.UserReasonText };
                 EventManager.Instance.publish(GuiEvents.Request_Bypass, request);
             }
             MinimizeToTray(BalloonTip.Hide);
 
-            Log.WriteLineEx(_traceswitch, TraceLevel.Verbose, $"EnterBypassForm {result.DialogResult}");
+            Log.WriteLineEx(_traceswitch, TraceLevel.Verbose, $"EnterBypassForm {msgform.DialogResult}");
         }
 
         /// <summary>

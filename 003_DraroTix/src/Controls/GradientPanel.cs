@@ -59,7 +59,7 @@ namespace DraroTix.Controls {
                 // the form the press was on its caption.
                 NativeMethods.ReleaseCapture();
                 // Send mouse down to the form for dragging.
-                NativeMethods.SendMessage( PrinoRixMainForm.Instance.Handle, 0xA1, (System.IntPtr)0x2, System.IntPtr.Zero );
+                NativeMethods.SendMessage( PrinoRixMainForm.Instance.Handle, NativeMethods.WM_NCLBUTTONDOWN, (System.IntPtr)NativeMethods.HTCAPTION, System.IntPtr.Zero );
             }
         }
     }

@@ -160,7 +160,7 @@ namespace DraroTix.Controls
             if (e.Button == MouseButtons.Left)
             {
                 NativeMethods.ReleaseCapture();
-                NativeMethods.SendMessage(PrinoRixMainForm.Instance.Handle, 0xa1, (IntPtr)2, IntPtr.Zero);
+                NativeMethods.SendMessage(PrinoRixMainForm.Instance.Handle, NativeMethods.WM_NCLBUTTONDOWN, (IntPtr)NativeMethods.HTCAPTION, IntPtr.Zero);
             }
         }
 

@@ -1120,11 +1120,11 @@ namespace DraroTix.Screens
         {
             // Defaults to true when the payload is missing or not bool. True maps to Connecting
             // and false to WaitForNetwork.
-            bool emptyUser = true;
+            bool connecting = true;
             if (obj != null && obj is bool)
-                emptyUser = (bool)obj;
+                connecting = (bool)obj;
             Log.WriteLineEx(PrinoRixMainForm.TraceControls, TraceLevel.Verbose, this.Name + "." + MethodBase.GetCurrentMethod().Name);
-            connectPanelState = emptyUser ? ConnectPanelState.Connecting : ConnectPanelState.WaitForNetwork;
+            connectPanelState = connecting ? ConnectPanelState.Connecting : ConnectPanelState.WaitForNetwork;
             SetControls(_anonymousConnect);
         }
 
@@ -1484,10 +1484,9 @@ namespace DraroTix.Screens
                 {
                     // Prompt for bypass pin code or reauthentication
                     var bypassType = AccountsManager.Instance.BypassType;
-                    var components = new EnterBypassForm() { BypassType = bypassType };
-                    components.Message = (bypassType == BypassType.RequiresUserReason ? Resources.bypass_text_reason : Resources.bypass_text_pincode);
+                    var bypassForm = new EnterBypassForm() { BypassType = bypassType };
+                    bypassForm.Message = (bypassType == BypassType.RequiresUserReason ? Resources.bypass_text_reason : Resources.bypass_text_pincode);
 
-                    EnterBypassForm bypassForm = components;
                     bypassForm.Location = new Point(PrinoRixMainForm.Instance.Location.X + 40, PrinoRixMainForm.Instance.Location.Y + 128);
                     PrinoRixMainForm.Instance.ShowShadowDialogBox(bypassForm);
                     // The request is published only after the dialog returns OK. Cancelling sends
@@ -1652,7 +1651,7 @@ namespace DraroTix.Screens
                     NativeMethods.ReleaseCapture();
                     // Sends WM_NCLBUTTONDOWN with HTCAPTION to the main form, so a drag outside
                     // the button circle moves the window.
-                    NativeMethods.SendMessage(PrinoRixMainForm.Instance.Handle, 0xA1, (IntPtr)0x2, IntPtr.Zero);
+                    NativeMethods.SendMessage(PrinoRixMainForm.Instance.Handle, NativeMethods.WM_NCLBUTTONDOWN, (IntPtr)NativeMethods.HTCAPTION, IntPtr.Zero);
                 }
                 base.OnMouseDown(e);
             }
@@ -1686,7 +1685,7 @@ namespace DraroTix.Screens
         private void showSessionWillExpireUI(S2cUTSessionMessage msg)
         {
             var timeoutSeconds = msg.SessionTimeout;
-            var winAuthemaining = msg.CanUseWinAuth;
+            var canUseWinAuth = msg.CanUseWinAuth;
             // "Low confidence" here matches the re-auth test in SetControls: a higher non-None
             // level is available at high confidence.
             var lowConfidence = msg.LowConfidence && msg.AccessLevel != msg.AccessLevelForHC && msg.AccessLevelForHC != SdpAccessLevel.None;
@@ -1715,7 +1714,7 @@ namespace DraroTix.Screens
 
                 if (timeoutSeconds <= expireUIDelaySec)
                 {
-                    winAuthemaining = false;
+                    canUseWinAuth = false;
                 }
 
                 _sessionRemainingTimeSecs = timeoutSeconds;
@@ -1725,10 +1724,10 @@ namespace DraroTix.Screens
                 // seconds and publish at once.
                 if (!SessionWillExpireTimer.Enabled)
                 {
-                    _expireDelayCounter = winAuthemaining ? expireUIDelaySec : 0;
+                    _expireDelayCounter = canUseWinAuth ? expireUIDelaySec : 0;
                     SessionWillExpireTimer.Start();
 
-                    if (!winAuthemaining)
+                    if (!canUseWinAuth)
                         EventManager.Instance.publish(GuiEvents.SessionWillExpireDelayed, TimeSpan.FromSeconds(_sessionRemainingTimeSecs), _privateAccessExpired);
                 }
                 else
