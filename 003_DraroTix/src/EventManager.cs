@@ -20,8 +20,8 @@ namespace DraroTix
         /// Keys match by the key's Equals and GetHashCode. One-argument and two-argument callbacks
         /// are kept apart, so unsubscribe with the same overload used to subscribe.
         /// </summary>
-        Dictionary<object, List<Action<object>>> _dic = new Dictionary<object, List<Action<object>>>();
-        Dictionary<object, List<Action<object, object>>> _dic2 = new Dictionary<object, List<Action<object, object>>>();
+        Dictionary<object, List<Action<object>>> _subscribers = new Dictionary<object, List<Action<object>>>();
+        Dictionary<object, List<Action<object, object>>> _subscribersWithData = new Dictionary<object, List<Action<object, object>>>();
 
         //
         // API
@@ -31,9 +31,9 @@ namespace DraroTix
         {
             Log.WriteLineEx(m_TraceSwitchEventManager, TraceLevel.Verbose, $"Subscribe {key} {comments}");
 
-            if (!_dic.TryGetValue(key, out var list))
+            if (!_subscribers.TryGetValue(key, out var list))
             {
-                list = _dic[key] = new List<Action<object>>();
+                list = _subscribers[key] = new List<Action<object>>();
             }
 
             // Duplicates are allowed: a callback added twice runs twice per publish, and each
@@ -45,9 +45,9 @@ namespace DraroTix
         {
             Log.WriteLineEx(m_TraceSwitchEventManager, TraceLevel.Verbose, $"Subscribe {key} {comments}");
 
-            if(!_dic2.TryGetValue(key, out var list))
+            if(!_subscribersWithData.TryGetValue(key, out var list))
             {
-                list = _dic2[key] = new List<Action<object, object>>();
+                list = _subscribersWithData[key] = new List<Action<object, object>>();
             }
 
             list.Add(callback);
@@ -57,7 +57,7 @@ namespace DraroTix
         {
             Log.WriteLineEx(m_TraceSwitchEventManager, TraceLevel.Verbose, $"UnSubscribe {key} {comments}");
 
-            if (!_dic.TryGetValue(key, out var list))
+            if (!_subscribers.TryGetValue(key, out var list))
             {
                 return;
             }
@@ -71,7 +71,7 @@ namespace DraroTix
         {
             Log.WriteLineEx(m_TraceSwitchEventManager, TraceLevel.Verbose, $"UnSubscribe {key} {comments}");
 
-            if (!_dic2.TryGetValue(key, out var list))
+            if (!_subscribersWithData.TryGetValue(key, out var list))
             {
                 return;
             }
@@ -88,19 +88,19 @@ namespace DraroTix
         {
             Log.WriteLineEx(m_TraceSwitchEventManager, TraceLevel.Verbose, $"publish {key} {message} {data}");
 
-            if (_dic.TryGetValue(key, out var list))
+            if (_subscribers.TryGetValue(key, out var list))
             {
                 // Publishes to a copy, so callbacks may subscribe or unsubscribe during publish,
                 // with changes applying from the next publish. An exception from a callback skips
                 // the remaining ones, including all two-argument callbacks.
-                var l = new List<Action<object>>(list.ToArray());
-                l.ForEach(x => x(message));
+                var snapshot = new List<Action<object>>(list.ToArray());
+                snapshot.ForEach(x => x(message));
             }
 
-            if (_dic2.TryGetValue(key, out var list2))
+            if (_subscribersWithData.TryGetValue(key, out var list2))
             {
-                var l2 = new List<Action<object, object>>(list2.ToArray());
-                l2.ForEach(x => x(message, data));
+                var snapshotWithData = new List<Action<object, object>>(list2.ToArray());
+                snapshotWithData.ForEach(x => x(message, data));
             }
         }
     }

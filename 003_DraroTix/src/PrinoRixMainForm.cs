@@ -613,7 +613,7 @@ namespace DraroTix
 
             // Reading the property creates the TrayManager singleton before any screen or topmost
             // event is published that may rely on it.
-            var tmpInit = TrayManager.Instance;
+            _ = TrayManager.Instance;
             // The window is kept on top only for auto-launch, when sign-in does not use an
             // external browser, and not in VDI mode.
             if (CheckTopmostWindowConditions())

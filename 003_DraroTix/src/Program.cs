@@ -101,7 +101,7 @@ namespace DraroTix
 
             // The flag stays true for every early return and is set to false only just before the
             // main window runs; the finally block passes it to ConnectionManager.Cleanup.
-            var isNormalExit = true;
+            var exitOnStart = true;
             try
             {
                 AccountsManager.Create();
@@ -167,9 +167,9 @@ namespace DraroTix
                         Log.WriteLineEx(_traceSwitchMain, TraceLevel.Info, "------------------------------------------");
                         Log.WriteLineEx(_traceSwitchMain, TraceLevel.Info, Environment.CommandLine);
 
-                        // From here on the exit is treated as abnormal unless Application.Run
-                        // returns, because the finally block sees false.
-                        isNormalExit = false;
+                        // From here on the exit is no exit on start, because the finally block
+                        // sees false.
+                        exitOnStart = false;
                         ConnectionManager.Instance.CancelByPassStateIfRunning();
 
                         // Blocks until the main form closes; the mutex is held for the whole time
@@ -209,8 +209,8 @@ namespace DraroTix
             finally
             {
                 // Runs even when a handler returns early or throws, so cleanup always sees the
-                // last value of isNormalExit.
-                ConnectionManager.Cleanup(isNormalExit);
+                // last value of exitOnStart.
+                ConnectionManager.Cleanup(exitOnStart);
             }
 
             return Environment.ExitCode;
@@ -283,10 +283,10 @@ namespace DraroTix
                 Log.WriteLineEx(_traceSwitchMain, TraceLevel.Info, "First Run. " + CytelioRegistry.Instance.Version + " -> " + InstalledVersion.ToString());
                 
                 
-                Model.Version currInstalltion = new Model.Version(CytelioRegistry.Instance.Version);
-                Model.Version khsInstalltion = new Model.Version("4.3.0.0");
+                Model.Version currInstallation = new Model.Version(CytelioRegistry.Instance.Version);
+                Model.Version khsInstallation = new Model.Version("4.3.0.0");
                 // The comparison result is discarded, so this call has no effect on the flow.
-                currInstalltion.CompareTo(khsInstalltion);
+                currInstallation.CompareTo(khsInstallation);
 
                 CytelioRegistry.Instance.Version = InstalledVersion.ToString();
 
@@ -306,8 +306,7 @@ namespace DraroTix
                         proc = processes[0];
                         proc.Kill();
                     }
-                    var debugStr = "Delete " + tempAssemblyPath;
-                    Log.WriteLineEx(_traceSwitchMain, TraceLevel.Info, debugStr);
+                    Log.WriteLineEx(_traceSwitchMain, TraceLevel.Info, "Delete " + tempAssemblyPath);
                     // File.Delete does not throw when the file is absent; any other failure is
                     // only logged and the run still counts as first.
                     File.Delete(tempAssemblyPath);
@@ -351,21 +350,21 @@ namespace DraroTix
         #region Singleton Execution and Communication mode
         private static bool CheckSingletonAndCommunicationCommand()
         {
-            bool bIsConnectCommand;
+            bool isFirstInstance;
 
 
             var cmdArgs = Environment.GetCommandLineArgs();
 
             // The out value is true only when this process created and now owns the "PrinoRix"
             // mutex, meaning no other instance holds it.
-            mCytelioVPNClient = new Mutex(true, "PrinoRix", out bIsConnectCommand);
+            mCytelioVPNClient = new Mutex(true, "PrinoRix", out isFirstInstance);
 
             // With /elevated the process acts as the first instance even though the mutex is held
             // by another.
             if (string.Join(" ", Environment.GetCommandLineArgs().Where((o) => o == "/elevated")).Length > 0)
             {
                 // When elevation initiated from the UI, ignore any existing Mutex
-                bIsConnectCommand = true;
+                isFirstInstance = true;
             }
 
             // Any first argument starting with "comm" (case-insensitive) is a communicate command;
@@ -449,7 +448,7 @@ namespace DraroTix
                     // Messages are broadcast only when another instance holds the mutex; with no
                     // running copy a communicate command does nothing except /state and the
                     // registry writes above.
-                    if (!bIsConnectCommand)
+                    if (!isFirstInstance)
                     {
                         if (messageFlag != -1)
                         {
@@ -472,11 +471,11 @@ namespace DraroTix
                     Console.WriteLine("Error communication command: action flag not provided");
                 }
 
-                //bIsConnectCommand == false means we are ALREADY RUNNING, so whether we're done
+                //isFirstInstance == false means we are ALREADY RUNNING, so whether we're done
                 return false;
             }
 
-            if (bIsConnectCommand == false)
+            if (isFirstInstance == false)
             {
                 // A new connect command replaces the running instance: it is told to stop and this
                 // process goes on to start.

@@ -425,7 +425,7 @@ namespace DraroTix.Model
             Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Verbose, "InitConnectionManager:Connected=" + mConnected.ToString());
             // Connecting or running. prepare the application state machine
             StateTimer.Tick += new EventHandler(mStateTimer_Tick);
-            StateTimer.Interval = 1000;
+            StateTimer.Interval = mStateTimerInterval;
             StateTimer.Start();
 
             AccountsManager.Create();
@@ -2588,9 +2588,9 @@ namespace DraroTix.Model
         private void redirectUrlFromExtBrowser(object obj1, object obj2)
         {
             var url = obj1 as string;
-            var updateRegVals = (bool)obj2;
+            var openExtBrowser = (bool)obj2;
 
-            switchBrowser(url, _manualPop, _saveLastAuthServerIp, updateRegVals, !updateRegVals);
+            switchBrowser(url, _manualPop, _saveLastAuthServerIp, openExtBrowser, !openExtBrowser);
         }
 
         public void switchBrowser(string url, string manualPop, string authServerIpAddr, bool extBrowser, bool switchBrowserType)
@@ -3160,7 +3160,7 @@ namespace DraroTix.Model
         async Task<string> queryCytelioTokenFromPop(string aadToken)
         {
             byte[] jsonData;
-            d<string, string> dataObject = new d<string, string>(aadToken, "azure");
+            Tuple<string, string> dataObject = new Tuple<string, string>(aadToken, "azure");
 
             using (MemoryStream ms = new MemoryStream())
             {

@@ -73,12 +73,12 @@ namespace DraroTix.Model
         {
             var legacyLocalSplitTunnelRouteIpAddress = "";
             var legacyLocalSplitTunnelExclusionList = new List<string>();
-            string regeValue;
+            string legacyConfig;
 
-            regeValue = CytelioRegistry.Instance.ReadDraroTixVPNRegistry(Microsoft.Win32.RegistryHive.CurrentUser, "ST_Conf", "", "SOFTWARE\\DraroTixVPN");
-            if (regeValue.Length > 0)
+            legacyConfig = CytelioRegistry.Instance.ReadDraroTixVPNRegistry(Microsoft.Win32.RegistryHive.CurrentUser, "ST_Conf", "", "SOFTWARE\\DraroTixVPN");
+            if (legacyConfig.Length > 0)
             {
-                var legacyConfigParts = regeValue.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                var legacyConfigParts = legacyConfig.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 legacyLocalSplitTunnelRouteIpAddress = legacyConfigParts[0];
                 if (legacyConfigParts.Length > 1)
                 {

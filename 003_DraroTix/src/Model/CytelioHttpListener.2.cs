@@ -85,7 +85,7 @@ namespace DraroTix.Model
 			// with the cancelled page.
 			_canceled = false;
 
-			detectAvailablePortAndStarHttpListener();
+			detectAvailablePortAndStartHttpListener();
 
 			if (_listener == null)
 			{
@@ -117,7 +117,7 @@ namespace DraroTix.Model
 		}
 
 		//For some reason the port may be blocked on the first attempt, try move to next port.
-		private void detectAvailablePortAndStarHttpListener()
+		private void detectAvailablePortAndStartHttpListener()
 		{
 			while (true)
 			{

@@ -73,7 +73,7 @@ namespace DraroTix.Model
             }
 
             _canceled = false;
-            detectAvailablePortAndStarHttpListener();
+            detectAvailablePortAndStartHttpListener();
 
             if (_listener == null)
             {
@@ -103,7 +103,7 @@ namespace DraroTix.Model
             }
         }
 
-        private void detectAvailablePortAndStarHttpListener()
+        private void detectAvailablePortAndStartHttpListener()
         {
             for (; ; )
             {

@@ -27,7 +27,7 @@ namespace DraroTix.Model
         {
             // The local is never used; the read exists only for its side effect of triggering type
             // initialisation.
-            var x = Instance;
+            _ = Instance;
         }
 
         public const string DraroTixVPNSubKeyName = @"SOFTWARE\DraroTixVPN";
@@ -210,8 +210,8 @@ namespace DraroTix.Model
         {
             // Any non-zero DWORD enables the check; a missing value or key gives 0, which disables
             // it.
-            ulong uniUiMode = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szAllowUserCheckForUpgrade, 0);
-            return (uniUiMode > 0);
+            ulong registryValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szAllowUserCheckForUpgrade, 0);
+            return (registryValue > 0);
         }
 
         const string szAllowUserCheckForUpgrade = "AllowUserCheckForUpgrade";
@@ -267,9 +267,9 @@ namespace DraroTix.Model
         public bool BrowserSubFrameErrorAbort()
         {
             // 1. HKLM main key wins ("1" = abort, "0" = ignore).
-            ulong uniUiMode = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szBrowserSubFrameErrorAbort, 9999);
-            if (uniUiMode != 9999)
-                return (uniUiMode == 1);
+            ulong registryValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szBrowserSubFrameErrorAbort, 9999);
+            if (registryValue != 9999)
+                return (registryValue == 1);
 
             // 2. CMA fallback, abort by default.
             return ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szBrowserSubFrameErrorAbortCMA, 1) == 1;
@@ -580,10 +580,10 @@ namespace DraroTix.Model
             {
                 // Any explicit non-zero main value enables; only when it is absent does the CMA
                 // value decide, defaulting to disabled.
-                ulong uniUiMode = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szAzureAdUseTenantAuthority, 9999);
-                if (uniUiMode != 9999)
+                ulong registryValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szAzureAdUseTenantAuthority, 9999);
+                if (registryValue != 9999)
                 {
-                    return uniUiMode != 0;
+                    return registryValue != 0;
                 }
 
                 // Fallback to CMA-deployed value
@@ -917,8 +917,8 @@ namespace DraroTix.Model
             {
                 // The text comparison is case-sensitive: "no", "false", "0" or empty disable, but
                 // "No" or "FALSE" enable.
-                string uniUiMode = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szIasExternalBrowser, string.Empty);
-                if ((string.IsNullOrEmpty(uniUiMode)) || (uniUiMode == "no") || (uniUiMode == "false") || (uniUiMode == "0"))
+                string registryValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szIasExternalBrowser, string.Empty);
+                if ((string.IsNullOrEmpty(registryValue)) || (registryValue == "no") || (registryValue == "false") || (registryValue == "0"))
                     return false;
                 return true;
             }
@@ -1016,10 +1016,10 @@ namespace DraroTix.Model
             {
                 // A main value of exactly 1 enables POST; any other explicit value disables it
                 // without consulting the CMA value, which defaults to 0.
-                ulong uniUiMode = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szCefEnablePostMethod, 9999);
-                if (uniUiMode != 9999)
+                ulong registryValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szCefEnablePostMethod, 9999);
+                if (registryValue != 9999)
                 {
-                    return (uniUiMode == 1);
+                    return (registryValue == 1);
                 }
 
                 // Fallback to CMA-deployed value
@@ -1107,8 +1107,8 @@ namespace DraroTix.Model
         {
             get
             {
-                ulong sauau = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szSeamlessAuthAllowUI, 0);
-                return (sauau != 0);
+                ulong allowUi = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szSeamlessAuthAllowUI, 0);
+                return (allowUi != 0);
             }
         }
 
@@ -1147,24 +1147,24 @@ namespace DraroTix.Model
         {
             get
             {
-                ulong szShow = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szShowBalloonConnection, 0);
-                return (szShow == 1);
+                ulong show = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szShowBalloonConnection, 0);
+                return (show == 1);
             }
         }
         public bool ShowBalloonSignal
         {
             get
             {
-                ulong szShow = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szShowBalloonSignal, 0);
-                return (szShow == 1);
+                ulong show = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szShowBalloonSignal, 0);
+                return (show == 1);
             }
         }
         public bool ShowBalloonNetwork
         {
             get
             {
-                ulong szShow = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szShowBalloonNetwork, 0);
-                return (szShow == 1);
+                ulong show = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szShowBalloonNetwork, 0);
+                return (show == 1);
             }
         }
 
@@ -1193,17 +1193,17 @@ namespace DraroTix.Model
 
                 _lastPoorWifiSignalThresholdStr = str;
 
-                double doubltab;
+                double threshold;
                 // Invariant culture keeps "." as the decimal separator regardless of the user's
                 // locale; e.g. "-70.5" parses to -70.5 everywhere.
-                if (!double.TryParse(str, NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubltab))
+                if (!double.TryParse(str, NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out threshold))
                 {
                     Log.WriteLineEx(m_TraceSwitchGPOSettings, TraceLevel.Warning, MethodBase.GetCurrentMethod().Name + ": error parsing string as double value: " + str);
                     _lastPoorWifiSignalThreshold = null;
                 }
                 else
                 {
-                    _lastPoorWifiSignalThreshold = doubltab;
+                    _lastPoorWifiSignalThreshold = threshold;
                 }
 
                 return _lastPoorWifiSignalThreshold;
@@ -1234,15 +1234,15 @@ namespace DraroTix.Model
 
                 _lastPoorWifiSignalHysteresisStr = str;
 
-                double doubltab;
-                if (!double.TryParse(str, NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubltab))
+                double threshold;
+                if (!double.TryParse(str, NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out threshold))
                 {
                     Log.WriteLineEx(m_TraceSwitchGPOSettings, TraceLevel.Warning, MethodBase.GetCurrentMethod().Name + ": error parsing string as double value: " + str);
                     _lastPoorWifiSignalHysteresis = null;
                 }
                 else
                 {
-                    _lastPoorWifiSignalHysteresis = doubltab;
+                    _lastPoorWifiSignalHysteresis = threshold;
                 }
 
                 return _lastPoorWifiSignalHysteresis;

@@ -26,7 +26,7 @@ namespace DraroTix.Model
         /// </summary>
         public static void Create()
         { 
-            var dummy = Instance;
+            _ = Instance;
         }
 
         public static FeedbackNotificationManager Instance

@@ -42,7 +42,7 @@ namespace DraroTix.Model
 		/// </summary>
 		public static void Create()
 		{
-			var tmp = Instance;
+			_ = Instance;
 		}
 		/// <summary>
 		/// A positive TestSnoozeTime shortens both the snooze and the check interval to that many

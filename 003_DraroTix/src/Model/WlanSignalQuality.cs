@@ -24,7 +24,7 @@ namespace DraroTix.Model
 		private double _wlanFairThreshold = WlanFairThresholdDefault;
 		private double _wlanHysteresis = WlanHysteresisDefault;
 		private int _wlanMinSamples = WlanMinSamplesDefault;
-		private int _wlanSamplesMaxAgeSeconds = 8;
+		private int _wlanSamplesMaxAgeSeconds = WlanSamplesMaxAgeSecondsDefault;
 
 		public delegate void WlanSignalQualityChangedDelegate(QualityType qt);
 		public event WlanSignalQualityChangedDelegate SignalQualityChanged;
@@ -40,19 +40,19 @@ namespace DraroTix.Model
 		/// <summary>
 		/// Starts as Unknown, the enum's zero value.
 		/// </summary>
-		private QualityType _sqt; // last reported quality level
-		private List<WlanSample> _sq = new List<WlanSample>();
+		private QualityType _reportedQuality; // last reported quality level
+		private List<WlanSample> _samples = new List<WlanSample>();
 
 		public bool IsWlan { get; private set; } = false;
 		public QualityType SignalQuality
 		{
-			get { return _sqt; }
+			get { return _reportedQuality; }
 			set
 			{
 				// The event fires only on an actual change.
-				if (_sqt != value)
+				if (_reportedQuality != value)
 				{
-					_sqt = value;
+					_reportedQuality = value;
 					SignalQualityChanged?.Invoke(value);
 				}
 			}
@@ -64,7 +64,7 @@ namespace DraroTix.Model
 
 		public void clear()
 		{
-			_sq.Clear();
+			_samples.Clear();
 			IsWlan = false;
 			SignalQuality = QualityType.Unknown;
 		}
@@ -78,7 +78,7 @@ namespace DraroTix.Model
 			IsWlan = interfaceType == S2cNetworkStateInfo.Types.NetworkInterfaceType.Wifi;
 			if (IsWlan)
 			{
-				_sq.Add(new WlanSample
+				_samples.Add(new WlanSample
 				{
 					signalQuality = wlanSignalQuality,
 					timestamp = DateTime.UtcNow
@@ -106,23 +106,23 @@ namespace DraroTix.Model
 			var now = DateTime.UtcNow;
 			// Samples are appended in time order, so pruning from the front can stop at the first
 			// one inside the window.
-			while (_sq.Count > 0)
+			while (_samples.Count > 0)
 			{
-				WlanSample sample = _sq.First();
+				WlanSample sample = _samples.First();
 				if ((now - sample.timestamp).TotalSeconds <= _wlanSamplesMaxAgeSeconds)
 					break;
-				_sq.RemoveAt(0);
+				_samples.RemoveAt(0);
 			}
 
 			// With fewer samples than the minimum, the current level is left unchanged.
-			if (IsWlan && _sq.Count >= _wlanMinSamples)
+			if (IsWlan && _samples.Count >= _wlanMinSamples)
 			{
-				double sq = 0;
-				foreach (var sqInfo in _sq)
+				double averageQuality = 0;
+				foreach (var sample in _samples)
 				{
-					sq += sqInfo.signalQuality;
+					averageQuality += sample.signalQuality;
 				}
-				sq /= _sq.Count;
+				averageQuality /= _samples.Count;
 
 				// Moving up requires threshold plus hysteresis. Moving down happens at the bare
 				// threshold. Defaults: from Poor, Fair needs -72 and Good needs -64. Fair drops to
@@ -130,11 +130,11 @@ namespace DraroTix.Model
 				switch (SignalQuality)
 				{
 					case QualityType.Poor:
-						if (sq >= (_wlanGoodThreshold + _wlanHysteresis))
+						if (averageQuality >= (_wlanGoodThreshold + _wlanHysteresis))
 						{							  
 							SignalQuality = QualityType.Good;	// Poor -> Good
 						}
-						else if (sq >= (_wlanFairThreshold + _wlanHysteresis))
+						else if (averageQuality >= (_wlanFairThreshold + _wlanHysteresis))
 						{
 							SignalQuality = QualityType.Fair;	// Poor -> Fair
 						}
@@ -145,11 +145,11 @@ namespace DraroTix.Model
 						break;
 
 					case QualityType.Fair:
-						if (sq < (_wlanFairThreshold))
+						if (averageQuality < (_wlanFairThreshold))
 						{
 							SignalQuality = QualityType.Poor;	// Fair -> Poor
 						}
-						else if (sq >= (_wlanGoodThreshold + _wlanHysteresis))
+						else if (averageQuality >= (_wlanGoodThreshold + _wlanHysteresis))
 						{
 							SignalQuality = QualityType.Good;	// Fair -> Good
 						}
@@ -160,11 +160,11 @@ namespace DraroTix.Model
 						break;
 
 					default:  // Unknown or Good
-						if (sq < (_wlanFairThreshold))
+						if (averageQuality < (_wlanFairThreshold))
 						{
 							SignalQuality = QualityType.Poor;	// -> Poor
 						}
-						else if (sq < (_wlanGoodThreshold))
+						else if (averageQuality < (_wlanGoodThreshold))
 						{
 							SignalQuality = QualityType.Fair;	// -> Fair
 						}
