@@ -19,20 +19,20 @@ namespace DraroTix
 
             path.StartFigure();
             RectangleF arcRectangle;
-            int ARROW_CURVE_RADIOUS = 6;
+            int ARROW_CURVE_RADIUS = 6;
             int ARROW_OFFSET = 10;
-            int ARROW_POSITON = 14;
+            int ARROW_POSITION = 14;
             float diameter = radius * 2;
             SizeF sizeF = new SizeF(diameter, diameter);
-            arcRectangle = new RectangleF(rectangle.Location.X, rectangle.Location.Y + ARROW_CURVE_RADIOUS, sizeF.Width, sizeF.Height - ARROW_CURVE_RADIOUS);
+            arcRectangle = new RectangleF(rectangle.Location.X, rectangle.Location.Y + ARROW_CURVE_RADIUS, sizeF.Width, sizeF.Height - ARROW_CURVE_RADIUS);
             path.AddArc(arcRectangle, 180, 90);
-            path.AddLine(rectangle.Left + ARROW_POSITON, rectangle.Top + ARROW_CURVE_RADIOUS,
-                rectangle.Left + ARROW_POSITON + ARROW_OFFSET, rectangle.Top);
-            path.AddLine(rectangle.Left + ARROW_POSITON + ARROW_OFFSET, rectangle.Top,
-                rectangle.Left + ARROW_POSITON + ARROW_OFFSET * 2, rectangle.Top + ARROW_CURVE_RADIOUS);
+            path.AddLine(rectangle.Left + ARROW_POSITION, rectangle.Top + ARROW_CURVE_RADIUS,
+                rectangle.Left + ARROW_POSITION + ARROW_OFFSET, rectangle.Top);
+            path.AddLine(rectangle.Left + ARROW_POSITION + ARROW_OFFSET, rectangle.Top,
+                rectangle.Left + ARROW_POSITION + ARROW_OFFSET * 2, rectangle.Top + ARROW_CURVE_RADIUS);
             arcRectangle.X = rectangle.Right - diameter;
             path.AddArc(arcRectangle, 270, 90);
-            arcRectangle.Y = rectangle.Bottom - diameter + ARROW_CURVE_RADIOUS;
+            arcRectangle.Y = rectangle.Bottom - diameter + ARROW_CURVE_RADIUS;
             path.AddArc(arcRectangle, 0, 90);
             arcRectangle.X = rectangle.Left;
             path.AddArc(arcRectangle, 90, 90);

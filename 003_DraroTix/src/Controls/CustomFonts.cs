@@ -13,7 +13,7 @@ namespace DraroTix.Controls
     public class CustomFonts
     {
         #region Constuctor
-        static CustomFonts Instace { get; } = new CustomFonts();
+        static CustomFonts Instance { get; } = new CustomFonts();
         private CustomFonts()
         {
             LoadPrivateFont(CustomFontFamily.Roboto_Light, Resources.Roboto_Light);
@@ -78,13 +78,13 @@ namespace DraroTix.Controls
             switch (family)
             {
                 case CustomFontFamily.Roboto_Light:
-                    return Instace.pfc_light.Families[0];
+                    return Instance.pfc_light.Families[0];
                 case CustomFontFamily.Roboto_Medium:
-                    return Instace.pfc_medium.Families[0];
+                    return Instance.pfc_medium.Families[0];
                 case CustomFontFamily.Roboto_Regular:
-                    return Instace.pfc_regular.Families[0];
+                    return Instance.pfc_regular.Families[0];
                 case CustomFontFamily.Roboto_Bold:
-                    return Instace.pfc_bold.Families[0];
+                    return Instance.pfc_bold.Families[0];
                 default:
                     throw new Exception($"CustomFonts does not contains {family}");
             }

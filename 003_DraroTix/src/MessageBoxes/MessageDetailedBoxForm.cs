@@ -13,7 +13,7 @@ namespace DraroTix.MessageBoxes
     public class MessageDetailedBoxForm : ShadowMessageForm
     {
         private const string defaultToolTip = "Click to copy";
-        private const int defaultTootlTipInterval = 2000;
+        private const int defaultToolTipInterval = 2000;
         private System.ComponentModel.IContainer components;
         CTA_MainButton btnOK;
         private CTA_SecondaryButton btnCopy;
@@ -33,12 +33,12 @@ namespace DraroTix.MessageBoxes
             // this subscription.
             EventManager.Instance.Subscribe(GuiEvents.State_Connected, Hide_Message);
 
-            toolTipCopy.AutoPopDelay = defaultTootlTipInterval;
+            toolTipCopy.AutoPopDelay = defaultToolTipInterval;
             toolTipCopy.ReshowDelay = 1000;
 
             toolTipCopy.SetToolTip(btnCopy, defaultToolTip);
             timerClipboardToolTip = new Timer();
-            timerClipboardToolTip.Interval = defaultTootlTipInterval;
+            timerClipboardToolTip.Interval = defaultToolTipInterval;
             timerClipboardToolTip.Tick += clipboardCopy_Tick;
         }
 

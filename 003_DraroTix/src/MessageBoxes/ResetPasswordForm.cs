@@ -45,7 +45,7 @@ namespace DraroTix.MessageBoxes
             // The result is OK even when the request fails, because the outcome is shown in a
             // message box and not returned.
             DialogResult = DialogResult.OK;
-            PhtxtboxEmail_ForgorPasswordSend();
+            PhtxtboxEmail_ForgotPasswordSend();
             Close();
         }
 
@@ -54,7 +54,7 @@ namespace DraroTix.MessageBoxes
         /// fails. Any exception, including a non-success HTTP status, shows the same generic error
         /// message.
         /// </summary>
-        private void PhtxtboxEmail_ForgorPasswordSend()
+        private void PhtxtboxEmail_ForgotPasswordSend()
         {
             try
             {

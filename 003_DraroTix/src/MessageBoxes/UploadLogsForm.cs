@@ -30,7 +30,7 @@ namespace DraroTix.MessageBoxes
         private CTA_MainButton btnOK;
         private CTA_SecondaryButton btnUpload;
         private Label labelTitle;
-        private Label lableStatus;
+        private Label labelStatus;
         private Label labelUploadToCytelio;
         private Label labelUploading;
         private LinkLabel linkLabelFilePath;
@@ -43,7 +43,7 @@ namespace DraroTix.MessageBoxes
             labelTitle.Font = new Font("Segoe UI", 24, FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
             labelTitle.ForeColor = CytelioColors.Green1;
             textBoxMessage.Font = new Font("Segoe UI", 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            lableStatus.Font = new Font("Segoe UI", 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            labelStatus.Font = new Font("Segoe UI", 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             labelUploading.Font = new Font("Segoe UI", 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             textBoxReferenceId.Font = new Font("Segoe UI", 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             linkLabelFilePath.Font = new Font("Segoe UI", 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
@@ -54,7 +54,7 @@ namespace DraroTix.MessageBoxes
             btnOK.Location = new Point(255, 260);
             textBoxMessage.Visible = false;
             pictureBox1.Location = new Point(45, 100);
-            lableStatus.Location = new Point(105, 115);
+            labelStatus.Location = new Point(105, 115);
 
             // The upload result arrives through this event, possibly off the UI thread; the
             // handler marshals itself.
@@ -182,7 +182,7 @@ namespace DraroTix.MessageBoxes
             labelUploading.Visible = false;
             pictureBox1.Enabled = true;
             pictureBox1.Visible = true;
-            lableStatus.Visible = true;
+            labelStatus.Visible = true;
             // Close stays disabled until the finished-upload event re-enables it through
             // SetUploadingControls.
             btnOK.Enabled = false;
@@ -238,7 +238,7 @@ namespace DraroTix.MessageBoxes
             {
                 labelUploading.Visible = false;
                 labelUploadToCytelio.Location = new Point(35, 90);
-                lableStatus.Location = new Point(35, 174);
+                labelStatus.Location = new Point(35, 174);
                 textBoxMessage.Selectable = true;
                 textBoxReferenceId.Location = new Point(35, 134);
                 btnUpload.Location = new Point(38, 115);
@@ -266,7 +266,7 @@ namespace DraroTix.MessageBoxes
                 }
                 else
                 {
-                    lableStatus.Text = error ? "Failed to compress log files." : "Local logs path:";
+                    labelStatus.Text = error ? "Failed to compress log files." : "Local logs path:";
                     btnUpload.Visible = !error;
                     linkLabelFilePath.Visible = !error;
                     labelUploadToCytelio.Visible = !error;
@@ -291,7 +291,7 @@ namespace DraroTix.MessageBoxes
             }
             else
             {
-                lableStatus.Text = _uploading ? "Uploading files ..." : "Processing ...";
+                labelStatus.Text = _uploading ? "Uploading files ..." : "Processing ...";
             }
         }
 
@@ -324,7 +324,7 @@ namespace DraroTix.MessageBoxes
             this.btnOK = new CTA_MainButton();
             this.btnUpload = new CTA_SecondaryButton();
             this.labelTitle = new Label();
-            this.lableStatus = new Label();
+            this.labelStatus = new Label();
             this.labelUploading = new Label();
             this.labelUploadToCytelio = new Label();
             this.linkLabelFilePath = new LinkLabel();
@@ -392,15 +392,15 @@ namespace DraroTix.MessageBoxes
             this.pictureBox1.TabIndex = 4;
             this.pictureBox1.TabStop = false;
             // 
-            // lableStatus
+            // labelStatus
             // 
-            this.lableStatus.AutoSize = true;
-            this.lableStatus.Location = new Point(90, 232);
-            this.lableStatus.Name = "labelStatus";
-            this.lableStatus.Size = new Size(61, 29);
-            this.lableStatus.TabIndex = 5;
-            this.lableStatus.Text = "Uploading ...";
-            this.lableStatus.Visible = true;
+            this.labelStatus.AutoSize = true;
+            this.labelStatus.Location = new Point(90, 232);
+            this.labelStatus.Name = "labelStatus";
+            this.labelStatus.Size = new Size(61, 29);
+            this.labelStatus.TabIndex = 5;
+            this.labelStatus.Text = "Uploading ...";
+            this.labelStatus.Visible = true;
             // 
             // textBoxReferenceId
             // 
@@ -461,7 +461,7 @@ namespace DraroTix.MessageBoxes
             this.Controls.Add(this.btnUpload);
             this.Controls.Add(this.labelTitle);
             this.Controls.Add(this.pictureBox1);
-            this.Controls.Add(this.lableStatus);
+            this.Controls.Add(this.labelStatus);
             this.Controls.Add(this.labelUploadToCytelio);
             this.Controls.Add(this.labelUploading);
             this.Controls.Add(this.linkLabelFilePath);

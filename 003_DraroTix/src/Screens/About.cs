@@ -26,9 +26,9 @@ namespace DraroTix.Screens
             default_logo = pictureBox1.Image;
 
             var path = ConnectionManager.Instance.GetCoBrandingPath;
-            var test = new global::S2cCoBrandingInfo();
-            test.LogoFilePath = path;
-            DisplayCustomLogo(test);
+            var coBrandingInfo = new global::S2cCoBrandingInfo();
+            coBrandingInfo.LogoFilePath = path;
+            DisplayCustomLogo(coBrandingInfo);
 
             labelVersion.Text = "Version " + version;
             labelNewVersion.Text = "New version";

@@ -54,8 +54,8 @@ namespace DraroTix.Screens
         /// environment preparation failed, 3 WebView2 process failed. WebView2 initialization
         /// failure also passes 2.
         /// </summary>
-        private uint _configuredAuthBrowserEngine = 1; // CEF until runtime preference is known
-        private uint _authBrowserFallbackReason = 0;
+        private uint _configuredAuthBrowserEngine = ConnectionManager.AuthBrowserEngineCef; // CEF until runtime preference is known
+        private uint _authBrowserFallbackReason = ConnectionManager.AuthBrowserFallbackNone;
         /// <summary>
         /// True from engine creation, and again after a valid login, until the next
         /// BrowserNavigate. That navigation is then reported as a fresh browser open even when
@@ -101,7 +101,7 @@ namespace DraroTix.Screens
                         + ": WebView2 environment is unsafe. Falling back to CEF");
                     // Fallback reason 2 means the environment could not be prepared. An
                     // unavailable runtime is reported separately as reason 1.
-                    InitializeCefBrowser(2);
+                    InitializeCefBrowser(ConnectionManager.AuthBrowserFallbackInitFailed);
                 }
                 else if (WebView2Runtime.IsAvailable(_traceSwitchConnectionManager, MethodBase.GetCurrentMethod().Name))
                 {
@@ -111,12 +111,12 @@ namespace DraroTix.Screens
                 {
                     Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Warning, MethodBase.GetCurrentMethod().Name
                         + ": WebView2 selected but runtime is unavailable. Falling back to CEF");
-                    InitializeCefBrowser(1);
+                    InitializeCefBrowser(ConnectionManager.AuthBrowserFallbackRuntimeUnavailable);
                 }
                 return;
             }
 
-            InitializeCefBrowser(0);
+            InitializeCefBrowser(ConnectionManager.AuthBrowserFallbackNone);
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace DraroTix.Screens
         /// FallbackToCef. Process-wide CEF setup is skipped when it is already done, but a new
         /// ChromiumWebBrowser control is always created.
         /// </summary>
-        private void InitializeCefBrowser(uint fallbackReason = 0)
+        private void InitializeCefBrowser(uint fallbackReason = ConnectionManager.AuthBrowserFallbackNone)
         {
             if (!_cefProcessInitialized)
             {
@@ -177,10 +177,10 @@ namespace DraroTix.Screens
             _browserInitialized = false;
             // Records the configured preference, not the engine in use. With WebView2 enabled but
             // unusable, this reports configured 2 while running engine 1.
-            _configuredAuthBrowserEngine = (uint)(CytelioRegistry.Instance.UseWebView2EmbeddedAuthBrowser ? 2 : 1);
+            _configuredAuthBrowserEngine = CytelioRegistry.Instance.UseWebView2EmbeddedAuthBrowser ? ConnectionManager.AuthBrowserEngineWebView2 : ConnectionManager.AuthBrowserEngineCef;
             _authBrowserFallbackReason = fallbackReason;
             _authBrowserDecisionPending = true;
-            ConnectionManager.Instance.reportAuthBrowser(1, _configuredAuthBrowserEngine, fallbackReason, false, true);
+            ConnectionManager.Instance.reportAuthBrowser(ConnectionManager.AuthBrowserEngineCef, _configuredAuthBrowserEngine, fallbackReason, false, true);
             // Starts on about:blank. IsBrowserInitializedChanged then fires, and real navigation
             // waits for it.
             _browser = new ChromiumWebBrowser("about:blank");
@@ -202,10 +202,10 @@ namespace DraroTix.Screens
         {
             _usingWebView2 = true;
             _browserInitialized = false;
-            _configuredAuthBrowserEngine = 2;
-            _authBrowserFallbackReason = 0;
+            _configuredAuthBrowserEngine = ConnectionManager.AuthBrowserEngineWebView2;
+            _authBrowserFallbackReason = ConnectionManager.AuthBrowserFallbackNone;
             _authBrowserDecisionPending = true;
-            ConnectionManager.Instance.reportAuthBrowser(2, 2, 0, false, true);
+            ConnectionManager.Instance.reportAuthBrowser(ConnectionManager.AuthBrowserEngineWebView2, ConnectionManager.AuthBrowserEngineWebView2, ConnectionManager.AuthBrowserFallbackNone, false, true);
             // WebView2 sends custom-scheme navigations straight to handleCustom. CEF reaches
             // handleCustom through the registered scheme handler factory.
             _webView2Browser = new WebView2AuthBrowser
@@ -276,12 +276,12 @@ namespace DraroTix.Screens
 
         private void WebView2Browser_InitializationFailed(object sender, EventArgs e)
         {
-            FallbackToCef("WebView2 initialization failed", 2);
+            FallbackToCef("WebView2 initialization failed", ConnectionManager.AuthBrowserFallbackInitFailed);
         }
 
         private void WebView2Browser_ProcessFailed(object sender, EventArgs e)
         {
-            FallbackToCef("WebView2 process failed", 3);
+            FallbackToCef("WebView2 process failed", ConnectionManager.AuthBrowserFallbackProcessFailed);
         }
 
         private void WebView2Browser_LoadingStateChanged(object sender, WebView2AuthNavigationStateChangedEventArgs e)
@@ -631,7 +631,7 @@ namespace DraroTix.Screens
             _isBrowserActive = true;
             _authBrowserDecisionPending = false;
             ConnectionManager.Instance.reportAuthBrowser(
-                (uint)(_usingWebView2 ? 2 : 1),
+                _usingWebView2 ? ConnectionManager.AuthBrowserEngineWebView2 : ConnectionManager.AuthBrowserEngineCef,
                 _configuredAuthBrowserEngine,
                 _authBrowserFallbackReason,
                 browserOpenedFresh,

@@ -35,13 +35,8 @@ namespace DraroTix.Screens
             labelTitle.Font = new Font("Segoe UI", 24, FontStyle.Bold, GraphicsUnit.Pixel);
             labelSplitTunnelConfiguration.Font = titleSupport.Font = new Font("Segoe UI", 20, FontStyle.Bold, GraphicsUnit.Pixel);
 
-            SelectableLabel _label_connect_at_startup = labelConnectAtStartup;
-            SelectableLabel _label_start_minimized = labelStartMinimized;
-            SelectableLabel _labelEnableSplitTunnel = labelEnableSplitTunnel;
-            SelectableLabel _labelOfficeMode = labelOfficeMode;
-
-            labelExternalBrowser.Font = labelCollectEventLog.Font = _label_connect_at_startup.Font = 
-            _label_start_minimized.Font = _labelOfficeMode.Font = _labelEnableSplitTunnel.Font = new Font("Segoe UI", 14, FontStyle.Regular, GraphicsUnit.Pixel);
+            labelExternalBrowser.Font = labelCollectEventLog.Font = labelConnectAtStartup.Font = 
+            labelStartMinimized.Font = labelOfficeMode.Font = labelEnableSplitTunnel.Font = new Font("Segoe UI", 14, FontStyle.Regular, GraphicsUnit.Pixel);
 
             textBoxSupport.Font = new Font("Segoe UI", 14, FontStyle.Regular, GraphicsUnit.Pixel);
 
@@ -226,8 +221,8 @@ namespace DraroTix.Screens
                 return;
             }
 
-            bool clear = (bool)obj;
-            buttonUploadEppLogs.Enabled = clear;
+            bool connected = (bool)obj;
+            buttonUploadEppLogs.Enabled = connected;
         }
 
         protected override void OnParentChanged(EventArgs e)
@@ -265,7 +260,7 @@ namespace DraroTix.Screens
 
                 // This overrides the value set from the external-browser state a few lines
                 // earlier. Order matters: this line must come last.
-                btnClearCookies.Visible = false; //PAC-7514 remove button
+                btnClearCookies.Visible = false; // remove button
 
                 // Submit starts disabled with an empty box. TextChanged re-enables it once digits
                 // are typed while anti-tamper is active.

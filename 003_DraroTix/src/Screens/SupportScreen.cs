@@ -147,7 +147,7 @@ namespace DraroTix.Screens
                 foreach (var itemToAdd in itemsToAdd)
                 {
                     itemToAdd.Location = new System.Drawing.Point(35, y);
-                    y += (int)itemToAdd.Height;
+                    y += itemToAdd.Height;
                     scrollablePanel.Add(itemToAdd);
                 }
 

@@ -49,8 +49,8 @@ namespace DraroTix.Screens
             // A ShowFeedback notification means the user was prompted, so the next send is marked
             // as not proactive. Any other event type restores the proactive flag.
             if (obj is UserFeedbackEventType) {
-                UserFeedbackEventType afeedbackEventType = (UserFeedbackEventType)obj;
-                if (afeedbackEventType == UserFeedbackEventType.ShowFeedback)
+                UserFeedbackEventType feedbackEventType = (UserFeedbackEventType)obj;
+                if (feedbackEventType == UserFeedbackEventType.ShowFeedback)
                 {
                     _proActive = false;
                 }

@@ -311,7 +311,7 @@ namespace DraroTix.Screens
         {
             if (!InvokeRequired)
             {
-                var serviceState = (AppState)ConnectionManager.Instance.ServiceCommunication.AppState;
+                var serviceState = ConnectionManager.Instance.ServiceCommunication.AppState;
 
                 // Only Ready counts as editable; every other service state
                 // locks the screen.

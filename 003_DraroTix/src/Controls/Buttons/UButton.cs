@@ -55,7 +55,7 @@ namespace DraroTix.Controls.Buttons
             base.OnKeyPress(e);
             // Enter (character 13) raises Click, so the button can be used from the keyboard once
             // it has focus.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
                 base.OnClick(new System.EventArgs());
         }
 
