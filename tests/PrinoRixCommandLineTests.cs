@@ -14,7 +14,7 @@ namespace Tests
     public class PrinoRixCommandLineTests
     {
         static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(PrinoRixCommandLineTests).Assembly.CodeBase).LocalPath);
-        static readonly string Exe = Path.GetFullPath(Path.Combine(Dir, "..", "..", "..", "..", "003_DraroTix", "bin",
+        static readonly string Exe = Path.GetFullPath(Path.Combine(Dir, "..", "..", "..", "..", "DraroTix", "bin",
                                                                    Path.GetFileName(Path.GetDirectoryName(Dir)), "net48", "PrinoRix.exe"));
         const string Alice = @"{""account"":""acme"",""username"":""alice""}";
         const string AliceOnBoot = @"{""account"":""acme"",""username"":""alice"",""userConnectStartup"":true}";

@@ -676,7 +676,7 @@ namespace Tests
             public void UpgradeProgressReachesTheHelperAndTheServicesExitEndsTheProgram()
             {
                 var dir = Path.GetDirectoryName(new Uri(typeof(ServiceEnds).Assembly.CodeBase).LocalPath);
-                var exe = Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "..", "003_DraroTix", "bin", Path.GetFileName(Path.GetDirectoryName(dir)), "net48", "PrinoRix.exe"));
+                var exe = Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "..", "DraroTix", "bin", Path.GetFileName(Path.GetDirectoryName(dir)), "net48", "PrinoRix.exe"));
                 var log = Path.Combine(Path.GetTempPath(), "MisaTra.log");
                 var accounts = Path.GetTempFileName();
                 File.Delete(log);

@@ -1,13 +1,13 @@
 #!/usr/bin/env python3
 # Cuts out of protoc's C# output every type that the hand sources already declare (same namespace and name), so
 # generated/ holds only the types the tree lacks. Run from the repository root (protoc 3.21.12):
-#   protoc -I002_Proto/proto --csharp_out=/tmp/gen ipc.proto accountmanager.proto coresvc_ipc.proto \
+#   protoc -IProto/proto --csharp_out=/tmp/gen ipc.proto accountmanager.proto coresvc_ipc.proto \
 #     client_anti_tamper.proto diagnostics.proto control_plane/common.proto
-#   protoc -I005_Proto/proto --csharp_out=/tmp/gen/epp ipc.proto
-#   HAND=$( (find 002_Proto/src -name '*.cs' -not -path '*/DraroTix/*' -not -name IpcReflection.2.cs; find 005_Proto/src/Proto -name '*.cs') )
+#   protoc -IProto/proto/ipc --csharp_out=/tmp/gen/epp ipc.proto
+#   HAND=$(find Proto/src -name '*.cs' -not -name IpcReflection.2.cs)
 #   for f in Ipc Accountmanager CoresvcIpc ClientAntiTamper Diagnostics Common; do
-#     python3 002_Proto/proto/cut_known_types.py /tmp/gen/$f.cs 002_Proto/generated/$f.cs $HAND; done
-#   python3 002_Proto/proto/cut_known_types.py /tmp/gen/epp/Ipc.cs 005_Proto/generated/Ipc.cs $HAND
+#     python3 Proto/proto/cut_known_types.py /tmp/gen/$f.cs Proto/generated/$f.cs $HAND; done
+#   python3 Proto/proto/cut_known_types.py /tmp/gen/epp/Ipc.cs Proto/generated/Ipc/Ipc.cs $HAND
 import re, sys
 gen, out, hand = sys.argv[1], sys.argv[2], sys.argv[3:]
 decl = re.compile(r'^\s*public\s+(?:(?:sealed|static|partial)\s+)*(?:class|enum)\s+(\w+)')
