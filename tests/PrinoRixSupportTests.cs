@@ -534,7 +534,7 @@ namespace Tests
             public void MandatoryUpgradeClosedWithEscIsNotSnoozed() => _r.Run((s, a) =>
             {
                 Tidy();
-                s.Command("push extra UpdateVersionAvailable {\"updateVersionAvailable\":{\"version\":\"9.7.0\",\"snoozePolicyEnabled\":true,\"mandatory\":true}}");
+                s.Command("push extra UpdateVersionAvailable {\"updateVersionAvailable\":{\"version\":\"9.7.0\",\"snoozePolicyEnabled\":true,\"mandatory\":true,\"finalCountdownSec\":600}}");
                 var dialog = Open<NewVersionAvailableForm>();
                 Ui(() => Click(dialog, "buttonESC_Click"));
                 Assert.Equal(NewVersionAvailableForm.UpgradeAction.NoResponse, dialog.UpgradeDialogAction);
