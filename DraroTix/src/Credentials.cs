@@ -277,24 +277,24 @@ namespace DraroTix
             bool checkRes = true;
             System.Text.StringBuilder err = new System.Text.StringBuilder();
 
-            fk("Account", Account, ref checkRes, err);
-            fk("User", User, ref checkRes, err);
+            requireField("Account", Account, ref checkRes, err);
+            requireField("User", User, ref checkRes, err);
             if (AuthenticationType != Authentication.UnauthTunnel)
             {
-                fk("Password", Password, ref checkRes, err);
+                requireField("Password", Password, ref checkRes, err);
             }
 
             errMsg = checkRes ? "" : "empty field(s):" + err;
 
             return checkRes;
 
-            void fk(string fieldName, string fieldValue, ref bool checkRes, System.Text.StringBuilder b)
+            void requireField(string fieldName, string fieldValue, ref bool checkRes, System.Text.StringBuilder missingFields)
             {
                 if (String.IsNullOrEmpty(fieldValue))
                 {
                     checkRes = false;
                     // Commas go only between names, never after the last.
-                    b.Append(b.Length == 0 ? fieldName : "," + fieldName);
+                    missingFields.Append(missingFields.Length == 0 ? fieldName : "," + fieldName);
                 }
             }
         }

@@ -651,20 +651,20 @@ namespace DraroTix
             f.Owner = this;
             f.Move += F_Move;
 
-            var s = new SemiTransparentForm();
-            s.ChildForm = f;
-            s.Owner = this;
-            s.Size = Size;
-            s.Location = Location;
+            var overlay = new SemiTransparentForm();
+            overlay.ChildForm = f;
+            overlay.Owner = this;
+            overlay.Size = Size;
+            overlay.Location = Location;
 
             if (setClosableWindowDelegate != null)
             {
-                setClosableWindowDelegate.Invoke(s);
+                setClosableWindowDelegate.Invoke(overlay);
             }
 
-            var dr1 = s.ShowDialog();
+            var result = overlay.ShowDialog();
 
-            Log.WriteLineEx(TraceSwitchForms, TraceLevel.Verbose, $"ShowDialog result: {dr1}");
+            Log.WriteLineEx(TraceSwitchForms, TraceLevel.Verbose, $"ShowDialog result: {result}");
 
             if (setClosableWindowDelegate != null)
             {

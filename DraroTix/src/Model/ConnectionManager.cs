@@ -1371,10 +1371,10 @@ namespace DraroTix.Model
             _utLoginInProgress = false;
 
             // Only hashed token values reach the log; the service gets the raw JSON.
-            var stoken = RegexUtilities.JSONStringValueHashWeak(loginJsonResponse, "token");
-            stoken = RegexUtilities.JSONStringValueHashWeak(stoken, "ep_token");
+            var censoredJson = RegexUtilities.JSONStringValueHashWeak(loginJsonResponse, "token");
+            censoredJson = RegexUtilities.JSONStringValueHashWeak(censoredJson, "ep_token");
 
-            Log.WriteLine($"{MethodInfo.GetCurrentMethod().Name} - sending UT login json to service (failure={failure}, usedJwtJson={usedJwtJson}): {stoken}");
+            Log.WriteLine($"{MethodInfo.GetCurrentMethod().Name} - sending UT login json to service (failure={failure}, usedJwtJson={usedJwtJson}): {censoredJson}");
 
             mServiceCommunication.SendUnauthTunnelUiLoginResult(loginJsonResponse, failure, usedJwtJson);
         }
@@ -2485,22 +2485,22 @@ namespace DraroTix.Model
         private void NotificationMessageConfiguration(S2cNotificationMessageExtra extra)
         {
             VerifyNotificationMessageExtraContentType(extra, S2cNotificationMessageExtra.ContentOneofCase.ConfigurationUpdate, true);
-            S2cConfigurationNotificationMessage au = extra.ConfigurationUpdate;
-            if (au.UpdatedCredentials != null)
+            S2cConfigurationNotificationMessage configurationUpdate = extra.ConfigurationUpdate;
+            if (configurationUpdate.UpdatedCredentials != null)
             {
-                AccountsManager.Instance.processCredentialsUpdate(au.UpdatedCredentials);
+                AccountsManager.Instance.processCredentialsUpdate(configurationUpdate.UpdatedCredentials);
                 // remove co-branding if disabled
-                if (!au.UpdatedCredentials.CoBranding)
+                if (!configurationUpdate.UpdatedCredentials.CoBranding)
                 {
                     removeCoBranding();
                 }
                 EventManager.Instance.publish(GuiEvents.ContactSupport_SetType, null);
             }
-            if (au.SplitTunnelChanged)
+            if (configurationUpdate.SplitTunnelChanged)
             {
                 EventManager.Instance.publish(GuiEvents.SetGUI_SplitTunnel, null);
             }
-            if (au.AlwaysOnChanged)
+            if (configurationUpdate.AlwaysOnChanged)
             {
                 EventManager.Instance.publish(GuiEvents.SetGUIAlwaysOnLock, null);
                 EventManager.Instance.publish(GuiEvents.SetGUI_ConnectOnBoot, null);
@@ -2806,13 +2806,13 @@ namespace DraroTix.Model
 
             if (unauthTunnel.CanUseWinAuth && unauthTunnel.IsAddUser)
             {
-                string mail = "Cytelio";
+                string accountName = "Cytelio";
                 try
                 {
                     UTLoginStatus ut = UTLoginStatus.fromJson(unauthTunnel.JwtAuthJson);
                     if (!string.IsNullOrEmpty(ut.account))
                     {
-                        mail = ut.account;
+                        accountName = ut.account;
                     }
                 }
                 catch (Exception e)
@@ -2823,7 +2823,7 @@ namespace DraroTix.Model
 
                 UseWinCredentialsForm microsoftForm = new UseWinCredentialsForm();
                 microsoftForm.Location = new Point(PrinoRixMainForm.Instance.Location.X + 50, PrinoRixMainForm.Instance.Location.Y + 215);
-                microsoftForm.Details = "Sign in to " + mail + " Account with my Windows user";
+                microsoftForm.Details = "Sign in to " + accountName + " Account with my Windows user";
 
                 // The main form gives up TopMost while the dialog is shown so the dialog can sit
                 // above it; the old value is restored afterwards.

@@ -1286,12 +1286,12 @@ namespace DraroTix.Model
         {
             get
             {
-                UInt64 netw = CytelioRegistry.Instance.ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szNetworkInfoOfficeMode, valueDoesNotExistMagicNumber);
+                UInt64 officeModeValue = CytelioRegistry.Instance.ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szNetworkInfoOfficeMode, valueDoesNotExistMagicNumber);
                 // With the main value unset the CMA value decides, defaulting to 1 so reporting in
                 // office mode is on.
-                if (netw == valueDoesNotExistMagicNumber)
-                    netw = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szNetworkInfoOfficeMode_CMA, 1);
-                return (netw == 1);
+                if (officeModeValue == valueDoesNotExistMagicNumber)
+                    officeModeValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szNetworkInfoOfficeMode_CMA, 1);
+                return (officeModeValue == 1);
             }
         }
 
@@ -1414,9 +1414,9 @@ namespace DraroTix.Model
             if (ExistsDraroTixVPNRegistryValue(RegistryHive.CurrentUser, keyName, DraroTixVPNSubKeyName))
             {
                 // backup the value only when it stored
-                UInt64 valNotBackup = ReadDraroTixVPNRegistry(RegistryHive.CurrentUser, keyName, 0, DraroTixVPNSubKeyName);
-                WriteDraroTixVPNRegistry(RegistryHive.CurrentUser, backupKeyName, valNotBackup, DraroTixVPNSubKeyName);
-                Log.WriteLineEx(m_TraceSwitchGPOSettings, TraceLevel.Verbose, string.Format("{0}:backing up: '{1}', value: '{2}'", MethodBase.GetCurrentMethod().Name, keyName, valNotBackup));
+                UInt64 valueToBackUp = ReadDraroTixVPNRegistry(RegistryHive.CurrentUser, keyName, 0, DraroTixVPNSubKeyName);
+                WriteDraroTixVPNRegistry(RegistryHive.CurrentUser, backupKeyName, valueToBackUp, DraroTixVPNSubKeyName);
+                Log.WriteLineEx(m_TraceSwitchGPOSettings, TraceLevel.Verbose, string.Format("{0}:backing up: '{1}', value: '{2}'", MethodBase.GetCurrentMethod().Name, keyName, valueToBackUp));
             }
             else
             {

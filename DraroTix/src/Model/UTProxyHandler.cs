@@ -28,14 +28,14 @@ internal class UTProxyHandler
         bool isMachine = isSettingsLocalMachineOnly();
         _hive = isMachine ? RegistryHive.LocalMachine : RegistryHive.CurrentUser;
 
-        bool ret = isWebProxyEnabled(out string bypassList, out string PAC);
+        bool proxyEnabled = isWebProxyEnabled(out string bypassList, out string PAC);
         if (!string.IsNullOrEmpty(PAC))
         {
             Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Warning, string.Format("UTProxyHandler : Warning: PAC proxy autoconfig detected: {0}. Make sure the PAC is updated to bypass proxy for IAS, otherwise UT authentication will fail. LocalMachineOnly: {1}", PAC, isMachine));
         }
 
         // With ProxyEnable absent or 0 there is nothing to bypass, so the list is left alone.
-        if (ret == false)
+        if (proxyEnabled == false)
         {
             Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Verbose, string.Format("UTProxyHandler : ProxyEnable is 0, (localMachineonly: {0})", isMachine));
             return;
@@ -55,8 +55,8 @@ internal class UTProxyHandler
         // background service through SendUpdatedProxyBypassList.
         if (!isMachine)
         {
-            bool ret1 = saveUpdatedBypassList(updatedBypassList);
-            if (!ret1)
+            bool saved = saveUpdatedBypassList(updatedBypassList);
+            if (!saved)
             {
                 Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Error, "UTProxyHandler ERROR : failed to update bypass list: original " + bypassList + " to: " + updatedBypassList + " for current user");
                 return;

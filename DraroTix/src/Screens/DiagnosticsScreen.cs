@@ -36,7 +36,7 @@ namespace DraroTix.Screens
         private GradientPanel gradientPanel1;
         private MinimizeButton minimizeButton1;
         private CTA_MainButton btnRun;
-        private CTA_SecondaryButton btnCopyReport;
+        private CTA_SecondaryButton btnSaveReport;
         private Label labelStatus;
         private LinkLabel linkSavedReport;
         private DataGridView dataGridViewResults;
@@ -84,9 +84,9 @@ namespace DraroTix.Screens
             textBoxCheckDetails.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
 
             btnRun.Cursor = Cursors.Hand;
-            btnCopyReport.Cursor = Cursors.Hand;
+            btnSaveReport.Cursor = Cursors.Hand;
             btnCopyCheckDetails.Cursor = Cursors.Hand;
-            btnCopyReport.Visible = false;
+            btnSaveReport.Visible = false;
 
             linkSavedReport.LinkColor = CytelioColors.Green1;
             linkSavedReport.ActiveLinkColor = Color.FromArgb(18, 118, 87);
@@ -178,7 +178,7 @@ namespace DraroTix.Screens
             btnRun.Enabled = false;
             dataGridViewResults.Rows.Clear();
             ClearCheckDetails();
-            btnCopyReport.Visible = false;
+            btnSaveReport.Visible = false;
             _lastResult = null;
             _savedReportPath = string.Empty;
             linkSavedReport.Visible = false;
@@ -290,7 +290,7 @@ namespace DraroTix.Screens
                 _savedReportPath = string.Empty;
                 linkSavedReport.Visible = false;
                 linkSavedReport.Text = string.Empty;
-                btnCopyReport.Visible = !string.IsNullOrEmpty(result.ReportText) ||
+                btnSaveReport.Visible = !string.IsNullOrEmpty(result.ReportText) ||
                     !string.IsNullOrEmpty(result.ReportFilePath);
 
                 // The order matters here. Filling the grid selects the first check and shows its
@@ -675,7 +675,7 @@ namespace DraroTix.Screens
         /// Each dump is framed by start and end markers and its path. A dump that is missing or
         /// unreadable is skipped without stopping the rest.
         /// </summary>
-        static void AppendPostureDumps(StringBuilder copyText, S2cDiagnosticsResult result)
+        static void AppendPostureDumps(StringBuilder report, S2cDiagnosticsResult result)
         {
             foreach (string postureDumpPath in result.PostureDumpPaths)
             {
@@ -684,13 +684,13 @@ namespace DraroTix.Screens
                     if (!File.Exists(postureDumpPath))
                         continue;
 
-                    if (copyText.Length > 0)
-                        copyText.AppendLine().AppendLine();
+                    if (report.Length > 0)
+                        report.AppendLine().AppendLine();
 
-                    copyText.AppendLine("=== Device Posture Dump ===");
-                    copyText.AppendLine($"Path: {postureDumpPath}");
-                    copyText.AppendLine(File.ReadAllText(postureDumpPath));
-                    copyText.AppendLine("=== End Device Posture Dump ===");
+                    report.AppendLine("=== Device Posture Dump ===");
+                    report.AppendLine($"Path: {postureDumpPath}");
+                    report.AppendLine(File.ReadAllText(postureDumpPath));
+                    report.AppendLine("=== End Device Posture Dump ===");
                 }
                 catch { }
             }
@@ -708,10 +708,9 @@ namespace DraroTix.Screens
         }
 
         /// <summary>
-        /// Despite the handler name, this saves the report to a file in the temp folder rather than
-        /// to the clipboard.
+        /// Saves the report to a file in the temp folder rather than to the clipboard.
         /// </summary>
-        private void btnCopyReport_Click(object sender, EventArgs e)
+        private void btnSaveReport_Click(object sender, EventArgs e)
         {
             string report = BuildSavedReportText();
             if (string.IsNullOrEmpty(report))
@@ -797,7 +796,7 @@ namespace DraroTix.Screens
             this.gradientPanel1 = new DraroTix.Controls.GradientPanel();
             this.minimizeButton1 = new DraroTix.Controls.Buttons.MinimizeButton();
             this.btnRun = new DraroTix.Controls.Buttons.CTA_MainButton();
-            this.btnCopyReport = new DraroTix.Controls.Buttons.CTA_SecondaryButton();
+            this.btnSaveReport = new DraroTix.Controls.Buttons.CTA_SecondaryButton();
             this.labelStatus = new System.Windows.Forms.Label();
             this.linkSavedReport = new System.Windows.Forms.LinkLabel();
             this.dataGridViewResults = new System.Windows.Forms.DataGridView();
@@ -1024,17 +1023,17 @@ namespace DraroTix.Screens
             this.btnCopyCheckDetails.UseVisualStyleBackColor = false;
             this.btnCopyCheckDetails.Click += new System.EventHandler(this.btnCopyCheckDetails_Click);
             // 
-            // btnCopyReport
+            // btnSaveReport
             // 
-            this.btnCopyReport.BackColor = System.Drawing.Color.White;
-            this.btnCopyReport.ForeColor = System.Drawing.Color.FromArgb(21, 136, 100);
-            this.btnCopyReport.Visible = false;
-            this.btnCopyReport.Location = new System.Drawing.Point(180, 118);
-            this.btnCopyReport.Name = "btnCopyReport";
-            this.btnCopyReport.Size = new System.Drawing.Size(115, 34);
-            this.btnCopyReport.TabIndex = 7;
-            this.btnCopyReport.LabelText = "Save Report";
-            this.btnCopyReport.Click += new System.EventHandler(this.btnCopyReport_Click);
+            this.btnSaveReport.BackColor = System.Drawing.Color.White;
+            this.btnSaveReport.ForeColor = System.Drawing.Color.FromArgb(21, 136, 100);
+            this.btnSaveReport.Visible = false;
+            this.btnSaveReport.Location = new System.Drawing.Point(180, 118);
+            this.btnSaveReport.Name = "btnSaveReport";
+            this.btnSaveReport.Size = new System.Drawing.Size(115, 34);
+            this.btnSaveReport.TabIndex = 7;
+            this.btnSaveReport.LabelText = "Save Report";
+            this.btnSaveReport.Click += new System.EventHandler(this.btnSaveReport_Click);
             // 
             // DiagnosticsScreen
             // 
@@ -1042,7 +1041,7 @@ namespace DraroTix.Screens
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.panelCheckDetails);
-            this.Controls.Add(this.btnCopyReport);
+            this.Controls.Add(this.btnSaveReport);
             this.Controls.Add(this.dataGridViewResults);
             this.Controls.Add(this.linkSavedReport);
             this.Controls.Add(this.labelStatus);

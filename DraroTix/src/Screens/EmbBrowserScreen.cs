@@ -128,8 +128,8 @@ namespace DraroTix.Screens
         {
             if (!_cefProcessInitialized)
             {
-                string errorLogFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DraroTix");
-                string cachePath = Path.Combine(errorLogFolder, "Cache");
+                string appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DraroTix");
+                string cachePath = Path.Combine(appDataFolder, "Cache");
 
                 // The cache check must run before Cef.Initialize, because the cache folder cannot
                 // be removed once Chromium has it open.
@@ -142,7 +142,7 @@ namespace DraroTix.Screens
                 // must also handle being launched as a browser subprocess.
                 settings.BrowserSubprocessPath = Process.GetCurrentProcess().MainModule.FileName;
                 settings.CachePath = cachePath;
-                settings.LogFile = Path.Combine(errorLogFolder, "browser.log");
+                settings.LogFile = Path.Combine(appDataFolder, "browser.log");
 
                 // these 2 lines are required in order for the CefSharp.BidirectionalIPC messaging to function
                 // CefSharp.BidirectionalIPC allows for a faster data delivery mechanism from the in memory cache to the emb. browser client 
@@ -467,10 +467,10 @@ namespace DraroTix.Screens
         {
             try
             {
-                string errorLogFolder = Directory.GetParent(cachePath).FullName;
-                if (!Directory.Exists(errorLogFolder))
+                string appDataFolder = Directory.GetParent(cachePath).FullName;
+                if (!Directory.Exists(appDataFolder))
                 {
-                    Directory.CreateDirectory(errorLogFolder);
+                    Directory.CreateDirectory(appDataFolder);
                 }
 
                 // Get current Chromium version
@@ -479,7 +479,7 @@ namespace DraroTix.Screens
                     MethodBase.GetCurrentMethod().Name + ": Current Chromium version: " + currentVersion.ToString());
 
                 // Read saved version from file
-                string versionFile = Path.Combine(errorLogFolder, "ChromiumVersion.txt");
+                string versionFile = Path.Combine(appDataFolder, "ChromiumVersion.txt");
                 Model.Version savedVersion = null;
 
                 if (File.Exists(versionFile))

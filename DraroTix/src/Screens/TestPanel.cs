@@ -57,7 +57,7 @@ namespace DraroTix.Screens
         {
             // Keeps the button's own position so it can be restored after the dialog closes. The
             // button is moved to the same offset as the dialog while it is open.
-            var a = buttonTestNotifications.Location;
+            var savedLocation = buttonTestNotifications.Location;
             buttonTestNotifications.Location = new System.Drawing.Point(PrinoRixMainForm.Instance.Location.X + 40,
                 PrinoRixMainForm.Instance.Location.Y + 128
             );
@@ -72,13 +72,13 @@ namespace DraroTix.Screens
             PrinoRixMainForm.Instance.ShowShadowDialogBox(f);
             // Puts the button back where it was before the dialog opened. The move above only
             // lasts while the modal dialog is showing.
-            buttonTestNotifications.Location = a;
+            buttonTestNotifications.Location = savedLocation;
             Log.WriteLineEx(PrinoRixMainForm.TraceControls, System.Diagnostics.TraceLevel.Verbose, $"AlertNotification {f.DialogResult}");
         }
 
         private void buttonApproveDeleteUser_Click(object sender, EventArgs e)
         {
-            var a = buttonApproveDeleteUser.Location;
+            var savedLocation = buttonApproveDeleteUser.Location;
             buttonApproveDeleteUser.Location = new System.Drawing.Point(PrinoRixMainForm.Instance.Location.X + 40,
                 PrinoRixMainForm.Instance.Location.Y + 128
             );
@@ -93,7 +93,7 @@ namespace DraroTix.Screens
                 )
             };
             PrinoRixMainForm.Instance.ShowShadowDialogBox(f);
-            buttonApproveDeleteUser.Location = a;
+            buttonApproveDeleteUser.Location = savedLocation;
             Log.WriteLineEx(PrinoRixMainForm.TraceControls, System.Diagnostics.TraceLevel.Verbose, $"ApproveDeleteUser {f.DialogResult}");
         }
 
@@ -180,7 +180,7 @@ namespace DraroTix.Screens
 
         private void buttonErrorMessage_Click(object sender, EventArgs e)
         {
-            var a = buttonTestNotifications.Location;
+            var savedLocation = buttonTestNotifications.Location;
             buttonTestNotifications.Location = new System.Drawing.Point(PrinoRixMainForm.Instance.Location.X + 40,
                 PrinoRixMainForm.Instance.Location.Y + 128
             );
@@ -197,7 +197,7 @@ namespace DraroTix.Screens
             PrinoRixMainForm.Instance.ShowShadowDialogBox(f);
             // This restores buttonTestNotifications, not buttonErrorMessage, because that is the
             // button moved at the start of this handler.
-            buttonTestNotifications.Location = a;
+            buttonTestNotifications.Location = savedLocation;
             Log.WriteLineEx(PrinoRixMainForm.TraceControls, System.Diagnostics.TraceLevel.Verbose, $"MessageBoxForm {f.DialogResult}");
 
         }
