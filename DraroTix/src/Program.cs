@@ -607,15 +607,15 @@ namespace DraroTix
 
             if (cmdArgs.Length > 2 && cmdArgs[1].ToLower().StartsWith("upload") && File.Exists(cmdArgs[2]))
             {
-                var fileBody = string.Empty;
+                var errorMessage = string.Empty;
 
                 // The stream is never closed here, so the file stays open while the dialog and
                 // upload run.
                 Stream fileStream = File.OpenRead(cmdArgs[2]);
-                var sizeCheckError = SplitTunnelConfigurationFile.CheckFile(fileStream, ref fileBody);
+                var configuration = SplitTunnelConfigurationFile.CheckFile(fileStream, ref errorMessage);
                 // A non-empty result opens the upload dialog; an empty or null result shows
-                // fileBody as the error text.
-                if (sizeCheckError != null && sizeCheckError.Length > 0)
+                // errorMessage as the error text.
+                if (configuration != null && configuration.Length > 0)
                 {
                     // Show dialog
                     var splitTunnelConfigurationForm = new SplitTunnelConfigurationForm
@@ -637,7 +637,7 @@ namespace DraroTix
                 else
                 {
                     // Display informaltion message to the user
-                    PrinoRixMainForm.ShowMessageBox(MethodBase.GetCurrentMethod().Name, fileBody, "Load Split Tunnel Configuration File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    PrinoRixMainForm.ShowMessageBox(MethodBase.GetCurrentMethod().Name, errorMessage, "Load Split Tunnel Configuration File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
                 // Upload always ends the process, whether it succeeded, failed or was cancelled.

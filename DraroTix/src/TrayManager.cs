@@ -172,8 +172,8 @@ namespace DraroTix
         /// <summary>
         /// Set tray icon to close SDP tunnel 
         /// </summary>
-        /// <param name="a"></param>
-        private void SetClosing(object a)
+        /// <param name="obj"></param>
+        private void SetClosing(object obj)
         {
             //"violating" the current closing procedure/infrastructure/mess we do not want to change icon 
             //when setting bypass. 
@@ -467,8 +467,8 @@ namespace DraroTix
         /// The service ensures that the command comes from the right process.
         /// This function just handles the minimized mode for a newly selected screen.
         /// </summary>
-        /// <param name="control">The Screen that was selected</param>
-        private void SetScreen(object control)
+        /// <param name="screen">The Screen that was selected</param>
+        private void SetScreen(object screen)
         {
             // Outside minimized mode the screen change is ignored. The marshalling check is
             // inside, so that fast path also runs on the calling thread.
@@ -476,14 +476,14 @@ namespace DraroTix
             {
                 if (PrinoRixMainForm.Instance.InvokeRequired)
                 {
-                    PrinoRixMainForm.Instance.Invoke(new MethodInvoker(() => SetScreen(control)));
+                    PrinoRixMainForm.Instance.Invoke(new MethodInvoker(() => SetScreen(screen)));
                     return;
                 }
 
                 //if bypass/enter code screen then get out of minimized mode if we need to
                 //wrong or bypass login or program start:
-                if ((MainParts)control == MainParts.Screen_Browser ||
-                    ((MainParts)control == MainParts.Screen_Connect && !AccountsManager.Instance.HaveSelectedUser))
+                if ((MainParts)screen == MainParts.Screen_Browser ||
+                    ((MainParts)screen == MainParts.Screen_Connect && !AccountsManager.Instance.HaveSelectedUser))
                 {
                     TrayManager_ShowInNormalWindow(true);
                 }

@@ -25,7 +25,7 @@ namespace DraroTix.Model
 	/// </summary>
 	public class AccountsManager
 	{
-		static TraceSwitch m_TraceSwitchConnectionManager = new TraceSwitch("AccountsManager", "AccountsManager:");
+		static TraceSwitch m_TraceSwitchAccountsManager = new TraceSwitch("AccountsManager", "AccountsManager:");
 
 		public static AccountsManager Instance { get; } = new AccountsManager();
 
@@ -258,7 +258,7 @@ namespace DraroTix.Model
                 CredentialsForUI user = CurrentUser;
                 if (user == null)
                 {
-                    Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Warning, String.Format("Trying to set GUI Connect on boot flag but there are no current credentials (Count: {0})", Count));
+                    Log.WriteLineEx(m_TraceSwitchAccountsManager, TraceLevel.Warning, String.Format("Trying to set GUI Connect on boot flag but there are no current credentials (Count: {0})", Count));
                     return;
                 }
                 user.UserConnectStartup = value;
@@ -438,11 +438,11 @@ namespace DraroTix.Model
 			{
 				if (user == null)
 				{
-					Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Error, String.Format("{0}: trying to update current credentials but there are no current credentials (Count = {1})", MethodBase.GetCurrentMethod().Name, Count));
+					Log.WriteLineEx(m_TraceSwitchAccountsManager, TraceLevel.Error, String.Format("{0}: trying to update current credentials but there are no current credentials (Count = {1})", MethodBase.GetCurrentMethod().Name, Count));
 				}
 				else
 				{
-					Log.WriteLineEx(m_TraceSwitchConnectionManager, TraceLevel.Error, MethodBase.GetCurrentMethod().Name + ": trying to update current credentials but the current credentials do not match the update: Account " + user.Account + " vs " + updatedCredentials.Account + ", User " + user.Username + " vs " + updatedCredentials.Username);
+					Log.WriteLineEx(m_TraceSwitchAccountsManager, TraceLevel.Error, MethodBase.GetCurrentMethod().Name + ": trying to update current credentials but the current credentials do not match the update: Account " + user.Account + " vs " + updatedCredentials.Account + ", User " + user.Username + " vs " + updatedCredentials.Username);
 				}
 			}
 		}
@@ -470,7 +470,7 @@ namespace DraroTix.Model
 		}
 
 
-		bool DetectValidPopFormation(string popName)
+		bool IsInvalidPopName(string popName)
 		{
 			// Matches names made of one or two characters that are all non-alphanumeric.
 			string pattern = "^[^a-zA-Z0-9]{1,2}$";
@@ -486,7 +486,7 @@ namespace DraroTix.Model
 			{
 				return false;
 			}
-			return !DetectValidPopFormation(CurrentUserManualPop);
+			return !IsInvalidPopName(CurrentUserManualPop);
 		}
 
         public bool isVdiMode()

@@ -70,14 +70,14 @@ namespace DraroTix.Model
             }
             try
             {
-                var s = sid.Substring("S-1-12-1-".Length).Split('-');
+                var subAuthorities = sid.Substring("S-1-12-1-".Length).Split('-');
                 // Each sub-authority becomes 4 bytes in machine byte order. Guid needs exactly 16
                 // bytes, so only four sub-authorities succeed. Any other count or a non-numeric
                 // part ends in ArgumentException.
-                Byte[] bytes = new Byte[s.Length * 4];
-                for (Int32 i = 0; i < s.Length; i++)
+                Byte[] bytes = new Byte[subAuthorities.Length * 4];
+                for (Int32 i = 0; i < subAuthorities.Length; i++)
                 {
-                    BitConverter.GetBytes(UInt32.Parse(s[i])).CopyTo(bytes, i * 4);
+                    BitConverter.GetBytes(UInt32.Parse(subAuthorities[i])).CopyTo(bytes, i * 4);
                 }
                 return new Guid(bytes);
             }

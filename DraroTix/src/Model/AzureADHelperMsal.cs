@@ -228,12 +228,12 @@ namespace DraroTix.Model
                 // are described, e.g. "A: outer <- B: inner".
                 ex = agg.Flatten().InnerException ?? ex;
             }
-            var sb = new List<String>();
+            var descriptions = new List<String>();
             for (Exception e = ex; e != null; e = e.InnerException)
             {
-                sb.Add(e.GetType().FullName + ": " + e.Message);
+                descriptions.Add(e.GetType().FullName + ": " + e.Message);
             }
-            return String.Join(" <- ", sb);
+            return String.Join(" <- ", descriptions);
         }
     }
 }

@@ -2574,14 +2574,14 @@ namespace DraroTix.Model
                 return url;
             }
             string first = url.Substring(0, startIndex);
-            string urlEncodedLocalIp = HttpUtility.UrlEncode(replaceRedirect);
+            string urlEncodedRedirect = HttpUtility.UrlEncode(replaceRedirect);
             string second = string.Empty;
             var nextArgStartIndex = url.IndexOf("&", startIndex);
             if (nextArgStartIndex >= 0)
             {
                 second = url.Substring(nextArgStartIndex);
             }
-            var finalUrl = first + "redirect_uri=" + urlEncodedLocalIp + second;
+            var finalUrl = first + "redirect_uri=" + urlEncodedRedirect + second;
             return finalUrl;
         }
 
@@ -2617,8 +2617,8 @@ namespace DraroTix.Model
             if (!CytelioRegistry.Instance.IasExternalBrowserModeUsesCustomScheme)
             {
                 CytelioHttpListener.Instance.startHttpListener();
-                string localIp = $"http://localhost:{CytelioHttpListener.Instance.LocalPort}/result";
-                url = updateUrl(url, localIp);
+                string localRedirectUrl = $"http://localhost:{CytelioHttpListener.Instance.LocalPort}/result";
+                url = updateUrl(url, localRedirectUrl);
             }
             else
             {

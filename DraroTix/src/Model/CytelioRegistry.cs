@@ -931,9 +931,9 @@ namespace DraroTix.Model
             {
                 // Both values are read before WebView2EmbeddedAuthBrowserPolicy decides; 9999
                 // tells it the main switch is unset.
-                var local = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowser, 9999);
-                var machine = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowserGP, 0);
-                return WebView2EmbeddedAuthBrowserPolicy.IsEnabled(local, machine);
+                var localValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowser, 9999);
+                var gpValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowserGP, 0);
+                return WebView2EmbeddedAuthBrowserPolicy.IsEnabled(localValue, gpValue);
             }
         }
 
@@ -1234,15 +1234,15 @@ namespace DraroTix.Model
 
                 _lastPoorWifiSignalHysteresisStr = str;
 
-                double threshold;
-                if (!double.TryParse(str, NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out threshold))
+                double hysteresis;
+                if (!double.TryParse(str, NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out hysteresis))
                 {
                     Log.WriteLineEx(m_TraceSwitchGPOSettings, TraceLevel.Warning, MethodBase.GetCurrentMethod().Name + ": error parsing string as double value: " + str);
                     _lastPoorWifiSignalHysteresis = null;
                 }
                 else
                 {
-                    _lastPoorWifiSignalHysteresis = threshold;
+                    _lastPoorWifiSignalHysteresis = hysteresis;
                 }
 
                 return _lastPoorWifiSignalHysteresis;

@@ -36,8 +36,8 @@ namespace DraroTix.Model
                 }
 
                 lines = lines.Skip(1).ToArray();
-                string ipAdr = String.Empty;
-                string ipSbt = String.Empty;
+                string ipAddress = String.Empty;
+                string netmask = String.Empty;
                 foreach (string line in lines)
                 {
                     string strIp = line.Replace(" ", String.Empty).Replace("\t", String.Empty);
@@ -45,25 +45,25 @@ namespace DraroTix.Model
                     {
                         // Parts after the second comma are ignored; "a,b,c" uses a and b.
                         string[] splits = strIp.Trim().Split(',');
-                        ipAdr = splits[0];
-                        ipSbt = splits[1];
+                        ipAddress = splits[0];
+                        netmask = splits[1];
 
                         try
                         {
-                            if (!Utils.IsValidAddress(ipAdr))
+                            if (!Utils.IsValidAddress(ipAddress))
                             {
                                 errmsg = "Wrong IP format: " + strIp;
                                 return null;
                             }
-                            if (!Utils.IsValidAddress(ipSbt))
+                            if (!Utils.IsValidAddress(netmask))
                             {
                                 errmsg = "Wrong Netmask format: " + strIp;
                                 return null;
                             }
 
-                            if (!Utils.CheckIPAddressMatchNetmask(ipAdr, ipSbt))
+                            if (!Utils.CheckIPAddressMatchNetmask(ipAddress, netmask))
                             {
-                                errmsg = "IP address '" + ipAdr + "' did not match Netmask '" + ipSbt + "'";
+                                errmsg = "IP address '" + ipAddress + "' did not match Netmask '" + netmask + "'";
                                 return null;
                             }
                         }
@@ -71,7 +71,7 @@ namespace DraroTix.Model
                     }
                     else if (strIp.Contains("/"))
                     {
-                        string err = Utils.ConvertCIDR(strIp.Trim(), out ipAdr, out ipSbt);
+                        string err = Utils.ConvertCIDR(strIp.Trim(), out ipAddress, out netmask);
                         if (err != String.Empty)
                         {
                             errmsg = err;
@@ -85,7 +85,7 @@ namespace DraroTix.Model
                     }
 
                     // An entry is appended only after it passes validation.
-                    ConfigurationList += ";" + ipAdr + "," + ipSbt;
+                    ConfigurationList += ";" + ipAddress + "," + netmask;
                 }
                 // Closing the reader also closes the caller's stream.
                 sr.Close();

@@ -80,12 +80,12 @@ internal class UTProxyHandler
     /// </summary>
     private string needUpdateBypassList(string bypassList)
     {
-        string updateStrIp = _iasIpAddrString + ";" + _iasDomain;
+        string iasBypassEntries = _iasIpAddrString + ";" + _iasDomain;
         if (string.IsNullOrEmpty(bypassList)) {
-            return updateStrIp;
+            return iasBypassEntries;
         }
         // The exact string written by an earlier run counts as up to date without splitting.
-        if (bypassList == updateStrIp)
+        if (bypassList == iasBypassEntries)
         {
             return null;
         }
@@ -100,7 +100,7 @@ internal class UTProxyHandler
         }
         if (((containsIp == false) && (containsDomain == false)))
         {
-            return updateStrIp + ";" + bypassList;
+            return iasBypassEntries + ";" + bypassList;
         }
         if (containsDomain == false)
         {
