@@ -839,11 +839,10 @@ namespace DraroTix
             // The compat notifier is used so a desktop application without package identity can
             // still raise toasts.
             var notifier = Microsoft.Toolkit.Uwp.Notifications.ToastNotificationManagerCompat.CreateToastNotifier();
-            var notifierSetting = notifier.Setting;
 
             // For any disabled setting the toast is only logged and never shown; Enabled and
             // unknown values try to show it.
-            switch (notifierSetting)
+            switch (notifier.Setting)
             {
                 
                 case Windows.UI.Notifications.NotificationSetting.DisabledForApplication:

@@ -2581,8 +2581,7 @@ namespace DraroTix.Model
             {
                 second = url.Substring(nextArgStartIndex);
             }
-            var finalUrl = first + "redirect_uri=" + urlEncodedRedirect + second;
-            return finalUrl;
+            return first + "redirect_uri=" + urlEncodedRedirect + second;
         }
 
         private void redirectUrlFromExtBrowser(object obj1, object obj2)
@@ -3220,7 +3219,7 @@ namespace DraroTix.Model
 
             // get AAD token
             if (!mServiceCommunication.WindowsUserIsAzureAd &&
-                CytelioRegistry.Instance.ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, "UaHybridEnabled", 0x1) == 0)
+                CytelioRegistry.Instance.ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, CytelioRegistry.UaHybridEnabled, CytelioRegistry.UaHybridEnabledDefault) == 0)
             {
                 // Registry UaHybridEnabled defaults to 1, so only an explicit 0 disables token
                 // acquisition for users who are not Azure-only.

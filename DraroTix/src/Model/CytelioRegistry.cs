@@ -931,7 +931,7 @@ namespace DraroTix.Model
             {
                 // Both values are read before WebView2EmbeddedAuthBrowserPolicy decides; 9999
                 // tells it the main switch is unset.
-                var localValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowser, 9999);
+                var localValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowser, WebView2EmbeddedAuthBrowserPolicy.ValueNotDefined);
                 var gpValue = ReadDraroTixVPNRegistry(RegistryHive.LocalMachine, szUseWebView2EmbeddedAuthBrowserGP, 0);
                 return WebView2EmbeddedAuthBrowserPolicy.IsEnabled(localValue, gpValue);
             }

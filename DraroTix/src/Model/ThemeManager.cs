@@ -71,8 +71,7 @@ namespace DraroTix.Model
                         object value = key.GetValue(valueName);
                         if (value != null)
                         {
-                            int intValue = (int)value;
-                            return intValue == 0; // 0 = Dark mode, 1 = Light mode
+                            return (int)value == 0; // 0 = Dark mode, 1 = Light mode
                         }
                     }
                 }

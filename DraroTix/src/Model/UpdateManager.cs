@@ -353,8 +353,7 @@ namespace DraroTix.Model
 		/// </summary>
 		private void UpgradeHelperNotifyFailure(object obj, object data)
 		{
-			string dataStr = data as string;
-			UpgradeHelperNotify(dataStr, TraceLevel.Error, 1000);
+			UpgradeHelperNotify(data as string, TraceLevel.Error, 1000);
 			if (_upgradeHelperProcess != null)
 			{
 				_upgradeHelperProcess.WaitForExit(500);
