@@ -25,8 +25,7 @@ namespace DraroTix.Model
         /// </summary>
         public static void Create()
         {
-            // The local is never used; the read exists only for its side effect of triggering type
-            // initialisation.
+            // The read exists only for its side effect of triggering type initialisation.
             _ = Instance;
         }
 
