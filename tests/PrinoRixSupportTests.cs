@@ -292,7 +292,7 @@ namespace Tests
                 // The declined version is offered on the Support screen and on About.
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Support);
-                Assert.Equal("Version 9.1.0.0 is now available for download", Ui(() => Field<Label>(Item("upgradeAvialable"), "freeTextLabel").Text));
+                Assert.Equal("Version 9.1.0.0 is now available for download", Ui(() => Field<Label>(Item("upgradeAvailable"), "freeTextLabel").Text));
                 Publish(GuiEvents.SetScreen, MainParts.Screen_About);
                 Assert.Equal("Version 7.3.1", Ui(() => Field<Label>(Screen(MainParts.Screen_About), "labelVersion").Text));
                 Assert.True(Ui(() => Field<Panel>(Screen(MainParts.Screen_About), "panelNewVersion").Visible));

@@ -73,9 +73,9 @@ namespace DraroTix
             CreateCredentials(account, user, new NetworkCredential("", password).SecurePassword, chkd, popmanual, server, supportuser, email, cookie, authenticate, bypasscode, localsplittunnel, utStateToken, ws);
         }
 
-        public Credentials(string account, string user, SecureString scure_password, bool chkd, bool popmanual = false, string server = null, string supportuser = null, string email = null, string cookie = null, string authenticate = null, string bypasscode = null, bool localsplittunnel = false, string utStateToken = "", string ws = "")
+        public Credentials(string account, string user, SecureString securePassword, bool chkd, bool popmanual = false, string server = null, string supportuser = null, string email = null, string cookie = null, string authenticate = null, string bypasscode = null, bool localsplittunnel = false, string utStateToken = "", string ws = "")
         {
-            CreateCredentials(account, user, scure_password, chkd, popmanual, server, supportuser, email, cookie, authenticate, bypasscode, localsplittunnel, utStateToken, ws);
+            CreateCredentials(account, user, securePassword, chkd, popmanual, server, supportuser, email, cookie, authenticate, bypasscode, localsplittunnel, utStateToken, ws);
         }
 
         public Credentials(string account, string user, string utState, string ws)
@@ -102,11 +102,11 @@ namespace DraroTix
             LocalSplitTunnel = false;
         }
 
-        private void CreateCredentials(string account, string user, SecureString scure_password, bool chkd, bool popmanual, string server, string supportuser, string email, string cookie, string authenticate, string bypasscode, bool localsplittunnel, string utStateToken, string ws)
+        private void CreateCredentials(string account, string user, SecureString securePassword, bool chkd, bool popmanual, string server, string supportuser, string email, string cookie, string authenticate, string bypasscode, bool localsplittunnel, string utStateToken, string ws)
         {
             User = user;
             Account = account;
-            SecurePassword = scure_password;
+            SecurePassword = securePassword;
             Checked = chkd;
             PoPSelectManual = popmanual;
             PoPServer = (server == null ? String.Empty : server);

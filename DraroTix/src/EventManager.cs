@@ -97,9 +97,9 @@ namespace DraroTix
                 snapshot.ForEach(x => x(message));
             }
 
-            if (_subscribersWithData.TryGetValue(key, out var list2))
+            if (_subscribersWithData.TryGetValue(key, out var listWithData))
             {
-                var snapshotWithData = new List<Action<object, object>>(list2.ToArray());
+                var snapshotWithData = new List<Action<object, object>>(listWithData.ToArray());
                 snapshotWithData.ForEach(x => x(message, data));
             }
         }

@@ -598,18 +598,18 @@ namespace DraroTix
             NativeMethods.CHANGEFILTERSTRUCT cf = new NativeMethods.CHANGEFILTERSTRUCT();
             cf.size = (uint) Marshal.SizeOf(cf);
             cf.info = NativeMethods.MessageFilterInfo.None;
-            bool success = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_SHOWFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success2 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_STOPFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success3 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_DISCONNECTFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success4 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_CONNECTFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success5 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_CONNECTONATBOOT, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success6 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_SPLIT_TUNNEL_CONFIG, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success7 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_END_OF_LIFE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success8 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_READLASTUPDATECHECK, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success9 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_IAS, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
-            bool success10 = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_JSON, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool showAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_SHOWFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool stopAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_STOPFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool disconnectAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_DISCONNECTFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool connectAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_CONNECTFIRSTINSTANCE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool connectAtBootAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_CONNECTONATBOOT, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool splitTunnelAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_SPLIT_TUNNEL_CONFIG, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool endOfLifeAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_END_OF_LIFE, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool readLastUpdateCheckAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_READLASTUPDATECHECK, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool iasAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_IAS, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
+            bool jsonAllowed = NativeMethods.ChangeWindowMessageFilterEx(Handle, (uint) WM_JSON, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref cf);
             
-            Log.WriteLineEx(TraceSwitchForms, TraceLevel.Info, $"ChangeWindowMessageFilterEx:set WM_STOPFIRSTINSTANCE-{success2}, set WM_STOPFIRSTINSTANCE-{success}, set WM_DISCONNECTFIRSTINSTANCE-{success3}, set WM_CONNECTFIRSTINSTANCE-{success4}, set WM_CONNECTONATBOOT-{success5}, set WM_SPLIT_TUNNEL_CONFIG-{success6}, set WM_END_OF_LIFE-{success7}, WM_READLASTUPDATECHECK-{success8}, WM_IAS-{success9}, WM_JSON-{success10}");
+            Log.WriteLineEx(TraceSwitchForms, TraceLevel.Info, $"ChangeWindowMessageFilterEx:set WM_STOPFIRSTINSTANCE-{stopAllowed}, set WM_SHOWFIRSTINSTANCE-{showAllowed}, set WM_DISCONNECTFIRSTINSTANCE-{disconnectAllowed}, set WM_CONNECTFIRSTINSTANCE-{connectAllowed}, set WM_CONNECTONATBOOT-{connectAtBootAllowed}, set WM_SPLIT_TUNNEL_CONFIG-{splitTunnelAllowed}, set WM_END_OF_LIFE-{endOfLifeAllowed}, WM_READLASTUPDATECHECK-{readLastUpdateCheckAllowed}, WM_IAS-{iasAllowed}, WM_JSON-{jsonAllowed}");
 
             // Reading the property creates the TrayManager singleton before any screen or topmost
             // event is published that may rely on it.

@@ -69,18 +69,18 @@ namespace DraroTix.Controls
         }
         private void CalculateScrollBar()
         {
-            float MovedPercenrage = (float)Math.Abs(ScrollPanel.Location.Y)
+            float movedPercentage = (float)Math.Abs(ScrollPanel.Location.Y)
                 / (float)(ScrollPanel.Height - this.Height) * 100;
 
             float ScrollMoveDistance = (float)ScrollContainter.Height - (float)ScrollAt.Height;            
-            ScrollAt.Location = new Point(ScrollAt.Location.X, Convert.ToInt32(ScrollMoveDistance / 100 * MovedPercenrage) + ScrollContainter.Location.Y);
+            ScrollAt.Location = new Point(ScrollAt.Location.X, Convert.ToInt32(ScrollMoveDistance / 100 * movedPercentage) + ScrollContainter.Location.Y);
         }
         private void CalculateScrollPanel()
         {
             float ScrollMoveDistance = (float)ScrollContainter.Height - (float)ScrollAt.Height;
-            float ScrollPercenrage = (ScrollAt.Location.Y - ScrollContainter.Location.Y) / ScrollMoveDistance * 100;
+            float scrollPercentage = (ScrollAt.Location.Y - ScrollContainter.Location.Y) / ScrollMoveDistance * 100;
             float PanelMoveDistance = ScrollPanel.Height - this.Height;
-            ScrollPanel.Location = new Point(ScrollPanel.Location.X, Convert.ToInt32(PanelMoveDistance / 100 * ScrollPercenrage) * -1);
+            ScrollPanel.Location = new Point(ScrollPanel.Location.X, Convert.ToInt32(PanelMoveDistance / 100 * scrollPercentage) * -1);
         }
 
         #endregion

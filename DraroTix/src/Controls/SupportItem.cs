@@ -38,13 +38,13 @@ namespace DraroTix.Controls
             ArrangeItems();
         }
 
-        public void SetAdditionalLable(string text)
+        public void SetAdditionalLabel(string text)
         {
             additionalLabel.Text = text;
             ArrangeItems();
         }
 
-        public void SetAdditionalLableColor(Color color)
+        public void SetAdditionalLabelColor(Color color)
         {
             additionalLabel.ForeColor = color;
         }

@@ -38,7 +38,7 @@ namespace DraroTix.MessageBoxes
             set { this.textBoxMessage.Text = value; }
         }
 
-        private void btnCANCEL_Click(object sender, EventArgs e)
+        private void btnUseOther_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.No;
             this.Close();
@@ -53,7 +53,7 @@ namespace DraroTix.MessageBoxes
             this.Close();
         }
 
-        private void btnSTART_Click(object sender, EventArgs e)
+        private void btnUseWin_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Yes;
             this.Close();
@@ -103,7 +103,7 @@ namespace DraroTix.MessageBoxes
             this.btnUseWin.Name = "btnUseWin";
             this.btnUseWin.Size = new Size(115, 36);
             this.btnUseWin.TabIndex = 6;
-            this.btnUseWin.Click += new EventHandler(this.btnSTART_Click);
+            this.btnUseWin.Click += new EventHandler(this.btnUseWin_Click);
             // 
             // btnUseOther
             // 
@@ -121,7 +121,7 @@ namespace DraroTix.MessageBoxes
             this.btnUseOther.Name = "btnUseOther";
             this.btnUseOther.Size = new Size(158, 36);
             this.btnUseOther.TabIndex = 5;
-            this.btnUseOther.Click += new EventHandler(this.btnCANCEL_Click);
+            this.btnUseOther.Click += new EventHandler(this.btnUseOther_Click);
             // 
             // btnESC
             // 

@@ -48,10 +48,10 @@ namespace DraroTix.Model
             EventManager.Instance.Subscribe(GuiEvents.BrowserRedirectUpdateRegVals, BrowserRedirectUpdateRegVals);
         }
 
-        void BrowserRedirectUpdateRegVals(object obj1, object obj2)
+        void BrowserRedirectUpdateRegVals(object browserManualSelection, object useExternalBrowser)
         {
-            _considerRegKeyDiagManualBrowserSelection = (bool)obj1;
-            _regKeyIasExternalBrowser = (bool)obj2;
+            _considerRegKeyDiagManualBrowserSelection = (bool)browserManualSelection;
+            _regKeyIasExternalBrowser = (bool)useExternalBrowser;
         }
 
         protected void cancel(object sender)

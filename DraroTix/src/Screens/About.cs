@@ -17,7 +17,7 @@ namespace DraroTix.Screens
         bool newversion;
         private Image default_logo = null;
         private Image custom_logo = null;
-        private bool custom_logo_ex = false;
+        private bool custom_logo_load_failed = false;
 
         public About(String version)
         {
@@ -88,7 +88,7 @@ namespace DraroTix.Screens
                 if (custom_logo == null)
                 {
                     // Set only when a branding path was given but its file could not be loaded.
-                    if (custom_logo_ex == true)
+                    if (custom_logo_load_failed == true)
                     {
                         this.pictureBox1.Visible = false;
                         this.pictureBottom.Visible = false;
@@ -136,7 +136,7 @@ namespace DraroTix.Screens
             if ((cbdata == null) || string.IsNullOrEmpty(cbdata.LogoFilePath))
             {
                 DisposeCustomLogo();
-                custom_logo_ex = false;
+                custom_logo_load_failed = false;
             }
             else
             {
@@ -145,7 +145,7 @@ namespace DraroTix.Screens
                     // The previous custom image is released before the new file replaces it.
                     DisposeCustomLogo();
                     custom_logo = Image.FromFile(cbdata.LogoFilePath);
-                    custom_logo_ex = false;
+                    custom_logo_load_failed = false;
                 }
                 catch (Exception ex)
                 {
@@ -155,7 +155,7 @@ namespace DraroTix.Screens
                     // A failed load hides both pictures rather than showing the default logo, so a
                     // set but unreadable branding path never shows the product logo.
                     DisposeCustomLogo();
-                    custom_logo_ex = true;
+                    custom_logo_load_failed = true;
                 }
             }
 

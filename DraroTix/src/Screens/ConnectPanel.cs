@@ -92,7 +92,7 @@ namespace DraroTix.Screens
 
         private Image default_logo;
         private Image custom_logo = null;
-        private bool custom_logo_ex = false;
+        private bool custom_logo_load_failed = false;
 
         private bool _mouseHover = false;
         private bool _prevInBounds = false;
@@ -132,11 +132,11 @@ namespace DraroTix.Screens
             default_logo = logoBox.Image;
 
             string cobranding_path = DraroTix.Model.ConnectionManager.Instance.GetCoBrandingPath;
-            S2cCoBrandingInfo co = new S2cCoBrandingInfo();
-            co.LogoFilePath = cobranding_path;
+            S2cCoBrandingInfo coBrandingInfo = new S2cCoBrandingInfo();
+            coBrandingInfo.LogoFilePath = cobranding_path;
             // Runs the same handler the co-branding event uses. A null or empty path falls back to
             // the default logo.
-            DisplayCustomLogo(co);
+            DisplayCustomLogo(coBrandingInfo);
 
             labelTitle.Parent = this;
             labelTitle.Font = new Font("Segoe UI", 24, FontStyle.Bold, GraphicsUnit.Pixel);
@@ -445,7 +445,7 @@ namespace DraroTix.Screens
             // The position is taken from the access banners that are visible right now. It must be
             // worked out after SetAccessBanners and the Hide calls have run.
             if (showWifiSignalWarningBanner)
-                wifiWarningBanner.Location = GetAvailablyBannerPosition();
+                wifiWarningBanner.Location = GetAvailableBannerPosition();
 
 
             // The tray balloon follows the banner, including when the captive portal suppresses
@@ -463,7 +463,7 @@ namespace DraroTix.Screens
 
             // A custom logo that failed to load hides the logo area entirely instead of falling
             // back to the default logo.
-            if (custom_logo_ex)
+            if (custom_logo_load_failed)
             {
                 logoBox.Visible = false;
                 return;
@@ -621,7 +621,7 @@ namespace DraroTix.Screens
                         if (!mStateExtra.ShowUserPrivateAccessButton || !mStateExtra.UserPrivateAccessButtonDisabledState)
                         {
                             sessionExpiresBanner.SetExpirationText(Resources.secured_private_access_expired);
-                            sessionExpiresBanner.Location = GetAvailablyBannerPosition();
+                            sessionExpiresBanner.Location = GetAvailableBannerPosition();
                             sessionExpiresBanner.SetVisible(true);
                         }
                     }
@@ -804,7 +804,7 @@ namespace DraroTix.Screens
             }
 
             errorBanner.SetErrorMessage(newText);
-            errorBanner.Location = GetAvailablyBannerPosition();
+            errorBanner.Location = GetAvailableBannerPosition();
             errorBanner.Visible = true;
         }
 
@@ -912,7 +912,7 @@ namespace DraroTix.Screens
             // This runs after the access banners are placed, so the expiry banner lands in the
             // slot left free.
             if (sessionExpiresBanner.IsVisible())
-                sessionExpiresBanner.Location = GetAvailablyBannerPosition();
+                sessionExpiresBanner.Location = GetAvailableBannerPosition();
         }
 
         private void OnRedBannerDetails(object sender, EventArgs e)
@@ -1065,12 +1065,12 @@ namespace DraroTix.Screens
 
             // A payload of another type throws InvalidCastException here, since this is a cast and
             // not "as".
-            S2cCoBrandingInfo current_co = (S2cCoBrandingInfo)data;
+            S2cCoBrandingInfo coBrandingInfo = (S2cCoBrandingInfo)data;
 
-            if ((current_co == null) || (String.IsNullOrEmpty(current_co.LogoFilePath)))
+            if ((coBrandingInfo == null) || (String.IsNullOrEmpty(coBrandingInfo.LogoFilePath)))
             {
                 DisposeCustomLogo();
-                custom_logo_ex = false;
+                custom_logo_load_failed = false;
             }
             else
             {
@@ -1079,14 +1079,14 @@ namespace DraroTix.Screens
                     // The old image is disposed before the new load, so a failed load leaves no
                     // custom logo.
                     DisposeCustomLogo();
-                    custom_logo = Image.FromFile(current_co.LogoFilePath);
-                    custom_logo_ex = false;
+                    custom_logo = Image.FromFile(coBrandingInfo.LogoFilePath);
+                    custom_logo_load_failed = false;
                 }
                 catch (System.Exception ex)
                 {
                     Log.WriteLineEx(PrinoRixMainForm.TraceControls, TraceLevel.Verbose, $"{this.Name}.{MethodBase.GetCurrentMethod().Name} Load Cytelio's logo. Error: {ex}");
                     DisposeCustomLogo();
-                    custom_logo_ex = true;
+                    custom_logo_load_failed = true;
                 }
             }
 
@@ -1110,7 +1110,7 @@ namespace DraroTix.Screens
             var showCaptivePortalBanner = connectPanelState == ConnectPanelState.Connecting && _captivePortalDetected;
             if (showCaptivePortalBanner)
             {
-                captivePortalBanner.Location = GetAvailablyBannerPosition();
+                captivePortalBanner.Location = GetAvailableBannerPosition();
                 captivePortalBanner.BringToFront();
             }
             captivePortalBanner.Visible = showCaptivePortalBanner;
@@ -1615,7 +1615,7 @@ namespace DraroTix.Screens
                     if (!mStateExtra.ShowUserPrivateAccessButton || !mStateExtra.UserPrivateAccessButtonDisabledState)
                     {
                         Log.WriteLineEx(PrinoRixMainForm.TraceControls, TraceLevel.Info, this.Name + "." + MethodBase.GetCurrentMethod().Name + " Showing 'Session will expire' banner, time=" + intervalText);
-                        sessionExpiresBanner.Location = GetAvailablyBannerPosition();
+                        sessionExpiresBanner.Location = GetAvailableBannerPosition();
                         sessionExpiresBanner.SetVisible(true);
                         sessionExpiresBanner.BringToFront();
                     }
@@ -1628,7 +1628,7 @@ namespace DraroTix.Screens
             }
         }
 
-        private Point GetAvailablyBannerPosition()
+        private Point GetAvailableBannerPosition()
         {
             // Stacks banners above the visible access banners. With two access rows it returns Y
             // 359 (or 388 without EPP). With one row it returns 399/428. With none it returns

@@ -28,9 +28,9 @@ namespace DraroTix.Screens
             SettingsPanel_labelProgress.Font = new System.Drawing.Font("Segoe UI", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             SettingsPanel_labelProgress.Visible = false;
             SettingsPanel_progressBar.Visible = false;
-            ptxtBoxName.TextChanged += PtxtBoxDescription_TextChanged;
-            ptxtBoxEmail.TextChanged += PtxtBoxDescription_TextChanged;
-            ptxtBoxDescription.TextChanged += PtxtBoxDescription_TextChanged;
+            ptxtBoxName.TextChanged += RequiredField_TextChanged;
+            ptxtBoxEmail.TextChanged += RequiredField_TextChanged;
+            ptxtBoxDescription.TextChanged += RequiredField_TextChanged;
             btnContactSupport.Enabled = false;
             EventManager.Instance.Subscribe(GuiEvents.ContactSupport_progress, ContactSupport_progress);
 
@@ -105,7 +105,7 @@ namespace DraroTix.Screens
             }
         }
 
-        private void PtxtBoxDescription_TextChanged(object sender, string text)
+        private void RequiredField_TextChanged(object sender, string text)
         {
             // Runs on any of the three fields changing; the e-mail is checked by regex rather than
             // the box's own Valid flag.

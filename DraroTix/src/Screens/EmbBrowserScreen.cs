@@ -578,10 +578,10 @@ namespace DraroTix.Screens
             EventManager.Instance.publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
         }
 
-        private void BrowserRedirectUpdateRegVals(object obj1, object obj2)
+        private void BrowserRedirectUpdateRegVals(object browserManualSelection, object useExternalBrowser)
         {
-            _considerRegKeyDiagManualBrowserSelection = (bool)obj1;
-            _regKeyIasExternalBrowser = (bool)obj2;
+            _considerRegKeyDiagManualBrowserSelection = (bool)browserManualSelection;
+            _regKeyIasExternalBrowser = (bool)useExternalBrowser;
         }
 
         public void DeleteCookies(object dummy)
@@ -875,10 +875,10 @@ namespace DraroTix.Screens
                         ConnectionManager.Instance.EarlyBrowserReauthInProgress = true;
                     }
 
-                    string extStr1 = resultIasExtBrowser ? "Ext." : "Emb.";
+                    string targetBrowser = resultIasExtBrowser ? "Ext." : "Emb.";
                     Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Info,
                                     MethodBase.GetCurrentMethod().Name + ": Redirect URL from Emb. browser to " +
-                                    extStr1 + " browser. URL: " + RegexUtilities.CensorUrl(loginStatus.location));
+                                    targetBrowser + " browser. URL: " + RegexUtilities.CensorUrl(loginStatus.location));
                     ConnectionManager.Instance.switchBrowser(loginStatus.location, _manualPop, _saveUrlForReload, resultIasExtBrowser, resultIasExtBrowser);
                     return true;
                 }

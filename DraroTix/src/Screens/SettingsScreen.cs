@@ -146,8 +146,8 @@ namespace DraroTix.Screens
         {
             // With no S2cAntiTamperResponse payload, the error falls back to ControllerIsNull. That
             // text is shown only when success is false.
-            var msg = (obj as S2cAntiTamperResponse)?.ReqErr ?? AntiTamperRequestError.ControllerIsNull;
-            string errMsg = ProtoEnumExtensions.ToDisplayString(msg);
+            var requestError = (obj as S2cAntiTamperResponse)?.ReqErr ?? AntiTamperRequestError.ControllerIsNull;
+            string errMsg = ProtoEnumExtensions.ToDisplayString(requestError);
 
             // Both controls are re-enabled here because ButtonAtPin_Click disabled them when the
             // request was sent. This response is the matching event that gives them back.

@@ -57,12 +57,12 @@ namespace DraroTix.Screens
                             // SDP Logs, and decides which item shows the reference ID.
                             if (_logsUploadFromSupportAssist)
                             {
-                                this.recordIssue.SetAdditionalLable("Last Reference ID: " + CytelioRegistry.Instance.LastUserSupportId);
-                                this.recordIssue.SetAdditionalLableColor(Color.Black);
+                                this.recordIssue.SetAdditionalLabel("Last Reference ID: " + CytelioRegistry.Instance.LastUserSupportId);
+                                this.recordIssue.SetAdditionalLabelColor(Color.Black);
                             }
                             else
                             {
-                                this.sendSdpLogs.SetAdditionalLable("Last Reference ID: " + CytelioRegistry.Instance.LastUserSupportId);
+                                this.sendSdpLogs.SetAdditionalLabel("Last Reference ID: " + CytelioRegistry.Instance.LastUserSupportId);
                             }
                         }
                         return;
@@ -71,11 +71,11 @@ namespace DraroTix.Screens
 
                 if (_logsUploadFromSupportAssist)
                 {
-                    this.recordIssue.SetAdditionalLable(String.Empty);
+                    this.recordIssue.SetAdditionalLabel(String.Empty);
                 }
                 else
                 {
-                    this.sendSdpLogs.SetAdditionalLable(String.Empty);
+                    this.sendSdpLogs.SetAdditionalLabel(String.Empty);
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace DraroTix.Screens
 				// _showNewVersion is set by NewVersion, which does not rebuild the list itself;
 				// the item appears the next time SetControls runs.
 				if (_showNewVersion)
-					itemsToAdd.Add(upgradeAvialable);
+					itemsToAdd.Add(upgradeAvailable);
 
                 if (CytelioRegistry.Instance.AllowUserCheckForUpgrade())
 					itemsToAdd.Add(checkForUpgrade);
@@ -208,7 +208,7 @@ namespace DraroTix.Screens
                     // key and removes the backup, so the browser logging level goes back to what
                     // it was before the recording began.
                     CytelioRegistry.Instance.RestoreRegistryKey("BrowserExtendedLogs", "BrowserExtendedLogsBackup", deleteBackup: true);
-                    recordIssue.SetAdditionalLable(String.Empty);
+                    recordIssue.SetAdditionalLabel(String.Empty);
                     // Communication is paused only while the contact-support screen is switched to
                     // in support-assist mode, then resumed; both calls bracket the screen change.
                     ConnectionManager.Instance.PauseCommunication(true);
@@ -226,8 +226,8 @@ namespace DraroTix.Screens
                         TimeSpan timeSpan = TimeSpan.FromSeconds((long)time);
                         // TotalMinutes is cast rather than Minutes, so times of an hour or more
                         // still show as minutes, for example 3725 seconds shows "62:05".
-                        recordIssue.SetAdditionalLable(string.Format("{0:D2}:{1:D2} Remaining", (int)timeSpan.TotalMinutes, timeSpan.Seconds));
-                        recordIssue.SetAdditionalLableColor(CytelioColors.Red1);
+                        recordIssue.SetAdditionalLabel(string.Format("{0:D2}:{1:D2} Remaining", (int)timeSpan.TotalMinutes, timeSpan.Seconds));
+                        recordIssue.SetAdditionalLabelColor(CytelioColors.Red1);
                     }
                     // SDP log sending stays disabled while a recording runs and is enabled again
                     // only when the recording ends.
@@ -277,7 +277,7 @@ namespace DraroTix.Screens
             // The reference ID is shown only for uploads started from this screen.
             if (args.FromGui)
             {
-                this.sendEppLogs.SetAdditionalLable("Last Reference ID: " + args.ReferenceId);
+                this.sendEppLogs.SetAdditionalLabel("Last Reference ID: " + args.ReferenceId);
             }
         }
 
@@ -304,7 +304,7 @@ namespace DraroTix.Screens
             clearCookies.SetButtonEnabled(false);
         }
 
-        private void UpgradeAvialable_Click(object sender, EventArgs e)
+        private void UpgradeAvailable_Click(object sender, EventArgs e)
         {
             Log.WriteLineEx(PrinoRixMainForm.TraceControls, System.Diagnostics.TraceLevel.Info, this.Name + ": UpgradeAvialable button clicked");
             EventManager.Instance.publish(GuiEvents.New_Version_Download, this);
@@ -439,9 +439,9 @@ namespace DraroTix.Screens
                 Model.Version ver = data as Model.Version;
 
                 _showNewVersion = true;
-                upgradeAvialable.SetFreeText("Version " + ver.ToString() + " is now available for download");
-                upgradeAvialable.SetSubtitle("Update Available");
-                upgradeAvialable.SetButtonText("Download Now");
+                upgradeAvailable.SetFreeText("Version " + ver.ToString() + " is now available for download");
+                upgradeAvailable.SetSubtitle("Update Available");
+                upgradeAvailable.SetButtonText("Download Now");
             }
         }
 
@@ -468,7 +468,7 @@ namespace DraroTix.Screens
             this.sendSdpLogs = new DraroTix.Controls.SupportItem();
             this.sendEppLogs = new DraroTix.Controls.SupportItem();
             this.clearCookies = new DraroTix.Controls.SupportItem();
-            this.upgradeAvialable = new DraroTix.Controls.SupportItem();
+            this.upgradeAvailable = new DraroTix.Controls.SupportItem();
             this.checkForUpgrade = new DraroTix.Controls.SupportItem();
             this.SuspendLayout();
             // 
@@ -554,12 +554,12 @@ namespace DraroTix.Screens
             this.clearCookies.SetButtonText("Clear Cache");
             this.clearCookies.Click += new System.EventHandler(this.ClearCookies_Click);
             // 
-            // upgradeAvialable
+            // upgradeAvailable
             // 
-            this.upgradeAvialable.SetSubtitle("Update Available");
-            this.upgradeAvialable.SetFreeText("New version is avialable to download");
-            this.upgradeAvialable.SetButtonText("Download Now");
-            this.upgradeAvialable.Click += new System.EventHandler(this.UpgradeAvialable_Click);
+            this.upgradeAvailable.SetSubtitle("Update Available");
+            this.upgradeAvailable.SetFreeText("New version is avialable to download");
+            this.upgradeAvailable.SetButtonText("Download Now");
+            this.upgradeAvailable.Click += new System.EventHandler(this.UpgradeAvailable_Click);
             // 
             // checkForUpgrade
             // 
@@ -587,7 +587,7 @@ namespace DraroTix.Screens
         private Controls.Buttons.MinimizeButton minimizeButton1;
         private System.Windows.Forms.Label labelTitle;
         private UsersScrollablePanel scrollablePanel;
-        private SupportItem upgradeAvialable;
+        private SupportItem upgradeAvailable;
         private SupportItem checkForUpgrade;
         private SupportItem recordIssue;
         private SupportItem sendSdpLogs;

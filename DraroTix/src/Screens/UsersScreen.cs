@@ -93,17 +93,17 @@ namespace DraroTix.Screens
         /// Each argument is applied only if it is a bool; the feature flag is set before the button
         /// refresh so visibility uses the new value.
         /// </summary>
-        private void EnableManualPopSelectionFeature(object data1, object data2)
+        private void EnableManualPopSelectionFeature(object featureEnabled, object popChanged)
         {
-            if (data1 is bool)
+            if (featureEnabled is bool)
             {
-                var arg = (bool)data1;
+                var arg = (bool)featureEnabled;
                 enableManualPopSelectionFeature = arg;
             }
 
-            if (data2 is bool)
+            if (popChanged is bool)
             {
-                var arg = (bool)data2;
+                var arg = (bool)popChanged;
                 setSaveButton(arg);
             }
         }

@@ -298,12 +298,12 @@ namespace DraroTix.Screens
 
             // Cancelled and aborted-connection statuses are passed to the policy as non-actionable
             // cases. Sub-frame failures raise LoadError with IsMainFrame false.
-            bool isAborted = e.WebErrorStatus == CoreWebView2WebErrorStatus.OperationCanceled;
-            bool isDuplicateRequest = e.WebErrorStatus == CoreWebView2WebErrorStatus.ConnectionAborted;
+            bool isCanceled = e.WebErrorStatus == CoreWebView2WebErrorStatus.OperationCanceled;
+            bool isConnectionAborted = e.WebErrorStatus == CoreWebView2WebErrorStatus.ConnectionAborted;
             if (!AuthBrowserLoadErrorPolicy.IsActionableNavigationFailure(
                 e.IsSuccess,
-                isAborted,
-                isDuplicateRequest))
+                isCanceled,
+                isConnectionAborted))
             {
                 if (!e.IsSuccess)
                 {
@@ -372,12 +372,12 @@ namespace DraroTix.Screens
 
             if (!e.IsSuccess)
             {
-                bool isAborted = e.WebErrorStatus == CoreWebView2WebErrorStatus.OperationCanceled;
-                bool isDuplicateRequest = e.WebErrorStatus == CoreWebView2WebErrorStatus.ConnectionAborted;
+                bool isCanceled = e.WebErrorStatus == CoreWebView2WebErrorStatus.OperationCanceled;
+                bool isConnectionAborted = e.WebErrorStatus == CoreWebView2WebErrorStatus.ConnectionAborted;
                 if (!AuthBrowserLoadErrorPolicy.IsActionableNavigationFailure(
                     e.IsSuccess,
-                    isAborted,
-                    isDuplicateRequest))
+                    isCanceled,
+                    isConnectionAborted))
                 {
                     Log.WriteLineEx(_traceSwitchWebView2, TraceLevel.Info, $"{MethodBase.GetCurrentMethod().Name}: WebView2 navigation canceled, status={e.WebErrorStatus}");
                     SetLoading(false);
