@@ -338,7 +338,7 @@ namespace DraroTix
                 Data = data,
                 OldLocation = Point.Empty
             };
-            var result = ShowShadowDialogBox(dialog, x => _closableWindow = x);
+            ShowShadowDialogBox(dialog, x => _closableWindow = x);
 
             SetTopmostWindow(oldTopmost);
 

@@ -27,9 +27,8 @@ namespace DraroTix.Controls
         {
             // The border is drawn after base painting so the background cannot cover it.
             base.OnPaint(e);
-            Color borderColor = CytelioColors.SessionExpiresBannerBorderColor;
             ControlPaint.DrawBorder(e.Graphics, ClientRectangle,
-                borderColor, ButtonBorderStyle.Solid);
+                CytelioColors.SessionExpiresBannerBorderColor, ButtonBorderStyle.Solid);
         }
 
         public void SetExpirationText(string text)

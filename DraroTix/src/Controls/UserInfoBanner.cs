@@ -62,11 +62,7 @@ namespace DraroTix.Controls
             {
                 if (LabelUserName.Font.Size > MINIMAL_USERNAME_FONT_SIZE)
                 {
-                    Func<Font, Font> reduceFontSize =
-                        (font) => new Font(font.FontFamily, font.Size - 1, font.Style);
-
-                    new Action<Label>((label) => { label.Font = reduceFontSize(label.Font); })
-                        (LabelUserName);
+                    LabelUserName.Font = new Font(LabelUserName.Font.FontFamily, LabelUserName.Font.Size - 1, LabelUserName.Font.Style);
 
                     _fontUpdated = true;
                     continue;

@@ -123,8 +123,7 @@ namespace DraroTix.Controls
                     row.Location = new Point( 0, row.Location.Y - userToDelete.Height );
                 }
             }
-            CredentialsForUI credentials = userToDelete.Credentials;
-            EventManager.Instance.publish( GuiEvents.Request_DeleteUser, credentials );
+            EventManager.Instance.publish( GuiEvents.Request_DeleteUser, userToDelete.Credentials );
             // The height is recomputed from the deleted row's size, which assumes every row has
             // the same height.
             EditablePanel.Size = new Size( userToDelete.Size.Width, userToDelete.Size.Height * mNumUsers );
@@ -148,8 +147,7 @@ namespace DraroTix.Controls
                         otherUser.Checked = false;
                     }
                 }
-                CredentialsForUI credentials = user.Credentials;
-                EventManager.Instance.publish( GuiEvents.Request_SelectUser, credentials );
+                EventManager.Instance.publish( GuiEvents.Request_SelectUser, user.Credentials );
             }
         }
 

@@ -25,9 +25,8 @@ namespace DraroTix.Controls
             base.OnPaint(e);
 
             // Draw rectangle border in the banner border color
-            Color _bannerBorderColor = CytelioColors.SessionExpiresBannerBorderColor;
             // Drawn after base painting so the one-pixel border stays on top of the background.
-            ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle, _bannerBorderColor, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle, CytelioColors.SessionExpiresBannerBorderColor, ButtonBorderStyle.Solid);
         }
     }
 }

@@ -23,11 +23,8 @@ namespace DraroTix.MessageBoxes
         {
             InitializeComponent();
 
-            Font FontCustomFontTitle = new Font(CustomFonts.GetFontFamily(CustomFonts.CustomFontFamily.Roboto_Regular), 24, FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
-            Font FontCustomFont = new Font(CustomFonts.GetFontFamily(CustomFonts.CustomFontFamily.Roboto_Regular), 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-
-            labelTitle.Font = FontCustomFontTitle;
-            textBoxMessage.Font = FontCustomFont;
+            labelTitle.Font = new Font(CustomFonts.GetFontFamily(CustomFonts.CustomFontFamily.Roboto_Regular), 24, FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
+            textBoxMessage.Font = new Font(CustomFonts.GetFontFamily(CustomFonts.CustomFontFamily.Roboto_Regular), 14, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             btnDELETE.Text = "DELETE";
             btnNO_THANKS.Text = "NO THANKS";
         }

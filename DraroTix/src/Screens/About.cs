@@ -25,9 +25,7 @@ namespace DraroTix.Screens
             // Kept so the default logo can be restored after a custom logo is removed.
             default_logo = pictureBox1.Image;
 
-            var path = ConnectionManager.Instance.GetCoBrandingPath;
-            var coBrandingInfo = new global::S2cCoBrandingInfo();
-            coBrandingInfo.LogoFilePath = path;
+            var coBrandingInfo = new global::S2cCoBrandingInfo { LogoFilePath = ConnectionManager.Instance.GetCoBrandingPath };
             DisplayCustomLogo(coBrandingInfo);
 
             labelVersion.Text = "Version " + version;

@@ -131,9 +131,7 @@ namespace DraroTix.Screens
             // Kept so the designer logo can be restored once a custom logo is cleared.
             default_logo = logoBox.Image;
 
-            string cobranding_path = DraroTix.Model.ConnectionManager.Instance.GetCoBrandingPath;
-            S2cCoBrandingInfo coBrandingInfo = new S2cCoBrandingInfo();
-            coBrandingInfo.LogoFilePath = cobranding_path;
+            S2cCoBrandingInfo coBrandingInfo = new S2cCoBrandingInfo { LogoFilePath = DraroTix.Model.ConnectionManager.Instance.GetCoBrandingPath };
             // Runs the same handler the co-branding event uses. A null or empty path falls back to
             // the default logo.
             DisplayCustomLogo(coBrandingInfo);

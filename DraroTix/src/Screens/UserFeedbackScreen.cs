@@ -262,8 +262,7 @@ namespace DraroTix.Screens
                 // Tags may be ints or strings. The designer sets the strings "1" to "5", and any
                 // other tag gives rating 0.
                 if (tag is int) {
-                    int rating = (int)tag;
-                    return rating;
+                    return (int)tag;
                 } else if (tag is string) {
                     if (int.TryParse(tag as string, out int rating)) {
                         return rating;

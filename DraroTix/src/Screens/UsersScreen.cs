@@ -97,14 +97,12 @@ namespace DraroTix.Screens
         {
             if (featureEnabled is bool)
             {
-                var arg = (bool)featureEnabled;
-                enableManualPopSelectionFeature = arg;
+                enableManualPopSelectionFeature = (bool)featureEnabled;
             }
 
             if (popChanged is bool)
             {
-                var arg = (bool)popChanged;
-                setSaveButton(arg);
+                setSaveButton((bool)popChanged);
             }
         }
 
@@ -134,8 +132,7 @@ namespace DraroTix.Screens
         {
             if (data is bool)
             {
-                var arg = (bool)data;
-                setSaveButton(arg);
+                setSaveButton((bool)data);
             }
         }
 
@@ -144,9 +141,6 @@ namespace DraroTix.Screens
             if (!InvokeRequired)
             {
                 var alwaysOnAllowUserSwitch = ConnectionManager.Instance.AlwaysOnAllowUserSwitch;
-                // A non-AppState argument falls back to the enum's default value, which only
-                // matters below.
-                var appState = (obj as AppState?) ?? new AppState();
 
                 // Acts only when the service's allow-user-switch flag changes, so repeated
                 // statistic updates with the same value leave the panel alone.
@@ -186,8 +180,6 @@ namespace DraroTix.Screens
 
             if (_alwaysOnAllowUserSwitch)
             {
-                var appState = ConnectionManager.Instance.ServiceCommunication.AppState;
-
                 if (bypassEnabled)
                 {
                     enabled = true;

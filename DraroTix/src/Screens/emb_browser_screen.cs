@@ -29,7 +29,6 @@ namespace DraroTix.Screens
         public override CefReturnValue ProcessRequestAsync(IRequest request, ICallback callback)
         {
             var uri = new Uri(request.Url);
-            var path = uri.AbsolutePath;
 
             // The address is passed through CensorUrl before logging, since it can carry sign-in
             // data.

@@ -323,13 +323,11 @@ namespace VelleTec
 
 		private Proto.Ipc.ClientToService CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands cmd)
 		{
-			Proto.Ipc.ClientToService protobufMsg = new Proto.Ipc.ClientToService
+			return new Proto.Ipc.ClientToService
 			{
 				Timestamp = DraroTix.Utils.timeStampMs(),
 				Cmd = cmd
 			};
-
-			return protobufMsg;
 		}
 
 		private void SendQueryStateCommand()
@@ -339,14 +337,13 @@ namespace VelleTec
 
 		public bool SendCommand(Proto.Ipc.ClientToService protobufMsg)
 		{
-			var logMsg = protobufMsg.ToString();
 			TraceLevel traceLevel = TraceLevel.Info;
 			if (protobufMsg.Cmd == Proto.Ipc.ClientToService.Types.Commands.QueryEppState)
 			{
 				traceLevel = TraceLevel.Verbose;
 			}
 
-			DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, traceLevel, $"EPP Comm Sending {logMsg}");
+			DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, traceLevel, $"EPP Comm Sending {protobufMsg}");
 
 			return SendCommand(protobufMsg.ToByteArray());
 		}
@@ -469,29 +466,21 @@ namespace VelleTec
 		#endregion
 		public void SendUploadLogsCommand()
 		{
-			var protobufMsg = CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.UploadLogs);
-
-			SendCommand(protobufMsg);
+			SendCommand(CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.UploadLogs));
 		}
 
 		public void SendStartOnDemandScan()
 		{
-			var protobufMsg = CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.StartOnDemandScan);
-
-			SendCommand(protobufMsg);
+			SendCommand(CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.StartOnDemandScan));
 		}
 
 		public void SendStopOnDemandScan()
 		{
-			var protobufMsg = CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.StopOnDemandScan);
-
-			SendCommand(protobufMsg);
+			SendCommand(CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.StopOnDemandScan));
 		}
 		public void SendGetQuarantineFiles()
 		{
-			var protobufMsg = CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.GetQuarantineFiles);
-
-			SendCommand(protobufMsg);
+			SendCommand(CreateBasicMessage(Proto.Ipc.ClientToService.Types.Commands.GetQuarantineFiles));
 		}
 
 		public void Dispose()
