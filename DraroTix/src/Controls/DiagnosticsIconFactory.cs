@@ -7,7 +7,7 @@ namespace DraroTix.Controls
     {
         public static Image CreateRestIcon()
         {
-            return CreateIcon(Color.FromArgb(189, 192, 194), Color.FromArgb(21, 136, 100));
+            return CreateIcon(CytelioColors.LightGrey2, CytelioColors.Green1);
         }
 
         public static Image CreateHoverIcon()

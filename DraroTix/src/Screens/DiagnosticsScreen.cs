@@ -75,7 +75,7 @@ namespace DraroTix.Screens
             labelTitle.ForeColor = CytelioColors.DarkBlue1;
 
             labelSubtitle.Font = new Font("Segoe UI", 13F, FontStyle.Regular, GraphicsUnit.Pixel);
-            labelSubtitle.ForeColor = Color.FromArgb(108, 116, 133);
+            labelSubtitle.ForeColor = CytelioColors.DarkBlue3;
             labelStatus.Font = new Font("Segoe UI", 13F, FontStyle.Bold, GraphicsUnit.Pixel);
             btnCopyCheckDetails.Font = new Font("Segoe UI", 12F, FontStyle.Bold, GraphicsUnit.Pixel);
             linkSavedReport.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
@@ -133,12 +133,12 @@ namespace DraroTix.Screens
             colTitle.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             colStatus.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             colStatus.DefaultCellStyle.Font = new Font("Segoe UI", 13F, FontStyle.Bold, GraphicsUnit.Pixel);
-            colSummary.DefaultCellStyle.ForeColor = Color.FromArgb(108, 116, 133);
+            colSummary.DefaultCellStyle.ForeColor = CytelioColors.DarkBlue3;
             colSummary.DefaultCellStyle.WrapMode = DataGridViewTriState.False;
 
             panelCheckDetails.BackColor = Color.FromArgb(248, 250, 252);
             labelCheckDetailsTitle.ForeColor = CytelioColors.DarkBlue1;
-            labelCheckDetailsMeta.ForeColor = Color.FromArgb(108, 116, 133);
+            labelCheckDetailsMeta.ForeColor = CytelioColors.DarkBlue3;
             textBoxCheckDetails.BackColor = Color.FromArgb(248, 250, 252);
             textBoxCheckDetails.ForeColor = Color.FromArgb(66, 76, 92);
             btnCopyCheckDetails.FlatAppearance.MouseOverBackColor = Color.FromArgb(231, 244, 240);
@@ -380,7 +380,7 @@ namespace DraroTix.Screens
                 row.Cells[1].Style.ForeColor = GetStatusColor(checkStatus);
                 row.Cells[1].Style.Alignment = DataGridViewContentAlignment.MiddleRight;
                 row.Cells[1].Style.Font = new Font("Segoe UI", 13F, FontStyle.Bold, GraphicsUnit.Pixel);
-                row.Cells[2].Style.ForeColor = Color.FromArgb(108, 116, 133);
+                row.Cells[2].Style.ForeColor = CytelioColors.DarkBlue3;
                 row.Cells[2].Style.WrapMode = DataGridViewTriState.False;
                 row.MinimumHeight = 40;
                 row.Cells[0].ToolTipText = title;
@@ -494,7 +494,7 @@ namespace DraroTix.Screens
             labelCheckDetailsMeta.Text = string.IsNullOrWhiteSpace(report)
                 ? "Report is not available."
                 : BuildReportStatusText();
-            labelCheckDetailsMeta.ForeColor = Color.FromArgb(108, 116, 133);
+            labelCheckDetailsMeta.ForeColor = CytelioColors.DarkBlue3;
             SetDetailsText(
                 "Diagnostics report",
                 "",
@@ -529,7 +529,7 @@ namespace DraroTix.Screens
             _selectedCheckDetails = string.Empty;
             labelCheckDetailsTitle.Text = "Diagnostics report";
             labelCheckDetailsMeta.Text = "Run diagnostics to generate a report.";
-            labelCheckDetailsMeta.ForeColor = Color.FromArgb(108, 116, 133);
+            labelCheckDetailsMeta.ForeColor = CytelioColors.DarkBlue3;
             textBoxCheckDetails.Text = "Diagnostics report will appear here.";
             btnCopyCheckDetails.Enabled = false;
         }

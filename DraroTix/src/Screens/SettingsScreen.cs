@@ -134,7 +134,7 @@ namespace DraroTix.Screens
             labelAntiTamperAdditionalInfo.Text = string.Format("{0:D2}:{1:D2} Remaining",
                 (int)t.TotalMinutes,
                 t.Seconds);
-            labelAntiTamperAdditionalInfo.ForeColor = System.Drawing.Color.FromArgb(108, 116, 133);
+            labelAntiTamperAdditionalInfo.ForeColor = CytelioColors.DarkBlue3;
             labelAntiTamperAdditionalInfo.Visible = true;
             atAdditionalInfoImage.Visible = false;
 
