@@ -40,11 +40,11 @@ namespace DraroTix.Controls
         /// A value of -1 means no frame of ours is shown. ShowsOwnFrame depends on this.
         /// </summary>
         int mCurrentFrame = -1;
-        bool mUnplayable;
         /// <summary>
         /// Set once the source turns out to be unplayable, so Start returns false from then on
         /// without reparsing.
         /// </summary>
+        bool mUnplayable;
         bool mDisposed;
 
         public AnimatedGifPlayer(PictureBox target, Func<Image> sourceProvider)

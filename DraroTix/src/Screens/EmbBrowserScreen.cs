@@ -28,11 +28,6 @@ namespace DraroTix.Screens
         /// </summary>
         private static bool _cefProcessInitialized = false;
         private bool _browserInitialized = false;
-        /// <summary>
-        /// Holds the most recent navigation request received before the browser was initialized or
-        /// before credentials arrived. It is replayed once both conditions hold, then set to
-        /// string.Empty.
-        /// </summary>
         private string _manualPop = null;
         private bool _changeScreen = false;
         private bool _silentReauth = false;
@@ -47,6 +42,11 @@ namespace DraroTix.Screens
         private bool _considerRegKeyDiagManualBrowserSelection = false;
         private bool _regKeyIasExternalBrowser = false;
         private bool _receivedCredentials = false;
+        /// <summary>
+        /// Holds the most recent navigation request received before the browser was initialized or
+        /// before credentials arrived. It is replayed once both conditions hold, then set to
+        /// string.Empty.
+        /// </summary>
         private string _lastCachedUrl = null;
         private bool _browserLoadError = false;
         /// <summary>
