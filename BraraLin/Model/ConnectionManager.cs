@@ -854,12 +854,11 @@ namespace BraraLin.Model
                     // The source must exist before SendVPNStart, because the app-state change can
                     // arrive during that call.
                     _tcsStateChanged = new TaskCompletionSource<bool>();
-                    var t = _tcsStateChanged.Task;
                     var exitCode = SendVPNStart();
 
                     // Waits at most 500 ms for a state change. The exit code comes from
                     // SendVPNStart either way.
-                    t.Wait(500);
+                    _tcsStateChanged.Task.Wait(500);
 
                     return exitCode;
                 case "disconnect":
@@ -996,26 +995,26 @@ namespace BraraLin.Model
                         mServiceCommunication.SendEnableThreadPerfStats(true);
                         while (true)
                         {
-                            DateTime dt = DateTime.Now;
+                            DateTime now = DateTime.Now;
                             if (received)
                             {
                                 sampleReceived = true;
                                 if (durationSeconds == 0)
                                     break;
-                                last = dt;
+                                last = now;
                                 received = false;
                             }
                             // After the first sample, a new query is sent once more than 1 s has
                             // passed since the last one.
                             if (sampleReceived)
                             {
-                                TimeSpan sinceLastSample = dt - last;
+                                TimeSpan sinceLastSample = now - last;
                                 if (sinceLastSample.TotalMilliseconds > 1 * 1000)
                                 {
                                     mServiceCommunication.SendQueryVPNState();
                                 }
                             }
-                            TimeSpan elapsed = dt - start;
+                            TimeSpan elapsed = now - start;
                             // Example: "perf 10" runs for about 10 s. With no argument the loop
                             // ends at the first sample or after 5 s.
                             if (elapsed.TotalMilliseconds > (durationSeconds == 0 ? 5 : durationSeconds) * 1000)
@@ -1984,7 +1983,7 @@ namespace BraraLin.Model
             Console.WriteLine(result.Info);
             // result.Info is the raw payload returned by the service, printed along with its
             // length.
-            return 0;     
+            return (int)ExitCodes.ERROR_SUCCESS;     
         }
 
         /// <summary>
@@ -2117,15 +2116,15 @@ namespace BraraLin.Model
                 uint parsed;
                 if (IsRecordMinutesSwitch(token))
                 {
-                    uint after;
+                    uint minutes;
                     // Example: "-m 120" sets 120 minutes. A missing or non-numeric value after the
                     // switch is a usage error.
-                    if (i + 1 >= args.Length || !uint.TryParse(args[++i], out after))
+                    if (i + 1 >= args.Length || !uint.TryParse(args[++i], out minutes))
                     {
                         ShowError("Invalid parameters. Usage: record start [--minutes|-m <minutes>] [<minutes>] [--silent|/silent]");
                         return false;
                     }
-                    durationMinutes = after;
+                    durationMinutes = minutes;
                     continue;
                 }
 
