@@ -241,8 +241,8 @@ namespace VpnService
                     Send(c, new ServiceToClient { Cmd = S2C.Version, Version = version });
                     break;
                 case C2S.GetInfo:
-                    var info = Settings.Fields.TryGetValue("info", out var i) && i.StructValue != null && i.StructValue.Fields.TryGetValue(m.Info.InfoType.ToString(), out var t)
-                        ? JsonFormatter.Default.Format(t) : "{}";
+                    var info = Settings.Fields.TryGetValue("info", out var infoSection) && infoSection.StructValue != null && infoSection.StructValue.Fields.TryGetValue(m.Info.InfoType.ToString(), out var infoValue)
+                        ? JsonFormatter.Default.Format(infoValue) : "{}";
                     Send(c, new ServiceToClient { Cmd = S2C.GetInfo, GetInfo = new S2cGetInfo { InfoType = m.Info.InfoType, Info = info } });
                     break;
                 case C2S.GetCoBrandingInfo:
@@ -359,15 +359,15 @@ namespace VpnService
                 return new ServiceToClient { Cmd = S2C.DeviceRevoked, VpnState = s };
             }
             if (State != AppState.Running) return new ServiceToClient { Cmd = S2C.Vpnstate, VpnState = s };
-            var x = Stats.Clone();
-            x.NowTime = now / 1000;
-            x.StartTime = StartTime;
-            x.AccountName = sel?.Account ?? "";
-            x.AccountId = sel?.AccountId ?? 0;
-            x.SplitTunnelEnabled = LocalSplitTunnel;
-            x.UserPrivateAccessButtonDisabledState = PaDisabled;
-            x.UserLanBlockingBypassEnabled = LanBypass;
-            s.Extra = x;
+            var extra = Stats.Clone();
+            extra.NowTime = now / 1000;
+            extra.StartTime = StartTime;
+            extra.AccountName = sel?.Account ?? "";
+            extra.AccountId = sel?.AccountId ?? 0;
+            extra.SplitTunnelEnabled = LocalSplitTunnel;
+            extra.UserPrivateAccessButtonDisabledState = PaDisabled;
+            extra.UserLanBlockingBypassEnabled = LanBypass;
+            s.Extra = extra;
             return new ServiceToClient { Cmd = S2C.VpnstateAndStats, VpnState = s };
         }
 
@@ -424,8 +424,8 @@ namespace VpnService
 
         static void Command(string line)
         {
-            var w = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
-            string what = w.Length > 0 ? w[0] : "", kind = w.Length > 1 ? w[1] : "", rest = w.Length > 2 ? w[2] : "";
+            var words = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+            string what = words.Length > 0 ? words[0] : "", kind = words.Length > 1 ? words[1] : "", rest = words.Length > 2 ? words[2] : "";
             var args = rest.Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
             switch (what + " " + (what == "push" ? kind : ""))
             {

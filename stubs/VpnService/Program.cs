@@ -114,7 +114,7 @@ namespace VpnService
 
         static void Serve(Client c)
         {
-            var buffer = new byte[16384];
+            var buffer = new byte[(int)Constants.MaxIpcMessageSize];
             try
             {
                 for (int n; (n = c.Pipe.Read(buffer, 0, buffer.Length)) > 0;)
