@@ -212,8 +212,8 @@ namespace Tests
             {
                 Connect();
                 _service.Command("push session 120");
-                var banner = Field<Control>(Screen(MainParts.Screen_Connect), "sessionExpiresBanner");
-                Until(() => Ui(() => ((SessionExpiresBanner)banner).IsVisible()));
+                var banner = Field<SessionExpiresBanner>(Screen(MainParts.Screen_Connect), "sessionExpiresBanner");
+                Until(() => Ui(() => banner.IsVisible()));
                 int mark = Mark();
                 Ui(() => Click(Screen(MainParts.Screen_Connect), "btnAuthenticateClick"));
                 Assert.Contains("You are now logged in", BrowserCallback("alice", "acme"));
@@ -483,7 +483,7 @@ namespace Tests
             Until(() => AccountsManager.Instance.VDISessionList.List.Count == 1);
             AccountsManager.Instance.VDISessionList = new VDISessionList();
             int mark = Mark();
-            ((ServiceCommunication)Pipe).SendRequestVdisessionList();
+            Pipe.SendRequestVdisessionList();
             Until(() => Told(mark, "VdisessionList") && AccountsManager.Instance.VDISessionList.Account == "acme"
                         && AccountsManager.Instance.VDISessionList.List.Any(s => s.Username == "carol"));
         }
