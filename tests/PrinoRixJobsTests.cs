@@ -447,6 +447,38 @@ namespace Tests
             Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
         }
 
+        // A load error of the sign-in page goes to the trace with the URL's query values masked.
+        [Fact]
+        public void SignInPageLoadErrorIsTracedWithItsUrlMasked()
+        {
+            UsersRows();
+            Ui(() => Click(Screen(MainParts.Screen_Users), "pbtnAddUser_Click"));
+            Until(() => Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Browser))));
+            var screen = Screen(MainParts.Screen_Browser);
+            var traceSwitch = (TraceSwitch)typeof(EmbBrowserScreen).GetField("_traceSwitchConnectionManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var level = traceSwitch.Level;
+            traceSwitch.Level = TraceLevel.Error;
+            var trace = new StringWriter();
+            var listener = new TextWriterTraceListener(trace);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                Ui(() => Call(screen, "Browser_LoadError", Field<CefSharp.WinForms.ChromiumWebBrowser>(screen, "_browser"),
+                              new CefSharp.LoadErrorEventArgs("https://sso.ias.example/auth?code=s3cret", "ERR_CONNECTION_RESET", CefSharp.CefErrorCode.None)));
+                listener.Flush();
+                Assert.Contains("auth?code=***", trace.ToString());
+                Assert.DoesNotContain("s3cret", trace.ToString());
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+                traceSwitch.Level = level;
+                Publish(GuiEvents.SignIn_UTCancel);
+                Until(() => Pipe.AppState == AppState.WaitingForCredentials);
+                Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            }
+        }
+
         [Fact]
         public void ManualPopSaveAndReconnectOnlyWhenValid()
         {

@@ -707,7 +707,7 @@ namespace DraroTix.Screens
                 // failure aborts rather than being ignored.
                 isMainFrameError = e.FailedUrl == mainFrame.Url;
                 Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Error, MethodBase.GetCurrentMethod().Name + ": " +
-                    string.Format("Browser load error: {0} code: {1} Main frame? {2}, for URL: {3}, main frame URL: {4}", e.ErrorText, e.ErrorCode, e.FailedUrl == mainFrame.Url, e.FailedUrl, mainFrame.Url));
+                    string.Format("Browser load error: {0} code: {1} Main frame? {2}, for URL: {3}, main frame URL: {4}", e.ErrorText, e.ErrorCode, e.FailedUrl == mainFrame.Url, RegexUtilities.CensorUrl(e.FailedUrl), RegexUtilities.CensorUrl(mainFrame.Url)));
             }
             catch (Exception exc)
             {
@@ -731,7 +731,7 @@ namespace DraroTix.Screens
             else
             {
                 Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Warning, string.Format("{0}: Browser NOT ACTIVE!!! getting error: {1} code: {2} for URL: {3}",
-                    MethodBase.GetCurrentMethod().Name, e.ErrorText, e.ErrorCode, e.FailedUrl));
+                    MethodBase.GetCurrentMethod().Name, e.ErrorText, e.ErrorCode, RegexUtilities.CensorUrl(e.FailedUrl)));
             }
         }
 
