@@ -628,6 +628,16 @@ namespace Tests
                 Assert.True(s.Told(mark, "EPP StopOnDemandScan"));
             });
 
+            // The protection service closes its pipe: the banner tells of it, then the pipe is connected again.
+            [Fact]
+            public void ProtectionPipeClosedByTheServiceIsConnectedAgain() => _r.Run((s, a) =>
+            {
+                Protected();
+                s.Command("drop epp");
+                Until("lost pipe", () => Ui(() => Field<Label>(Banner, "statusLabel").Text) != Resources.epp_protection_status_protected_text);
+                Until("protection state again", () => Ui(() => Field<Label>(Banner, "statusLabel").Text) == Resources.epp_protection_status_protected_text, 30000);
+            });
+
             [Fact]
             public void ProtectionScreenListsTheQuarantine() => _r.Run((s, a) =>
             {

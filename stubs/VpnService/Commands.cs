@@ -473,7 +473,7 @@ namespace VpnService
                     foreach (var e in Told) Console.WriteLine(e.Key + ": " + JsonFormatter.Default.Format(e.Value));
                     break;
                 case "drop ":
-                    lock (Clients) foreach (var c in Clients) c.Pipe.Dispose();
+                    lock (Clients) foreach (var c in Clients) if (kind != "epp" || c.Epp) c.Pipe.Dispose();
                     break;
                 case "exit ":
                     Broadcast(new ServiceToClient { Cmd = S2C.ServiceExit, ServiceExit = new S2cServiceExit { ExitReason = ServiceExitReason.ExitReasonStop } });

@@ -15,7 +15,7 @@
 //   state <AppState>                sets the service state (name or number) and pushes it
 //   network <json>                  the network the state reports (S2cNetworkStateInfo), e.g. Wi-Fi and its signal
 //   show                            prints the state, the accounts and the last message of each command received
-//   drop                            closes every client's pipe without a word, as a service that is lost
+//   drop [epp]                      closes every client's pipe (epp: the cytelio-EPP ones) without a word, as a service that is lost
 //   exit                            ServiceExit{ExitReasonStop} to every client, then ends
 //
 // The accounts file: one JSON object; each section is the protocol's own message in protobuf JSON (field names

@@ -166,6 +166,8 @@ namespace VelleTec
 						_lastLogTimeReadBuffer = DateTime.Now;
 						DraroTix.Log.WriteLineEx(_traceSwitchEppServiceCommunication, TraceLevel.Error, "EPP pipe was closed by service");
 					}
+					// Closed here too, so that the reconnect sees it as not connected.
+					_namedPipe.Close();
 					HandleDisconnection();
 					return;
 				}
@@ -228,6 +230,9 @@ namespace VelleTec
 				{
 					try
 					{
+						// The pipe of a lost connection is not connected again: each attempt
+						// starts from a new one.
+						InitNamedPipe();
 						// Blocks up to 2000 ms. Read mode can only be set once the pipe is
 						// connected, and message mode must be set before the first read.
 						_namedPipe.Connect(2000);
