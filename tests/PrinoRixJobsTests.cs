@@ -518,6 +518,15 @@ namespace Tests
             Pipe.SendRequestVdisessionList();
             Until(() => Told(mark, "VdisessionList") && AccountsManager.Instance.VDISessionList.Account == "acme"
                         && AccountsManager.Instance.VDISessionList.List.Any(s => s.Username == "carol"));
+            // The next list comes on the pipe's thread: the Users screen's rows are replaced on the window's.
+            var panel = Field<UsersScrollablePanel>(Screen(MainParts.Screen_Users), "usersScrollablePanel1");
+            VdiUser row = null;
+            Until(() => (row = Ui(() => panel.EditablePanel.Controls.OfType<VdiUser>().SingleOrDefault())) != null);
+            int window = Ui(() => Thread.CurrentThread.ManagedThreadId), disposedOn = 0;
+            row.Disposed += (o, e) => disposedOn = Thread.CurrentThread.ManagedThreadId;
+            _service.Command("push extra VdisessionListNotification {\"VDISessionList\":{\"list\":[{\"username\":\"dave\",\"sessionKey\":8}]}}");
+            Until(() => Ui(() => panel.EditablePanel.Controls.OfType<VdiUser>().Select(u => u.VdiSession.Username).SequenceEqual(new[] { "dave" })));
+            Assert.Equal(window, disposedOn);
         }
 
         // A click on one of the screen's check buttons: it toggles, then runs the screen's handler.

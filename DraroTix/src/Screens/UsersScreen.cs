@@ -325,13 +325,11 @@ namespace DraroTix.Screens
         }
 
         /// <summary>
-        /// The list is cleared on the calling thread before any marshalling, and the Invoke path
-        /// clears again on the UI thread; entries are added only there.
+        /// The list is cleared and filled on the UI thread only; a call from another thread is
+        /// marshalled there first.
         /// </summary>
         public void UpdateVdiSessionList(object data)
         {
-            usersScrollablePanel1.ClearUsers();
-
             if (InvokeRequired)
             {
                 try
@@ -345,6 +343,7 @@ namespace DraroTix.Screens
             }
             else
             {
+                usersScrollablePanel1.ClearUsers();
                 Log.WriteLineEx(PrinoRixMainForm.TraceControls, TraceLevel.Info, "listing VDI sessions on Users screen");
 
                 try
