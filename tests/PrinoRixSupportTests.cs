@@ -346,7 +346,9 @@ namespace Tests
                     Field<TextBox>(screen, "textBoxUserfeedback").Text = "Fast and steady";
                 });
                 var topic = Ui(() => Field<ComboBox>(screen, "comboBoxFeedbackTopic").Text);
-                Assert.StartsWith("user_feedback_topic_title", topic);
+                // Item 2 is the second topic once the placeholder is gone, and all six topics stay to pick from.
+                Assert.Equal(Resources.user_feedback_topic_title2, topic);
+                Assert.Equal(6, Ui(() => Field<ComboBox>(screen, "comboBoxFeedbackTopic").Items.Count));
                 Ui(() => Click(screen, "buttonSendFeedback_Click"));
                 Until(() => s.Last("UserFeedbackData").Contains("Fast and steady"));
                 var told = s.Last("UserFeedbackData");

@@ -203,9 +203,10 @@ namespace DraroTix.Screens
             // The placeholder sits at index 0, so picking item 3 becomes index 2 once it is
             // removed.
             int index = comboBoxFeedbackTopic.SelectedIndex - 1;
+            // Set first: the index set below runs this handler again, which must then return.
+            _topicWasSelected = true;
             comboBoxFeedbackTopic.Items.RemoveAt(0);
             comboBoxFeedbackTopic.SelectedIndex = index;
-            _topicWasSelected = true;
         }
 
         private void ComboBoxFeedbackTopic_MouseEntered(object sender, EventArgs e)
