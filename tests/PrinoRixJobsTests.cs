@@ -479,6 +479,22 @@ namespace Tests
             }
         }
 
+        // A sign-in cancelled while its first page still loads leaves the window on the Connect screen.
+        [Fact]
+        public void SignInCancelledWhileItsPageLoadsStaysOnTheConnectScreen()
+        {
+            Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
+            Ui(() =>
+            {
+                EventManager.Instance.publish(GuiEvents.BrowserNavigate, "https://sso.ias.example/auth?state=1");
+                EventManager.Instance.publish(GuiEvents.BrowserCancelNavigation, false);
+            });
+            Thread.Sleep(500);
+            Assert.False(Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Browser))));
+            Assert.True(Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Connect))));
+            Until(() => Pipe.AppState == AppState.WaitingForCredentials);
+        }
+
         [Fact]
         public void ManualPopSaveAndReconnectOnlyWhenValid()
         {

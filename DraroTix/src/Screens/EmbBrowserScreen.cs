@@ -1031,6 +1031,7 @@ namespace DraroTix.Screens
             {
                 _isBrowserActive = false;
                 _redirected = false ;
+                _changeScreen = false;
                 Log.WriteLineEx(_traceSwitchConnectionManager, TraceLevel.Info, MethodBase.GetCurrentMethod().Name + ": Canceling navigation");
                 stopPageReloadTimer();
                 try
