@@ -48,6 +48,26 @@ namespace Tests
                 Assert.True(DateTime.Now < end, "timed out");
         }
 
+        // Runs the body with the type's static trace switch at the level given; the body reads what was traced so far.
+        static void WithTrace(Type type, string traceSwitchField, TraceLevel level, Action<Func<string>> body)
+        {
+            var traceSwitch = (TraceSwitch)type.GetField(traceSwitchField, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var old = traceSwitch.Level;
+            traceSwitch.Level = level;
+            var trace = new StringWriter();
+            var listener = new TextWriterTraceListener(trace);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                body(() => { listener.Flush(); return trace.ToString(); });
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+                traceSwitch.Level = old;
+            }
+        }
+
         static object Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
         static T Field<T>(object target, string name)
@@ -182,21 +202,16 @@ namespace Tests
         {
             ExternalBrowser(true);
             CytelioRegistry.Instance.WriteDraroTixVPNRegistry(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode, 1UL);
-            var traceSwitch = (TraceSwitch)typeof(ConnectionManager).GetField("m_TraceSwitchConnectionManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var level = traceSwitch.Level;
-            traceSwitch.Level = TraceLevel.Info;
-            var trace = new StringWriter();
-            var listener = new TextWriterTraceListener(trace);
-            Trace.Listeners.Add(listener);
             try
             {
-                Publish(GuiEvents.Request_ConnectAddUser);
-                Until(() => { listener.Flush(); return trace.ToString().IndexOf("redirect_uri=" + WebUtility.UrlEncode(CytelioApiConst.RedirUriScheme + "://result"), StringComparison.OrdinalIgnoreCase) >= 0; });
+                WithTrace(typeof(ConnectionManager), "m_TraceSwitchConnectionManager", TraceLevel.Info, trace =>
+                {
+                    Publish(GuiEvents.Request_ConnectAddUser);
+                    Until(() => trace().IndexOf("redirect_uri=" + WebUtility.UrlEncode(CytelioApiConst.RedirUriScheme + "://result"), StringComparison.OrdinalIgnoreCase) >= 0);
+                });
             }
             finally
             {
-                Trace.Listeners.Remove(listener);
-                traceSwitch.Level = level;
                 CytelioRegistry.Instance.DeleteDraroTixVPNRegistryValue(RegistryHive.LocalMachine, CytelioRegistry.szIasExternalBrowserMode);
                 ExternalBrowser(false);
                 Publish(GuiEvents.SignIn_UTCancel);
@@ -455,24 +470,18 @@ namespace Tests
             Ui(() => Click(Screen(MainParts.Screen_Users), "pbtnAddUser_Click"));
             Until(() => Ui(() => Form.Controls.Contains(Screen(MainParts.Screen_Browser))));
             var screen = Screen(MainParts.Screen_Browser);
-            var traceSwitch = (TraceSwitch)typeof(EmbBrowserScreen).GetField("_traceSwitchConnectionManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var level = traceSwitch.Level;
-            traceSwitch.Level = TraceLevel.Error;
-            var trace = new StringWriter();
-            var listener = new TextWriterTraceListener(trace);
-            Trace.Listeners.Add(listener);
             try
             {
-                Ui(() => Call(screen, "Browser_LoadError", Field<CefSharp.WinForms.ChromiumWebBrowser>(screen, "_browser"),
-                              new CefSharp.LoadErrorEventArgs("https://sso.ias.example/auth?code=s3cret", "ERR_CONNECTION_RESET", CefSharp.CefErrorCode.None)));
-                listener.Flush();
-                Assert.Contains("auth?code=***", trace.ToString());
-                Assert.DoesNotContain("s3cret", trace.ToString());
+                WithTrace(typeof(EmbBrowserScreen), "_traceSwitchConnectionManager", TraceLevel.Error, trace =>
+                {
+                    Ui(() => Call(screen, "Browser_LoadError", Field<CefSharp.WinForms.ChromiumWebBrowser>(screen, "_browser"),
+                                  new CefSharp.LoadErrorEventArgs("https://sso.ias.example/auth?code=s3cret", "ERR_CONNECTION_RESET", CefSharp.CefErrorCode.None)));
+                    Assert.Contains("auth?code=***", trace());
+                    Assert.DoesNotContain("s3cret", trace());
+                });
             }
             finally
             {
-                Trace.Listeners.Remove(listener);
-                traceSwitch.Level = level;
                 Publish(GuiEvents.SignIn_UTCancel);
                 Until(() => Pipe.AppState == AppState.WaitingForCredentials);
                 Publish(GuiEvents.SetScreen, MainParts.Screen_Connect);
